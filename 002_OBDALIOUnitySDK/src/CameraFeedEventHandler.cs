@@ -1,0 +1,3 @@
+namespace OBDALIO.Unity.SDK {
+    public delegate void CameraFeedEventHandler(object sender, CameraFeedEventArgs e);
+}

@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+
+namespace OBDALIO.Unity.SDK
+{
+    /// <summary>
+    /// Scene object that can be placed and anchored by the game flow; its placement state and
+    /// anchor id are set from outside, and by GameService once placement completes.
+    /// </summary>
+    public class GamePlaceable : MonoBehaviour, IPlaceable
+    {
+        /// <summary>
+        /// Reports the GameObject's name, so renaming the object in the scene changes the name
+        /// callers see.
+        /// </summary>
+        public string Name => name;
+        /// <summary>
+        /// Left at its default until set; GameService moves it to Asserted only after the placement
+        /// delay has elapsed.
+        /// </summary>
+        public PlaceableState State { get; set; }
+        /// <summary>
+        /// Stays null until an anchor has been attached; after placement it holds the id returned
+        /// by AnchorService.
+        /// </summary>
+        public string AnchorId { get; set; }
+
+        /// <summary>
+        /// The icon is decoded from base64 on every read and a fresh array is returned each time,
+        /// so a caller that reads it often should cache the result. Changing the literal changes
+        /// the icon.
+        /// </summary>
+        public byte[] IconJpg => System.Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAEgAAABICAIAAADajyQQAAAACXBIWXMAAA9hAAAPYQGoP6dpAAARJElEQVRogc1baXBUV3a+9761X+/qVa0F7UhoAQFjdjAYbMxgEhODqXGNx55KUnbFSeVfqrL4v384rsmPTDn2hKFSxdiupFyemXLhBYNtMGYzRkYLEqCtW91Sb6+73+t++82PFkIS3VK31HjmK36o73vv3Pvd5ZxzzzlAUDkQJGF2OR0Bv7OuxlHjd9UHLB6X2WFnrGaEiOv/9bvgle83v/KCf8M6WRDFJJ+ZiSfGg8mp6cRkKDU1nU2mDF2v1GDICsiAkOFMNd3tTds2+9uaLZ4qs9NBUAsk66oqpwUIIee0M2aOMXM2n6e6vRUAoCmKGOcz0fjU4PDdi9ciQyOqJK9+UKsiRnMm/9rmxi0b1+3fbfFUQQiLvWkoWo5PEQzN2KyLR0DT9mqvvdpb29Pxk2PP8FPT/Z+cH7v2/cydcU1eOcMVEiNIsqa7fd2B3U1bN5ldziUo5aGIWSWbo0wsbTYt8RpEyFlbvePl57sP7Ru5cGXws6+mR0ZXtj/LJkbQlLuhbuOzh1p3b2HMHESolK9yfEoVc+b6AMUtRSwPiJC92rfp6KF1+3f1f/ZV3+8/S05FDE0ra5zlEWOtlvVHnuw5fMAR8C27SvORmZrBum7xeyBJlPgJJAjO6dj83OGGTetvfHSm/5Nzaq6MnVlyNwj525oef+UX6w/vN1c5ymKFDWP86yv8WLB2ywb32qayvoUQmqsctT3r7D5PcnJKSgslflgSMYplWnY8duif/yHQ2YbIsnevIoijZ79RxVzDni22Gj8og9csSJrytTWt2dSTmJzKRGPYMJb9ZHliFMNsOnZ4x8vPW92uskcEAAAgE54Z+/IyaWIb92xhnbaVCQEAcA5bTXe7mpVio5PLcluGmM3r3vv3v9x8/BmG41Y2GmwYkRv9oWt9rtbG+p2bCZpamZw8WKulaUsvzbHTw/eWNgZL6TTOYd/xyxPte7eXdSoWQVe15HjI0DR7fQ1lYlcsZw6IJDcceeqxE39Bm5ea66IrZrJZDvzj3657cg9R/qGaD4lP3f7DWU1WOo8eNLkcqxE1B4IiA51tFMsG+waLmYHCK0ab2E1/dbh115bVrFUemXBUjCU4d5Wl2rtKUfOBCKLn8BNdT+8lqMJ7uwAxCGHXoSc2Hju8yvMAAAAYRweHdUXxdDRTJma10haCNpm2vXisddeWgk8LEPO1NW1/8RhrMa++b11RkncnSYp2tTaCVS/+w7C4nLv+5mf2QnthMTGL27Xj5ROc016RjuW0mEukaKvZ4vdURODDcAb82148zlgWK5IFxAiKXP/MgYbN6yvVqyyIqiQxdsvSGmxVgHDt49s6ntiFiAVcFvyoqqtZ/8yBChyt+8CGATCGBAFR5ffhHBgzt/HoIXOVc37jA2I0Z9r51z+zuKsq2CXFmRBNqUJWq8TdcQm4G+q2/fy5+e7eA2J1G7pqutZWtj/GamHtVimVEWOJykpeDAgbt270tTbONcwSM9msXU/v4xyV0RlzoM0m99omNSdFbvRjjCsrfBFsXk/XU3spdtaozBKrqg+s6e2sfG8Q+rrbKZaJ/HA7l+ArL39+Vwg2bu21emfV7yyxjid2sw9FIyoCx5paz7pWKZke//qqoZZ3Cy4Xdr+3Zfvm/N8IAGCyWZu2bXpEnVGcqW5rL2ViQ1dupoLhR9RLHhChtXu35wNkCABQt6HTXCGLXKgz6O1qc3c0Z6amx768XG7oolw4a/zelkYAAIlIcs2mHpItz5GjELJQLEuQJEQGWE4rmO3O54/26QTKqE5RtwSWv7BCAA2sK7qe0RRZL2MuaM7UsHl9ZOgOaXbaXQ11JXrxEAA7bWp3eOrNThvN0IhAEOFliQEA6jqyXVuwYTBWC1mCNwwBNLChGrqoqeFseoifiUhCKXoVkaSnpYHmTKTN73WtqS2Flc9k7XUFuqv8DFrJDc0ZKM+rxhjnp7vJWrXVW38nHf8uFryXSS47j57GepvPQ1o9LpN9+ThEDWd7uq7dy1rQI3DSF0EQhOvXr0cikc7Ozo6ODoIgCIja7B6fyXJ26s5tPrr05rd4XCaHlfS1Ni5yHxcBAthicz1Z2+akF8Q6NU2LxWKapnk8Hoap2F1LEIQ33njj0qVLhmHQNP3qq68eOXIEQggBcNCmQ3UdVoq9HgvquGgwhzFzztoAsf7IU+7GuiV6cjKmg3Vr3axl/krpun7p0qV33nnn3LlzGOOWlhZUWkh4WQwPD588eVLTtHwvmUxm586dLDsbLKEQ8posU9l0SpGWEBIfDyKHf6kbO4nQNs8aP2tdtP9EUfzwww/7+vqGhoY++OADnq+YV5FMJhVFmfspCEI2m53/gpVidvsbzRS9hBCHz4e4qqUCLAHO1mJ3P6wzdV1PpVJ5NSUIwvyhrBJmswkbD7IQCEGGWcyhmrO12dyweOSVc9kRay2qrAiImm0uC1l4bvT7SRCM8SodXFmWeZ5PpVKqqjY1NfV0d+iaqmkq1rV9e3Y47A5JknieT6fThmEAAChENFtdbPHwGWsxk1Txc8+RVC1nn68GZVlWVRUAIIqicT8WizHOZrOCIAAACIJgWbas2FYqlTp58uSlS5coijp48OCRI0f+5d/+9dzZz8LhcE9P985d+yeDwdOnT1+9etVms73wwgt79uyhabrGbLdSTE5TC8qkWJYExe+2DEE67mtCjPHFixfPnDkjiiIAQNO0aDSafyRJ0ltvvZVXjBRFPfbYY88++yxBlJQV0HX97NmzH3/8cX6+3n///UAgsG/fvuMnfmEYGkFQkiR/9NFHX3zxhaZpyWTy1KlTfr+/u7ubIykbxczkiuQoECQNVSsWC2AQyd3fh+l0+s033yyoJHRdHxwcnPt58+bN5ubm3t7eUojJsnzr1i3tvgMpCMLAwMC+ffsQIhAiAACiKA4NDc29MDMzMzY21tXVhSC00UXjyoaqIVUqrjfnHU9RFHO5XCljNQwjmSjjvowN48ERxRgsMlAYz88/YGyA2ZchKq48VElC2VS62GNoaBjPagiKJGQpq8iyqqqqqmqaNjcajLGmPkAuKxJEqWeMZdmNG3sgMPISOI7p7e0BACiKkslkNE2zWC3dXe3Y0PMv+LzultYmCCEGWNILHzAAQJZPE2sf324vYsocCLbbXBTFAABoigpODIyOToiCoCqyqioUzcwZZTGTVuScqsgQGBt6Wo8dP2G2lJQughDW1tYCQ8rl0tW+quPHj+3Y9fjExOR777336aefBoPB5uaWltZmrOdEka+vq37ppZfWr9+MCMIwjL7YREItbGZCfYPw4D/9Xc9P9xd8XI3gX9a0ulyzfslM5N7k+ICiyAAAQci+e/LDmWgSAMCy9GuvHK+qcgAACILwVjeuaeiCsNRcKQBAVeVcVoCQ4MzmVCrz+uuvDw4OGoZBkuShQ4dee+01jPWsKBAkZTZb87MpiMn/G/thUi28aF+/e5pMjIeK9ZfTtbQQdTqrESIBAF5/k9vbgA0NAJBMJtn3PgcgCQAgCKq794maQAAAACFCBAHKTFpSFEPZZ61OKBTKswIAaJrW19cXj8f9fj89T1VgjDOZmKgpBTvChpGcnCLjEyFNUclCilEBMMJHfe4MZ56NRSKEAKIBAARJzzdWBEERBew41jUVF/NWISQI+mGLl8vldF2fa1dV9WG3RlVyET4iG7hgPiDLpzPROJmZiaWno1V1gQLEIJxR5enI8JrGTeihOxg2NE3TEISaohQ0yLlcOjh2I5dLFeRFkkxt/Qabw7+o3e2uYmhKVlQIoWEYVovJvjDKhDFOxMeDIi8ThSsrUuFpMZFEQjzBhyIF39AAjCEqzkcSsbFFE29ime6ulpyYSfHJjo4G20MRLsPQpqeGRCGma0rBf7KUiUwNKEp20Yc1NbVHj/4UAk1Ip6xm+tixozb7fG8WC+mZ8MxoFJJawQ2PQTIYFuJJCADY+vPndr58AhWqwEAAd2rZBqh7vK3+QDsiyLlpS/ORwYFriiJ3dPS6fQuKHCQpEwkNhBOhCUTnYOHrDIuNNYbsNldV13VbrO5Fk5KIhxOJuM9XY5vngmOME7HRcGjgnm70E5xeiJgqy5+9+fatM+dIAEDw5oAiSQUTYgaAYwRbpQlgesTAutffStMcAABCaHP4N/5kPwAGRZnms8pl+dDETSETCyLmHsEW7B4AgACAALBiPDh2PVDXY7X754QgRLo9dW7PgluipimJ2NhM+DavKaOktZhYVZSCfQMgn4POROMt2zfbvO6CryoQCZCwGqouxFKJEMY47+9ARJAkRRA0hABgrGlyVkxMh4dCk31iTphE9G3SVKx7AAAGIIVIChusmksnQ9lsEiFqVjIEs+oOY8PQZVlI8eHg+HfJ+ARv4H7CzBcPutz55mrfHz8H+ZIjbBhD5y7WdK4tlnRMIKofmLt00apkw8Ef4ozZZLIzrIWkWIgQ1nVZySqSkMumVDWXX+QxVHSt5qADeIfgNIgadSmVnBLSURPnYFgLzZgJgsIY67oiSxkpl5GkDDZ0ARL9JJeARbNcuqbdPv9N/u9Z6qOXv4sfeapYuAoDkEDkdWitN6RqQzEkQZYEAGDeVt6/j2ENwDQkxwlmGtHLsspDgnCEYFMQNeiyTdf0TFTIRCFE+W2JsZEXLUEUIdhxxIhL2v2p/tvhgZEFxNKR2MiFK86a6oIqJA8RoiGCiyDarat2oFmwQRkGBECHUIIoA8kEIqOQkotoi2LQAQwjJgEpN1ZdhmbFGgswYRgYABUiESEeEDGC4iGJl5wsVZJHvros3k99zBLTFOX2uW/aH9/uqFlsWOYDA5CEJE8SFAAUxghgCIABgAagBtFqgtcyRCHITCOGxAYJMAIAA2AAqEGoAmCUsP6JidDwV9/OFTc+WB8xwbNWS92GzhLuv1AHUIVQgUiGSIFIg3D5sq0SYACgzROrQqgDuPRCzX6o6xf/+3cTN27NtczbNhjfOvNFfHSyEiP8sRHsG7hz8er8lgUnShGzmWisbkMnXUId6J8PkpNTn//q3cTE1PzGBQcdYzx+vW/oiwvgEadVKwiM8c0/fDp9++6i9sU60ND04A9Dtd0dNp9n9YVUjxqGrg9/+e35X58ytMUF0QWUu6FpqanpwLq1nGPlRZM/BjAOD4yc//UpMZF8+GFhqyVE46nITN36TubRVdSsGolg+NN/f3vmzr2CuZfCxDDGfDCs5qTqdW0UW4HqyYojFZ45/5+/Hb92s1hGaSkPJT4WVMScb20zXYnK0AoiFZn58u3/uXvx6hKVwUsRM3Q9MnxXTKYC69r+XAwAxnwo8vmv3h25cHnpeuflYkkY88Ewa7P425qXcCN/NMhi7ur7vx/6/Otlq7iXd1h1RZ28cSs6OvEnN24Y4/DQnan+26X8b5flFwFjzIenIwMj7qZ6q8f1pzJuhqbf+/ba2f94N3p3vJSsVWm7C2MxwY9cuKKI2aq6WoYzPYo62OKdYz4UufCb0xdOvi/GC5isgijj2GiyMjUwkpgImRw2m9e9dEq+UtBk+c6Fqxd+c3r4q8u6UjRY/zDKnngIIWM1t+3a2vvs0876AP3IrJwsZqP3Jr773z+OXv5OzknlnvAV7igIodXrbt6+ed2B3b7WJvKhNPFqoGSlqcHhgU/Oj16+ISZXmLZf1VGBCFndVd7Wpq6DewNdbazFQtDUyrQLxliTlVw6PXmjv/+T89HRiWyCX01quzI6AEJo9bnXbOyu6e5w1lY7a6pNDjtRgt3TVVVMpPhQOD4RCt4cmPj+lpjgK2JXKqzcSJrinHaL22V2OV1rah3VPqvXxTnsFGciKRIAoMmqks1mk6l0NMZPTSfGg2IiJcRiWT6tV7RM8/8BvMnaxYoSvEkAAAAASUVORK5CYII=");
+    }
+}

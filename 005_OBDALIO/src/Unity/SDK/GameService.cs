@@ -1,0 +1,82 @@
+using System.Collections;
+using System.Threading.Tasks;
+using UnityEngine;
+
+
+namespace OBDALIO.Unity.SDK
+{
+    /// <summary>
+    /// Keeps track of the game state and places one object at a time; a later SetPlaceable replaces
+    /// the object being placed.
+    /// </summary>
+    public sealed class GameService : Singleton<GameService>, IGameService
+    {
+        GamePlaceable _currentPlaceable;
+        public GameState State { get; private set; }
+        public string PlayerName = "Player#1";
+
+        public GamePlaceable[] Placeables;
+
+        string IGameService.PlayerName { get => PlayerName; set => PlayerName = value; }
+        IPlaceable[] IGameService.Placeables => Placeables;
+
+        public event GameStateEventHandler GameStateChanged;
+
+        void LogInvoke([System.Runtime.CompilerServices.CallerMemberName] string caller = null)
+        {
+            Debug.Log($"GameService.{caller} invoked");
+        }
+
+        void IGameService.Start()
+        {
+            LogInvoke();
+            // The state changes here without raising GameStateChanged.
+            State = GameState.Playing;
+        }
+
+        void IGameService.Stop()
+        {
+            LogInvoke();
+            State = GameState.Stopped;
+        }
+
+        public void EnterLobby()
+        {
+            LogInvoke();
+            State = GameState.Lobby;
+        }
+
+        IEnumerator PlacingProcess(TaskCompletionSource<PlacingResult> task)
+        {
+            // Placement finishes about one second after the request. If the object has been
+            // destroyed in the meantime, the coroutine stops with it and the task never completes.
+            yield return new WaitForSeconds(1);
+            _currentPlaceable.State = PlaceableState.Asserted;
+            _currentPlaceable.AnchorId = AnchorService.Instance.AttachAnchor(_currentPlaceable.transform);
+            // The task always completes with Received. Because this runs on the main thread,
+            // awaiting code resumes from inside the coroutine.
+            task.SetResult(new PlacingResult(_currentPlaceable.AnchorId, PlacingState.Received, null));
+        }
+
+        public Task<PlacingResult> SetPlaceable(IPlaceable placeable)
+        {
+            LogInvoke();
+            // If placeable is not a GamePlaceable, this sets null and the coroutine will throw
+            // when it runs.
+            _currentPlaceable = placeable as GamePlaceable;
+            TaskCompletionSource<PlacingResult> task = new TaskCompletionSource<PlacingResult>();
+            StartCoroutine(PlacingProcess(task));
+            return task.Task;
+        }
+
+        public void Setup()
+        {
+            LogInvoke();
+        }
+
+        public void CancelSetup()
+        {
+            LogInvoke();
+        }
+    }
+}

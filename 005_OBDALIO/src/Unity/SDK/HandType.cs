@@ -1,0 +1,11 @@
+namespace OBDALIO.Unity.SDK
+{
+    /// <summary>
+    /// RightHand is 0, so default(HandType) is the right hand.
+    /// </summary>
+    public enum HandType
+    {
+        RightHand,
+        LeftHand
+    }
+}
