@@ -62,9 +62,9 @@ public sealed class SkeletonClient : ISkeletonClient
             channels, ownsChannels, logger, retryDelay,
             open: OpenStream,
             decode: (reply, receivedTime) => [SkeletonDecoder.Decode(reply, receivedTime)],
-            observe: skeleton => EventRaiser.Raise(
+            deliver: skeleton => EventRaiser.Raise(
                 SkeletonReceived, this, new SkeletonEventArgs(skeleton), _logger, nameof(SkeletonReceived)),
-            description: "skeleton service");
+            serviceName: "skeleton service");
     }
 
     /// <summary>Starts the feed listening. Idempotent; awaiting <see cref="StreamAsync"/> starts it as

@@ -6,13 +6,13 @@ namespace OBDALIO.Net.Internal;
 internal static class AutoTuneEstimate
 {
     public static AutoTuneStatus Running(IReadOnlyList<string> cameraIds, double progress)
-        => new(Running: true, progress, Cameras(cameraIds, progress)) { IsEstimated = true };
+        => new(IsRunning: true, progress, Cameras(cameraIds, progress)) { IsEstimated = true };
 
     /// <summary>
     /// Always reports progress 1.0 and not running, still marked as an estimate.
     /// </summary>
     public static AutoTuneStatus Finished(IReadOnlyList<string> cameraIds)
-        => new(Running: false, 1.0, Cameras(cameraIds, 1.0)) { IsEstimated = true };
+        => new(IsRunning: false, 1.0, Cameras(cameraIds, 1.0)) { IsEstimated = true };
 
     /// <summary>
     /// Every listed camera gets the same progress and no error. An empty id list gives an empty

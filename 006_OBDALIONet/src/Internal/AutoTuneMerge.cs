@@ -32,7 +32,7 @@ internal static class AutoTuneMerge
         // No statuses at all gives progress 0 and Running false.
         double progress = waiting.Count > 0 ? waiting.Average(status => (double)status.Progress) : 0;
 
-        return new AutoTuneStatus(Running: running.Count > 0, progress, cameras);
+        return new AutoTuneStatus(IsRunning: running.Count > 0, progress, cameras);
     }
 
     public static AutoTuneOutcome Outcome(IReadOnlyList<OBDALIO.GRPC.CVS.AutoTuneStatus> statuses)

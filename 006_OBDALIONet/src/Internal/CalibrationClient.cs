@@ -95,7 +95,7 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             // StartCalibrationAsync. Cancelling it ends the follower with a Cancelled outcome.
             var runStop = new CancellationTokenSource();
             AsyncServerStreamingCall<OBDALIO.GRPC.CVS.CalibrationStatus> call = Calibration(service)
-                .RunCameraCalibration(new DeviceInfo(), cancellationToken: runStop.Token);
+                .RunCameraCalibration(new OBDALIO.GRPC.CVS.DeviceInfo(), cancellationToken: runStop.Token);
             await WaitUntilStartedAsync(call, runStop, operation.Token).ConfigureAwait(false);
 
             lock (_gate)
@@ -415,7 +415,7 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
         try
         {
             using AsyncServerStreamingCall<OBDALIO.GRPC.CVS.CalibrationStatus> call = Calibration(service)
-                .RunCameraCalibration(new DeviceInfo(), cancellationToken: timeout.Token);
+                .RunCameraCalibration(new OBDALIO.GRPC.CVS.DeviceInfo(), cancellationToken: timeout.Token);
             // A normal stop shows up as a Cancelled call from the server, caught below. A stream
             // that ends without any message is also taken as stopped.
             if (await call.ResponseStream.MoveNext(timeout.Token).ConfigureAwait(false))
@@ -450,7 +450,7 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             "The calibration had already ended, so the stop request started a new one; stopping it again.");
 
         using AsyncServerStreamingCall<OBDALIO.GRPC.CVS.CalibrationStatus> undo = Calibration(service)
-            .RunCameraCalibration(new DeviceInfo(), cancellationToken: cancellationToken);
+            .RunCameraCalibration(new OBDALIO.GRPC.CVS.DeviceInfo(), cancellationToken: cancellationToken);
         try
         {
             await undo.ResponseStream.MoveNext(cancellationToken).ConfigureAwait(false);
@@ -519,7 +519,7 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             // end and must be skipped. If it already saw idle, it skipped that end because _ownRun
             // was still set.
             _skipNextFeedEnd = _status.IsRunning;
-            _events.Raise(CalibrationEnded, this, new CalibrationEndedEventArgs(result));
+            _events.Raise(CalibrationEnded, this, new CalibrationEndedEventArgs(result), nameof(CalibrationEnded));
         }
         // Set after the event and outside the lock. Awaiters of Result are resumed asynchronously
         // (see 539), not on this thread.
@@ -559,12 +559,12 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             // Running to idle: ended.
             if (!previous.IsRunning && status.IsRunning)
             {
-                _events.Raise(CalibrationStarted, this, new CalibrationStatusEventArgs(status));
+                _events.Raise(CalibrationStarted, this, new CalibrationStatusEventArgs(status), nameof(CalibrationStarted));
                 return;
             }
             if (status.IsRunning)
             {
-                _events.Raise(CalibrationProgressChanged, this, new CalibrationStatusEventArgs(status));
+                _events.Raise(CalibrationProgressChanged, this, new CalibrationStatusEventArgs(status), nameof(CalibrationProgressChanged));
                 return;
             }
             if (!previous.IsRunning)
@@ -585,7 +585,7 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             // The feed cannot know the outcome. The error is taken from the last running status
             // because the idle status may carry 0.
             var result = new CalibrationResult(CalibrationOutcome.Unknown, previous.ReprojectionErrorPixels);
-            _events.Raise(CalibrationEnded, this, new CalibrationEndedEventArgs(result));
+            _events.Raise(CalibrationEnded, this, new CalibrationEndedEventArgs(result), nameof(CalibrationEnded));
         }
     }
 

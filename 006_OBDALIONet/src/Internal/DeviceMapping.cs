@@ -8,7 +8,7 @@ namespace OBDALIO.Net.Internal;
 /// </summary>
 internal static class DeviceMapping
 {
-    private static bool IsDevice(ComponentDescriptor component) => component.Type is ComponentType.Pc or ComponentType.Android;
+    private static bool IsDevice(ComponentDescriptor component) => component.Type is ComponentType.DeviceComponent;
 
     /// <summary>
     /// Converts the device components, one per id.
@@ -35,7 +35,7 @@ internal static class DeviceMapping
     {
         DevicePlatform.Pc => DeviceType.Computer,
         DevicePlatform.Android => DeviceType.Phone,
-        DevicePlatform.Hololens or DevicePlatform.Oculus or DevicePlatform.Vive => DeviceType.MocapStudio,
+        DevicePlatform.MocapStudioWindows or DevicePlatform.MocapStudioLinux or DevicePlatform.MocapStudioMac => DeviceType.MocapStudio,
         _ => DeviceType.Headset,
     };
 

@@ -1,3 +1,5 @@
+using System.Runtime.CompilerServices;
+using System.Threading.Channels;
 using Grpc.Core;
 using Grpc.Net.Client;
 using Microsoft.Extensions.Logging;
@@ -44,6 +46,9 @@ internal sealed class LiveStream<TReply, TItem> : IAsyncDisposable
     /// Cancelled and replaced by a fresh one every time the stream is stopped.
     CancellationTokenSource _stopping = new();
 
+    /// The readers of `StreamAsync`, each handed every update as it is delivered. Replaced, never changed in place.
+    ChannelWriter<TItem>[] _readers = [];
+
     public LiveStream(
         IGrpcChannelFactory channels,
         bool ownsChannels,
@@ -73,6 +78,43 @@ internal sealed class LiveStream<TReply, TItem> : IAsyncDisposable
             ObjectDisposedException.ThrowIf(_disposed, owner);
             _started = true;
             UpdateEventStreamUnderLock();
+        }
+    }
+
+    /// Whether the service's address is known and this instance is not disposed.
+    public bool IsAvailable
+    {
+        get
+        {
+            lock (_gate)
+            {
+                return _service is not null && !_disposed;
+            }
+        }
+    }
+
+    /// Starts the stream and yields every update delivered from then on, until cancelled or disposed.
+    public async IAsyncEnumerable<TItem> StreamAsync(object owner, [EnumeratorCancellation] CancellationToken cancellationToken)
+    {
+        var reader = Channel.CreateUnbounded<TItem>(new UnboundedChannelOptions { SingleReader = true });
+        lock (_gate)
+        {
+            Start(owner);
+            _readers = [.. _readers, reader.Writer];
+        }
+        try
+        {
+            await foreach (var item in reader.Reader.ReadAllAsync(cancellationToken).ConfigureAwait(false))
+            {
+                yield return item;
+            }
+        }
+        finally
+        {
+            lock (_gate)
+            {
+                _readers = [.. _readers.Where(writer => writer != reader.Writer)];
+            }
         }
     }
 
@@ -116,6 +158,11 @@ internal sealed class LiveStream<TReply, TItem> : IAsyncDisposable
             _disposed = true;
             UpdateEventStreamUnderLock();
             finished = (_eventStream?.Completion) ?? Task.CompletedTask;
+            // Ends every StreamAsync.
+            foreach (var writer in _readers)
+            {
+                writer.TryComplete();
+            }
         }
         _disposing.Cancel();
 
@@ -234,6 +281,10 @@ internal sealed class LiveStream<TReply, TItem> : IAsyncDisposable
             foreach (var update in _decode(call.ResponseStream.Current, now))
             {
                 _deliver(update);
+                foreach (var writer in Volatile.Read(ref _readers))
+                {
+                    writer.TryWrite(update);
+                }
             }
         }
     }

@@ -32,7 +32,10 @@ internal sealed class RecordingClient(
     /// Polls the skeleton service's recording state. Its targets are the one skeleton service, or
     /// none.
     /// </summary>
-    private readonly FeedSet<ServiceAddress> _stateFeed = new(logger, retryDelay, "recording state", FollowRecordingStateAsync);
+    private FeedSet<ServiceAddress>? _stateFeedInstance;
+    /// <summary>Made on first use, since a field initializer cannot name the instance method it runs.</summary>
+    private FeedSet<ServiceAddress> _stateFeed => LazyInitializer.EnsureInitialized(ref _stateFeedInstance,
+        () => new(logger, retryDelay, "recording state", FollowRecordingStateAsync));
     /// <summary>
     /// Cameras the last successful start began, which Stop uses. It is empty before any start and
     /// after a completed stop.
