@@ -1,7 +1,6 @@
 namespace OBDALIO.Discovery
 {
     using OBDALIO.GRPC.OMS;
-    using OBDALIO.OMS.Registration.Utilities;
 
     using Grpc.Core;
 

@@ -2,7 +2,6 @@ namespace OBDALIO.Discovery
 {
     using OBDALIO.Core;
 using OBDALIO.GRPC.OMS;
-using OBDALIO.OMS.Registration.Utilities;
     using Grpc.Core;
     using System;
 using System.Collections.Concurrent;
@@ -166,7 +165,7 @@ using System.Threading;
             }
 
             if (addedComponents.Any())
-                this.CollectionChanged?.Invoke(this, new(ComponentChangedType.REGISTER, addedComponents));
+                this.CollectionChanged?.Invoke(this, new(ComponentChangedType.ComponentAdded, addedComponents));
         }
     }
 
@@ -199,7 +198,7 @@ using System.Threading;
 
             if (removedComponents.Any())
             {
-                this.CollectionChanged?.Invoke(this, new(ComponentChangedType.UNREGISTER, removedComponents));
+                this.CollectionChanged?.Invoke(this, new(ComponentChangedType.ComponentRemoved, removedComponents));
             }
         }
     }

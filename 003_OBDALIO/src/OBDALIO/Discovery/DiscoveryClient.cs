@@ -34,8 +34,9 @@ namespace OBDALIO.Discovery
                 if (result.Success)
                 {
                     // The reply text must be the registration port in digits. A version-mismatch
-                    // reply also counts as received, so int.Parse throws FormatException on it.
-                    var registrationPort = int.Parse(result.Message);
+                    // reply is no port: it ends the discovery with its text and no endpoint.
+                    if (!int.TryParse(result.Message, out var registrationPort))
+                        return new DiscoveryResponse(false, result.Message, null);
                     // The registration endpoint combines the address of the host that answered
                     // with the port it advertised.
                     var registrationEndPoint = new IPEndPoint(result.RemoteEndPoint.Address, registrationPort);
