@@ -484,10 +484,9 @@ namespace OBDALIO.GRPC.DGS {
     /// <summary>Service descriptor</summary>
     public static global::Google.Protobuf.Reflection.ServiceDescriptor Descriptor
     {
-      // Services[1] selects this service by position in the DgsReflection descriptor, the same
-      // descriptor from which TrackingService takes Services[2]. Any reordering of services in
-      // that descriptor shifts both, and each Descriptor property would then describe the wrong
-      // service.
+      // Services[1] selects this service by position in the DgsReflection descriptor. Any
+      // reordering of services in that descriptor shifts it, and this Descriptor property would
+      // then describe the wrong service.
       get { return global::OBDALIO.GRPC.DGS.DgsReflection.Descriptor.Services[1]; }
     }
 

@@ -22,14 +22,14 @@ namespace OBDALIO.GRPC.DGS {
     /// GetAllFields and SetField.
     /// </summary>
     static readonly grpc::Marshaller<global::OBDALIO.Core.Empty> __Marshaller_OBDALIO_Empty = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.Core.Empty.Parser.ParseFrom);
-    static readonly grpc::Marshaller<global::OBDALIO.GRPC.FieldInfos> __Marshaller_OBDALIO_FieldInfos = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.GRPC.FieldInfos.Parser.ParseFrom);
-    static readonly grpc::Marshaller<global::OBDALIO.GRPC.FieldInfo> __Marshaller_OBDALIO_FieldInfo = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.GRPC.FieldInfo.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.GRPC.DGS.FieldInfos> __Marshaller_OBDALIO_FieldInfos = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.GRPC.DGS.FieldInfos.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.GRPC.DGS.FieldInfo> __Marshaller_OBDALIO_FieldInfo = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.GRPC.DGS.FieldInfo.Parser.ParseFrom);
 
     /// <summary>
     /// "GetAllFields" and the other method names below are case-sensitive wire names. Renaming one
     /// on only one side breaks the call even though the C# still compiles.
     /// </summary>
-    static readonly grpc::Method<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.FieldInfos> __Method_GetAllFields = new grpc::Method<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.FieldInfos>(
+    static readonly grpc::Method<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.DGS.FieldInfos> __Method_GetAllFields = new grpc::Method<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.DGS.FieldInfos>(
         grpc::MethodType.Unary,
         __ServiceName,
         "GetAllFields",
@@ -40,7 +40,7 @@ namespace OBDALIO.GRPC.DGS {
     /// SetField replies with Empty, so a caller learns of success only when no RpcException is
     /// thrown. Nothing in the reply confirms the value that was stored.
     /// </summary>
-    static readonly grpc::Method<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.Core.Empty> __Method_SetField = new grpc::Method<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.Core.Empty>(
+    static readonly grpc::Method<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.Core.Empty> __Method_SetField = new grpc::Method<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.Core.Empty>(
         grpc::MethodType.Unary,
         __ServiceName,
         "SetField",
@@ -51,7 +51,7 @@ namespace OBDALIO.GRPC.DGS {
     /// GetField takes a FieldInfo and returns a FieldInfo. The request identifies the field and the
     /// reply carries its current value, and both directions share one marshaller.
     /// </summary>
-    static readonly grpc::Method<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.GRPC.FieldInfo> __Method_GetField = new grpc::Method<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.GRPC.FieldInfo>(
+    static readonly grpc::Method<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.GRPC.DGS.FieldInfo> __Method_GetField = new grpc::Method<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.GRPC.DGS.FieldInfo>(
         grpc::MethodType.Unary,
         __ServiceName,
         "GetField",
@@ -77,7 +77,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request received from the client.</param>
       /// <param name="context">The context of the server-side call handler being invoked.</param>
       /// <returns>The response to send back to the client (wrapped by a task).</returns>
-      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.GRPC.FieldInfos> GetAllFields(global::OBDALIO.Core.Empty request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.GRPC.DGS.FieldInfos> GetAllFields(global::OBDALIO.Core.Empty request, grpc::ServerCallContext context)
       {
         // Any method a subclass does not override answers the client with StatusCode.Unimplemented
         // and an empty detail string. Binding never fails because of a missing override.
@@ -90,7 +90,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request received from the client.</param>
       /// <param name="context">The context of the server-side call handler being invoked.</param>
       /// <returns>The response to send back to the client (wrapped by a task).</returns>
-      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.Core.Empty> SetField(global::OBDALIO.GRPC.FieldInfo request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.Core.Empty> SetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::ServerCallContext context)
       {
         throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
       }
@@ -101,7 +101,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request received from the client.</param>
       /// <param name="context">The context of the server-side call handler being invoked.</param>
       /// <returns>The response to send back to the client (wrapped by a task).</returns>
-      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.GRPC.FieldInfo> GetField(global::OBDALIO.GRPC.FieldInfo request, grpc::ServerCallContext context)
+      public virtual global::System.Threading.Tasks.Task<global::OBDALIO.GRPC.DGS.FieldInfo> GetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::ServerCallContext context)
       {
         throw new grpc::RpcException(new grpc::Status(grpc::StatusCode.Unimplemented, ""));
       }
@@ -139,7 +139,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.GRPC.FieldInfos GetAllFields(global::OBDALIO.Core.Empty request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::OBDALIO.GRPC.DGS.FieldInfos GetAllFields(global::OBDALIO.Core.Empty request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         // Leaving deadline null sets no deadline, so this blocking call can wait indefinitely if
         // the server never replies.
@@ -151,7 +151,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.GRPC.FieldInfos GetAllFields(global::OBDALIO.Core.Empty request, grpc::CallOptions options)
+      public virtual global::OBDALIO.GRPC.DGS.FieldInfos GetAllFields(global::OBDALIO.Core.Empty request, grpc::CallOptions options)
       {
         // The null host argument makes the call use the channel's own target. The calling thread
         // blocks until the reply arrives, the deadline passes or the token is cancelled, and any
@@ -166,7 +166,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.FieldInfos> GetAllFieldsAsync(global::OBDALIO.Core.Empty request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.DGS.FieldInfos> GetAllFieldsAsync(global::OBDALIO.Core.Empty request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return GetAllFieldsAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
@@ -176,7 +176,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.FieldInfos> GetAllFieldsAsync(global::OBDALIO.Core.Empty request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.DGS.FieldInfos> GetAllFieldsAsync(global::OBDALIO.Core.Empty request, grpc::CallOptions options)
       {
         // This returns at once. The response, status and trailers are read later from the returned
         // call object, and an error surfaces as RpcException when the response is awaited.
@@ -190,7 +190,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.Core.Empty SetField(global::OBDALIO.GRPC.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::OBDALIO.Core.Empty SetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SetField(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
@@ -200,7 +200,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.Core.Empty SetField(global::OBDALIO.GRPC.FieldInfo request, grpc::CallOptions options)
+      public virtual global::OBDALIO.Core.Empty SetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::CallOptions options)
       {
         // SetField blocks like GetAllFields. Its Empty result carries no data, so the only useful
         // outcome is whether an exception is thrown.
@@ -214,7 +214,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.Core.Empty> SetFieldAsync(global::OBDALIO.GRPC.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.Core.Empty> SetFieldAsync(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return SetFieldAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
@@ -224,7 +224,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.Core.Empty> SetFieldAsync(global::OBDALIO.GRPC.FieldInfo request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.Core.Empty> SetFieldAsync(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::CallOptions options)
       {
         return CallInvoker.AsyncUnaryCall(__Method_SetField, null, options, request);
       }
@@ -236,7 +236,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.GRPC.FieldInfo GetField(global::OBDALIO.GRPC.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual global::OBDALIO.GRPC.DGS.FieldInfo GetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return GetField(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
@@ -246,7 +246,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The response received from the server.</returns>
-      public virtual global::OBDALIO.GRPC.FieldInfo GetField(global::OBDALIO.GRPC.FieldInfo request, grpc::CallOptions options)
+      public virtual global::OBDALIO.GRPC.DGS.FieldInfo GetField(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::CallOptions options)
       {
         // GetField blocks like GetAllFields, and the request message is sent exactly as passed.
         return CallInvoker.BlockingUnaryCall(__Method_GetField, null, options, request);
@@ -259,7 +259,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="deadline">An optional deadline for the call. The call will be cancelled if deadline is hit.</param>
       /// <param name="cancellationToken">An optional token for canceling the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.FieldInfo> GetFieldAsync(global::OBDALIO.GRPC.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.DGS.FieldInfo> GetFieldAsync(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::Metadata headers = null, global::System.DateTime? deadline = null, global::System.Threading.CancellationToken cancellationToken = default(global::System.Threading.CancellationToken))
       {
         return GetFieldAsync(request, new grpc::CallOptions(headers, deadline, cancellationToken));
       }
@@ -269,7 +269,7 @@ namespace OBDALIO.GRPC.DGS {
       /// <param name="request">The request to send to the server.</param>
       /// <param name="options">The options for the call.</param>
       /// <returns>The call object.</returns>
-      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.FieldInfo> GetFieldAsync(global::OBDALIO.GRPC.FieldInfo request, grpc::CallOptions options)
+      public virtual grpc::AsyncUnaryCall<global::OBDALIO.GRPC.DGS.FieldInfo> GetFieldAsync(global::OBDALIO.GRPC.DGS.FieldInfo request, grpc::CallOptions options)
       {
         return CallInvoker.AsyncUnaryCall(__Method_GetField, null, options, request);
       }
@@ -306,9 +306,9 @@ namespace OBDALIO.GRPC.DGS {
       // With a null serviceImpl, each method is registered with a null handler, so the binder sees
       // the method descriptors without any implementation. With a non-null one, the same three
       // methods are bound as in the overload above.
-      serviceBinder.AddMethod(__Method_GetAllFields, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.FieldInfos>(serviceImpl.GetAllFields));
-      serviceBinder.AddMethod(__Method_SetField, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.Core.Empty>(serviceImpl.SetField));
-      serviceBinder.AddMethod(__Method_GetField, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.GRPC.FieldInfo, global::OBDALIO.GRPC.FieldInfo>(serviceImpl.GetField));
+      serviceBinder.AddMethod(__Method_GetAllFields, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.Core.Empty, global::OBDALIO.GRPC.DGS.FieldInfos>(serviceImpl.GetAllFields));
+      serviceBinder.AddMethod(__Method_SetField, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.Core.Empty>(serviceImpl.SetField));
+      serviceBinder.AddMethod(__Method_GetField, serviceImpl == null ? null : new grpc::UnaryServerMethod<global::OBDALIO.GRPC.DGS.FieldInfo, global::OBDALIO.GRPC.DGS.FieldInfo>(serviceImpl.GetField));
     }
 
   }

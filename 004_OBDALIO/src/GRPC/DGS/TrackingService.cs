@@ -22,24 +22,24 @@ namespace OBDALIO.GRPC.DGS {
     /// example, is used by all fifteen calls: as the request of every getter and Force call, and as
     /// the reply of every setter and Force call.
     /// </summary>
-    static readonly grpc::Marshaller<global::OBDALIO.Core.Empty> __Marshaller_OBDALIO_Empty = grpc::Marshallers.Create(__Helper_SerializeMessage, global::OBDALIO.Core.Empty.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.Core.Empty> __Marshaller_OBDALIO_Empty = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.Core.Empty.Parser.ParseFrom);
     /// <summary>
     /// BytesMessage appears here only as the reply type of the two server-streaming calls,
     /// GetMarkerPNGImage and GetTrackedIMage. No unary call in this service carries it.
     /// </summary>
-    static readonly grpc::Marshaller<global::OBDALIO.Core.BytesMessage> __Marshaller_OBDALIO_BytesMessage = grpc::Marshallers.Create(__Helper_SerializeMessage, global::OBDALIO.Core.BytesMessage.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.Core.BytesMessage> __Marshaller_OBDALIO_BytesMessage = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.Core.BytesMessage.Parser.ParseFrom);
     /// <summary>
     /// Int32Message is the request of SetMarkerPNGImageWidth and the reply of four getters:
     /// GetMarkerPNGImageWidth, GetTrackablesCount, GetTrackablePixelWidth and
     /// GetTrackablePixelHeight.
     /// </summary>
-    static readonly grpc::Marshaller<global::OBDALIO.Core.Int32Message> __Marshaller_OBDALIO_Int32Message = grpc::Marshallers.Create(__Helper_SerializeMessage, global::OBDALIO.Core.Int32Message.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.Core.Int32Message> __Marshaller_OBDALIO_Int32Message = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.Core.Int32Message.Parser.ParseFrom);
     /// <summary>
     /// BoolMessage serves the three toggle pairs, DebugMode, DifferentialRendering and
     /// TrackedTargetFrustrumPlanesEnabled. It is the reply of each getter and the request of each
     /// setter.
     /// </summary>
-    static readonly grpc::Marshaller<global::OBDALIO.Core.BoolMessage> __Marshaller_OBDALIO_BoolMessage = grpc::Marshallers.Create(__Helper_SerializeMessage, global::OBDALIO.Core.BoolMessage.Parser.ParseFrom);
+    static readonly grpc::Marshaller<global::OBDALIO.Core.BoolMessage> __Marshaller_OBDALIO_BoolMessage = grpc::Marshallers.Create((arg) => global::Google.Protobuf.MessageExtensions.ToByteArray(arg), global::OBDALIO.Core.BoolMessage.Parser.ParseFrom);
 
     /// <summary>
     /// Server streaming: one Empty request, then any number of BytesMessage replies until the
@@ -215,11 +215,7 @@ namespace OBDALIO.GRPC.DGS {
     /// <summary>Service descriptor</summary>
     public static global::Google.Protobuf.Reflection.ServiceDescriptor Descriptor
     {
-      // Services[2] selects a service by its position in the DgsReflection file descriptor, not by
-      // name. CameraService reads Services[1] from the same descriptor. Reordering the service
-      // declarations behind that descriptor therefore shifts both indices, and each Descriptor
-      // property would then describe the wrong service.
-      get { return global::OBDALIO.GRPC.DGS.DgsReflection.Descriptor.Services[2]; }
+      get { return global::OBDALIO.GRPC.DGS.TrackingServiceReflection.Descriptor.Services[0]; }
     }
 
     /// <summary>Base class for server-side implementations of TrackingService</summary>
