@@ -1,0 +1,56 @@
+// Stand-in for the engine's UI (UnityEngine.UI.Graphic, RawImage, Text) and UnityEngine.Events:
+// plain UI that keeps what is set on it and draws nothing; UnityEvent calls its listeners.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class Graphic : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public RectTransform rectTransform => transform as RectTransform;
+
+        /// <summary>The nearest canvas above the element.</summary>
+        public Canvas canvas => GetComponentInParent<Canvas>();
+    }
+
+    public sealed class RawImage : Graphic
+    {
+        public Texture texture { get; set; }
+        public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
+    }
+
+    public sealed class Text : Graphic
+    {
+        public string text { get; set; } = "";
+        public Font font { get; set; }
+        public FontStyle fontStyle { get; set; }
+        public int fontSize { get; set; } = 14;
+        public TextAnchor alignment { get; set; }
+        public HorizontalWrapMode horizontalOverflow { get; set; }
+        public VerticalWrapMode verticalOverflow { get; set; }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent
+    {
+        readonly List<Action> _listeners = new List<Action>();
+
+        public void AddListener(Action call) => _listeners.Add(call);
+        public void RemoveListener(Action call) => _listeners.Remove(call);
+        public void RemoveAllListeners() => _listeners.Clear();
+
+        public void Invoke()
+        {
+            foreach (var l in _listeners.ToArray()) l();
+        }
+    }
+}
+
+namespace UnityEngine.Assertions
+{
+    public static class Assert { }
+}
