@@ -84,9 +84,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Makes go and everything under it a prefab: kept out of the scene (no messages, not found
-        /// by Find), to be copied into the scene by Object.Instantiate. Components added to it
-        /// afterwards receive no messages.
+        /// Makes go and everything under it a prefab: an asset kept out of the scene (no frame
+        /// messages, not found by Find), to be copied into the scene by Object.Instantiate. A
+        /// script added to a prefab gets Reset, as the editor sends when one is added to an asset.
         /// </summary>
         public static GameObject MakePrefab(GameObject go)
         {
@@ -139,21 +139,20 @@ namespace UnityEngine
             if (SynchronizationContext.Current != s_context) SynchronizationContext.SetSynchronizationContext(s_context);
         }
 
-        static object Send(MonoBehaviour mb, string message, params object[] args)
+        static object Send(MonoBehaviour mb, string message)
         {
             var key = (mb.GetType(), message);
             if (!s_messages.TryGetValue(key, out var m))
             {
-                var types = args.Select(a => a.GetType()).ToArray();
                 for (var t = mb.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, types, null);
+                    m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 s_messages[key] = m;
             }
             if (m == null) return null;
             EnterLoopThread();
             try
             {
-                return m.Invoke(mb, args);
+                return m.Invoke(mb, null);
             }
             catch (TargetInvocationException e)
             {
@@ -168,7 +167,8 @@ namespace UnityEngine
         {
             if (c is not MonoBehaviour mb || s_cloning) return;
             s_behaviours.Add(mb);
-            if (!mb.gameObject.IsPrefab && mb.gameObject.activeInHierarchy) Activate(mb);
+            if (mb.gameObject.IsPrefab) Send(mb, "Reset");
+            else if (mb.gameObject.activeInHierarchy) Activate(mb);
         }
 
         static void Activate(MonoBehaviour mb)
@@ -430,7 +430,7 @@ namespace UnityEngine
         }
 
         static bool IsSerialized(FieldInfo f) =>
-            !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType);
+            !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSerializable(f.FieldType);
 
         static bool IsSerializable(Type t)
         {
@@ -462,10 +462,12 @@ namespace UnityEngine
                 return list;
             }
             if (all || !t.IsDefined(typeof(SerializableAttribute), false)) return v;
-            var copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            var copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(t, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             for (var bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                 foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    f.SetValue(copy, IsSerialized(f) ? CopyValue(f.GetValue(v), map, depth + 1, false) : f.GetValue(v));
+                    if (IsSerialized(f)) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1, false));
             return copy;
         }
 
