@@ -49,13 +49,11 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
     }
 
     public sealed class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
     }
 
@@ -67,16 +65,9 @@ namespace UnityEngine
         public int direction { get; set; } = 1;
     }
 
-    public sealed class BoxCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-    }
+    public sealed class BoxCollider : Collider { }
 
-    public sealed class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-    }
+    public sealed class MeshCollider : Collider { }
 }
 
 namespace UnityEngine.Animations
@@ -93,7 +84,6 @@ namespace UnityEngine.Animations
 
         public bool constraintActive { get; set; }
         public bool locked { get; set; }
-        public float weight { get; set; } = 1f;
         public int sourceCount => _sources.Count;
 
         public int AddSource(ConstraintSource source)
@@ -102,7 +92,6 @@ namespace UnityEngine.Animations
             return _sources.Count - 1;
         }
 
-        public ConstraintSource GetSource(int index) => _sources[index];
         public void RemoveSource(int index) => _sources.RemoveAt(index);
     }
 

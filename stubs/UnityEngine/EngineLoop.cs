@@ -316,9 +316,8 @@ namespace UnityEngine
             return co.waitFor switch
             {
                 WaitForEndOfFrame => s_endOfFrame,
-                WaitForSeconds w => !s_endOfFrame && Time.time >= co.resumeTime,
+                WaitForSeconds => !s_endOfFrame && Time.time >= co.resumeTime,
                 Coroutine other => !s_endOfFrame && other.done,
-                AsyncOperation op => !s_endOfFrame && op.isDone,
                 _ => !s_endOfFrame,
             };
         }
@@ -361,7 +360,7 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static T Clone<T>(T original, Transform parent, bool worldSpace, (Vector3 pos, Quaternion rot)? place) where T : Object
+        internal static T Clone<T>(T original, Transform parent, (Vector3 pos, Quaternion rot)? place) where T : Object
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is not GameObject && original is not Component)
@@ -386,7 +385,7 @@ namespace UnityEngine
                     t.SetParent(parent, false);
                     t.SetPositionAndRotation(place.Value.pos, place.Value.rot);
                 }
-                else if (parent != null) t.SetParent(parent, worldSpace);
+                else if (parent != null) t.SetParent(parent, false);
             }
             finally
             {

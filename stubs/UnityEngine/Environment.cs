@@ -16,13 +16,12 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
+        internal static float realtimeSinceStartup { get; set; }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            deltaTime = dt * timeScale;
+            deltaTime = dt;
             time += deltaTime;
         }
 
@@ -36,18 +35,14 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Console.WriteLine($"Warning: {message}");
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine($"Error: {message}");
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => Console.Error.WriteLine($"Exception: {exception}");
+        internal static void LogException(Exception exception) => Console.Error.WriteLine($"Exception: {exception}");
     }
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, Lumin = 29,
+        OSXPlayer = 1, WindowsPlayer = 2, Android = 11, LinuxPlayer = 13, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, Lumin = 29,
     }
 
     public static class Application
@@ -100,17 +95,17 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width => 1920;
         public static int height => 1080;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        /// <summary>As set; -2 is the system's setting.</summary>
+        public static int sleepTimeout { get; set; } = -2;
     }
 
-    public enum KeyCode { None = 0, RightArrow = 275, LeftArrow = 276 }
+    public enum KeyCode { RightArrow = 275, LeftArrow = 276 }
 
     /// <summary>No input device: no key is pressed and the mouse stays at the origin.</summary>
     public static class Input
@@ -123,42 +118,35 @@ namespace UnityEngine
     {
         static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
-        public int value { get; set; }
+        int _value;
 
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
+        public static implicit operator int(LayerMask m) => m._value;
+        public static implicit operator LayerMask(int v) => new LayerMask { _value = v };
 
         public static string LayerToName(int layer) => layer >= 0 && layer < s_names.Length ? s_names[layer] : "";
 
         public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(s_names, name);
     }
 
-    public class YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
+    /// <summary>Runs as a nested routine that waits a frame at a time until the predicate holds.</summary>
+    public sealed class WaitUntil : IEnumerator
     {
         readonly Func<bool> _predicate;
         public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting => !_predicate();
+        object IEnumerator.Current => null;
+        bool IEnumerator.MoveNext() => !_predicate();
+        void IEnumerator.Reset() { }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -166,16 +154,12 @@ namespace UnityEngine
         internal int readyFrame;
         internal float resumeTime;
         internal bool done;
-
-        internal bool Runs(IEnumerator routine) => stack.Contains(routine);
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         Action<AsyncOperation> _completed;
         bool _notified;
-
-        public bool isDone { get; private set; }
 
         /// <summary>Handlers run on the loop's thread the frame after completion, or at once if that has passed.</summary>
         public event Action<AsyncOperation> completed
@@ -190,7 +174,6 @@ namespace UnityEngine
 
         internal void Complete()
         {
-            isDone = true;
             EngineLoop.Post(() =>
             {
                 _notified = true;
@@ -201,12 +184,14 @@ namespace UnityEngine
 
     public sealed class ResourceRequest : AsyncOperation
     {
+        internal ResourceRequest() { }
+
         public Object asset { get; internal set; }
     }
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; }
+        internal TextAsset(string text) { this.text = text; }
         public string text { get; }
     }
 

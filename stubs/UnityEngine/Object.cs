@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
 
-        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
         /// <summary>A destroyed object compares equal to null and tests false.</summary>
@@ -40,23 +38,15 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => EngineLoop.DestroyNow(obj);
 
-        public static T Instantiate<T>(T original) where T : Object => EngineLoop.Clone(original, null, false, null);
+        public static T Instantiate<T>(T original) where T : Object => EngineLoop.Clone(original, null, null);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => EngineLoop.Clone(original, parent, false, null);
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object =>
-            EngineLoop.Clone(original, parent, instantiateInWorldSpace, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => EngineLoop.Clone(original, parent, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            EngineLoop.Clone(original, null, false, (position, rotation));
+            EngineLoop.Clone(original, null, (position, rotation));
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            EngineLoop.Clone(original, parent, false, (position, rotation));
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-
-        public static T[] FindObjectsOfType<T>() where T : Object =>
-            EngineLoop.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+            EngineLoop.Clone(original, parent, (position, rotation));
     }
 
     public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
@@ -85,7 +75,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string t) => tag == t;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -126,12 +115,10 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                {
-                    if (r == null) continue;
-                    if (typeof(RectTransform).IsAssignableFrom(r)) UseRectTransform();
-                    else if (!r.IsAbstract && GetComponent(r) == null) AddComponent(r);
-                }
+            {
+                if (typeof(RectTransform).IsAssignableFrom(req.type)) UseRectTransform();
+                else if (!req.type.IsAbstract && GetComponent(req.type) == null) AddComponent(req.type);
+            }
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
@@ -221,8 +208,6 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
 
     public class Component : Object
@@ -232,16 +217,11 @@ namespace UnityEngine
 
         public override string name { get => gameObject?.name; set { if (gameObject != null) gameObject.name = value; } }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
 
@@ -267,10 +247,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
-
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutines(c => c == routine);
-
-        public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutines(c => c.Runs(routine));
 
         public void StopAllCoroutines() => EngineLoop.StopCoroutines(c => c.owner == this);
 

@@ -30,19 +30,15 @@ namespace UnityEngine
             }
         }
 
-        public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
         public Quaternion normalized => Normalize(this);
 
-        public static Quaternion Normalize(Quaternion q)
+        static Quaternion Normalize(Quaternion q)
         {
             var m = MathF.Sqrt(Dot(q, q));
             return m < 1e-6f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 
-        public void Normalize() => this = Normalize(this);
-
-        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+        static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
         public static Quaternion Inverse(Quaternion q)
         {
@@ -66,17 +62,8 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, MathF.Cos(h));
         }
 
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            var q = Normalize(this);
-            if (q.w < 0f) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-            angle = 2f * MathF.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            var s = MathF.Sqrt(MathF.Max(0f, 1f - q.w * q.w));
-            axis = s < 1e-6f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-        }
-
         /// <summary>Rotation by z degrees about Z, then x about X, then y about Y.</summary>
-        public static Quaternion Euler(float x, float y, float z)
+        static Quaternion Euler(float x, float y, float z)
         {
             var qx = AngleAxis(x, Vector3.right);
             var qy = AngleAxis(y, Vector3.up);
@@ -114,7 +101,7 @@ namespace UnityEngine
             return a < 0f ? a + 360f : a;
         }
 
-        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+        static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {
             var f = from.normalized;
             var t = to.normalized;
@@ -128,8 +115,6 @@ namespace UnityEngine
             var c = Vector3.Cross(f, t);
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
-
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
         /// <summary>Rotation whose +Z looks along forward and whose +Y is as close to up as it can be.</summary>
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
@@ -146,9 +131,7 @@ namespace UnityEngine
             return m.rotation;
         }
 
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+        static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
@@ -156,7 +139,7 @@ namespace UnityEngine
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
 
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
         {
             a = Normalize(a);
             b = Normalize(b);
@@ -168,12 +151,6 @@ namespace UnityEngine
             var wa = MathF.Sin((1f - t) * th) / s;
             var wb = MathF.Sin(t * th) / s;
             return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            var angle = Angle(from, to);
-            return angle == 0f ? to : SlerpUnclamped(from, to, MathF.Min(1f, maxDegreesDelta / angle));
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(

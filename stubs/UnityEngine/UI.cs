@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : Behaviour
     {
-        public Color color { get; set; } = Color.white;
         public RectTransform rectTransform => transform as RectTransform;
 
         /// <summary>The nearest canvas above the element.</summary>
@@ -18,7 +17,6 @@ namespace UnityEngine.UI
     public sealed class RawImage : Graphic
     {
         public Texture texture { get; set; }
-        public Rect uvRect { get; set; } = new Rect(0, 0, 1, 1);
     }
 
     public sealed class Text : Graphic
@@ -39,9 +37,8 @@ namespace UnityEngine.Events
     {
         readonly List<Action> _listeners = new List<Action>();
 
+        /// <summary>What a scene would wire up in the inspector.</summary>
         public void AddListener(Action call) => _listeners.Add(call);
-        public void RemoveListener(Action call) => _listeners.Remove(call);
-        public void RemoveAllListeners() => _listeners.Clear();
 
         public void Invoke()
         {
