@@ -37,7 +37,7 @@ namespace UnityEngine
             Step(dt);
         }
 
-        /// <summary>Runs one frame with Time advancing by deltaTime seconds (times Time.timeScale).</summary>
+        /// <summary>Runs one frame with Time advancing by deltaTime seconds.</summary>
         public static void RunFrame(float deltaTime)
         {
             if (!s_clock.IsRunning) s_clock.Start();
@@ -69,7 +69,7 @@ namespace UnityEngine
         /// </summary>
         public static void Quit(float drainSeconds = 5f)
         {
-            EnterLoopThread();
+            var outer = Enter();
             foreach (var mb in s_behaviours.ToArray())
                 if (Live(mb) && mb.gameObject.activeInHierarchy) Send(mb, "OnApplicationQuit");
             foreach (var go in gameObjects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
@@ -81,6 +81,7 @@ namespace UnityEngine
             s_clock.Reset();
             Time.Reset();
             QuitRequested = false;
+            Leave(outer);
         }
 
         /// <summary>
@@ -100,7 +101,7 @@ namespace UnityEngine
 
         static void Step(float dt)
         {
-            EnterLoopThread();
+            var outer = Enter();
             Time.Advance(dt);
             s_endOfFrame = false;
             var list = s_behaviours.ToArray();
@@ -122,6 +123,7 @@ namespace UnityEngine
             var due = s_pendingDestroy.Where(p => p.time <= Time.time).ToArray();
             s_pendingDestroy.RemoveAll(p => p.time <= Time.time);
             foreach (var p in due) DestroyNow(p.obj);
+            Leave(outer);
         }
 
         static void Each(MonoBehaviour[] list, string message)
@@ -134,9 +136,17 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> SceneObjects() => gameObjects.Where(g => !g.destroyed && !g.IsPrefab).ToArray();
 
-        static void EnterLoopThread()
+        /// <summary>Scripts run under the loop's context, so their awaits come back to the loop's thread; the caller's context is put back afterwards.</summary>
+        static SynchronizationContext Enter()
         {
-            if (SynchronizationContext.Current != s_context) SynchronizationContext.SetSynchronizationContext(s_context);
+            var outer = SynchronizationContext.Current;
+            if (outer != s_context) SynchronizationContext.SetSynchronizationContext(s_context);
+            return outer;
+        }
+
+        static void Leave(SynchronizationContext outer)
+        {
+            if (outer != s_context) SynchronizationContext.SetSynchronizationContext(outer);
         }
 
         static object Send(MonoBehaviour mb, string message)
@@ -149,7 +159,7 @@ namespace UnityEngine
                 s_messages[key] = m;
             }
             if (m == null) return null;
-            EnterLoopThread();
+            var outer = Enter();
             try
             {
                 return m.Invoke(mb, null);
@@ -158,6 +168,10 @@ namespace UnityEngine
             {
                 Debug.LogException(e.InnerException);
                 return null;
+            }
+            finally
+            {
+                Leave(outer);
             }
         }
 
@@ -496,6 +510,7 @@ namespace UnityEngine
                 }
             }
 
+            public override SynchronizationContext CreateCopy() => this;
             public override void OperationStarted() => Interlocked.Increment(ref _pending);
             public override void OperationCompleted() => Interlocked.Decrement(ref _pending);
 

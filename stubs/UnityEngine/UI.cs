@@ -33,6 +33,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
+    [Serializable]
     public class UnityEvent
     {
         readonly List<Action> _listeners = new List<Action>();
