@@ -29,7 +29,7 @@ namespace OBDALIO.Unity.SDK
 				{
 					Category = field.Category,
 					Name = field.Name,
-					Type = field.Type,
+					Type = (FieldTypeEnum)field.Type,
 					Value = field.Value + ""
 				});
 			}
@@ -38,7 +38,7 @@ namespace OBDALIO.Unity.SDK
 
 		public override Task<Empty> SetField(FieldInfo request, ServerCallContext context)
 		{
-			var fieldMetadata = new FieldMetadata(request.Category, request.Name, ParseValue(request), request.Type);
+			var fieldMetadata = new FieldMetadata(request.Category, request.Name, ParseValue(request), (FieldType)request.Type);
 			_debugService.SetField(fieldMetadata);
 			return Task.FromResult(new Empty());
 		}
@@ -47,10 +47,10 @@ namespace OBDALIO.Unity.SDK
 		{
 			switch (request.Type)
 			{
-				case FieldTypeEnum.FtBool: return bool.Parse(request.Value);
-				case FieldTypeEnum.FtFloat: return float.Parse(request.Value);
-				case FieldTypeEnum.FtInt: return int.Parse(request.Value);
-				case FieldTypeEnum.FtString: return request.Value;
+				case FieldTypeEnum.BooleanType: return bool.Parse(request.Value);
+				case FieldTypeEnum.Float32Type: return float.Parse(request.Value);
+				case FieldTypeEnum.Int32Type: return int.Parse(request.Value);
+				case FieldTypeEnum.StringType: return request.Value;
 			}
 			throw new System.Exception();
 		}

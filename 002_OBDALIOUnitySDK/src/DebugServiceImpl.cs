@@ -60,11 +60,11 @@ namespace OBDALIO.Unity.SDK
             }
             else if (fieldType == typeof(Single))
             {
-                return FieldType.Single;
+                return FieldType.Float;
             }
             else if (fieldType == typeof(Int32))
             {
-                return FieldType.Int32;
+                return FieldType.Int;
             }
             else if (fieldType == typeof(String))
             {

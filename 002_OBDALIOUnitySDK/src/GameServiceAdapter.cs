@@ -89,7 +89,7 @@ namespace OBDALIO.Unity.SDK
 
 			return new SetPlaceableReply
 			{
-				Event = result.PlacingState,
+				Event = (SetPlaceableEvent)result.PlacingState,
 				ErrorMessage = result.ErrorMessage ?? string.Empty,
 				AnchorId = result.AnchorId,
 			};

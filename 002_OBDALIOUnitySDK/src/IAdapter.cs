@@ -3,9 +3,6 @@ using OBDALIO.Discovery;
 using OBDALIO.GRPC;
 using OBDALIO.GRPC.CVS;
 using OBDALIO.GRPC.DGS;
-using OBDALIO.GRPC.MES;
-using OBDALIO.GRPC.RES;
-using OBDALIO.GRPC.URS;
 using OBDALIO.Utilities;
 using System.Collections.Concurrent;
 

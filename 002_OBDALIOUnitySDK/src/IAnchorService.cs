@@ -1,6 +1,4 @@
 using OBDALIO.Core;
-using OBDALIO.GRPC.MES;
-using OBDALIO.Proto;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

@@ -1,7 +1,6 @@
 using Grpc.Core;
 using System.Collections.Concurrent;
 using OBDALIO.Core;
-using OBDALIO.GRPC.RES;
 using OBDALIO.Utilities;
 
 namespace OBDALIO.Unity.SDK

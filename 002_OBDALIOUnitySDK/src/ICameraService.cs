@@ -3,10 +3,8 @@ using Google.Protobuf.Collections;
 using Grpc.Core;
 using System.Collections.Concurrent;
 using OBDALIO.Core;
-using OBDALIO.GRPC.RES;
 using OBDALIO.Utilities;
 using OBDALIO.GRPC;
-using OBDALIO.GRPC.DRES;
 using OBDALIO.GRPC.CVS;
 
 namespace OBDALIO.Unity.SDK

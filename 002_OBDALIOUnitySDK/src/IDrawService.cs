@@ -1,7 +1,5 @@
 using Google.Protobuf.Collections;
 using OBDALIO.Core;
-using OBDALIO.GRPC.DRS;
-using OBDALIO.Proto;
 using OBDALIO.GRPC;
 
 namespace OBDALIO.Unity.SDK

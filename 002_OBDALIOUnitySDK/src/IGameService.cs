@@ -2,10 +2,6 @@ using System.Collections.Concurrent;
 using OBDALIO.Core;
 using OBDALIO.Discovery;
 using OBDALIO.GRPC;
-using OBDALIO.GRPC.MES;
-using OBDALIO.GRPC.MOS;
-using OBDALIO.GRPC.URS;
-using OBDALIO.Proto;
 using OBDALIO.Utilities;
 using System.Threading.Tasks;
 

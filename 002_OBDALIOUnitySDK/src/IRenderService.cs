@@ -1,7 +1,6 @@
 using Google.Protobuf.Collections;
 using Grpc.Core;
 using OBDALIO.Core;
-using OBDALIO.GRPC.RES;
 using System.Collections.Concurrent;
 using OBDALIO.GRPC;
 using OBDALIO.Utilities;

@@ -1,9 +1,5 @@
 using System.Collections.Concurrent;
 using OBDALIO.Core;
-using OBDALIO.GRPC.AR51UnitySDK;
-using OBDALIO.GRPC.PCS;
-using OBDALIO.GRPC.USS;
-using OBDALIO.Proto;
 using OBDALIO.Utilities;
 using OBDALIO.Discovery;
 using OBDALIO.GRPC;

@@ -1,7 +1,5 @@
 using Grpc.Core;
 using OBDALIO.GRPC;
-using OBDALIO.GRPC.VRS;
-using OBDALIO.Proto;
 using System.Collections.Concurrent;
 using System.CodeDom;
 using OBDALIO.Utilities;

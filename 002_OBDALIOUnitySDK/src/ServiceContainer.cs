@@ -259,7 +259,7 @@ namespace OBDALIO.Unity.SDK
         private async Task RegisterAndKeepAlive()
         {
             UnityThread.Log.Info($"{GetType().Name} registering component: {_registeredComponent}.");
-            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.DedicatedServer : ComponentType.Game;
+            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.DeviceComponent : ComponentType.Dgscomponent;
             var registerTask = _registrationClient.Register(_registeredComponent);
             UnityThread.Log.Info($"{GetType().Name} registration completed.");
             await registerTask;
@@ -362,16 +362,16 @@ namespace OBDALIO.Unity.SDK
             }
             switch (component.Type)
             {
-                case ComponentType.Unknown:
+                case ComponentType.Omscomponent:
                     break;
-                case ComponentType.CVS:
+                case ComponentType.Cvscomponent:
                     OnCvsComponentAdded(component);
                     break;
-                case ComponentType.CameraFeed:
+                case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentAdded(component);
                     break;
-                case ComponentType.DedicatedServer:
-                case ComponentType.Game:
+                case ComponentType.DeviceComponent:
+                case ComponentType.Dgscomponent:
                     string uniqueId = component.GetUniqueId();
                     bool isLocal = uniqueId == _registeredComponent.GetUniqueId();
                     _deviceByUniqueId.Add(uniqueId, new Device(isLocal, component));
@@ -389,16 +389,16 @@ namespace OBDALIO.Unity.SDK
             }
             switch (component.Type)
             {
-                case ComponentType.Unknown:
+                case ComponentType.Omscomponent:
                     break;
-                case ComponentType.CVS:
+                case ComponentType.Cvscomponent:
                     OnCvsComponentRemoved(component);
                     break;
-                case ComponentType.CameraFeed:
+                case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentRemoved(component);
                     break;
-                case ComponentType.DedicatedServer:
-                case ComponentType.Game:
+                case ComponentType.DeviceComponent:
+                case ComponentType.Dgscomponent:
                     string uniqueId = component.GetUniqueId();
                     if (_deviceByUniqueId.ContainsKey(uniqueId))
                     {
@@ -436,8 +436,8 @@ namespace OBDALIO.Unity.SDK
                     
                     switch (e.Type)
                     {
-                        case ComponentChangedType.Add:
-                        case ComponentChangedType.Unknown:
+                        case ComponentChangedType.ComponentAdded:
+                        case ComponentChangedType.ComponentCurrentState:
                             elements.ForEach(c =>
                                 {
                                     if (!_connectedComponentByUniqueId.TryAdd(c.GetUniqueId(), c))
@@ -447,7 +447,7 @@ namespace OBDALIO.Unity.SDK
                                 }, true);
                             elements.ForEach(OnRegisteredComponentsAdded, true);
                             break;
-                        case ComponentChangedType.Remove:
+                        case ComponentChangedType.ComponentRemoved:
                             lock (_connectedComponentByUniqueId)
                             {
                                 foreach (var component in elements)

@@ -19,7 +19,7 @@ namespace OBDALIO.Unity.SDK.Clients
     {
         public static readonly PlatformType[] XRDeviceTypes = new[]
         {
-            PlatformType.Metaquest
+            PlatformType.MetaQuest
         };
 
         readonly Lazy<GameService.GameServiceClient> _gameClient;
@@ -81,8 +81,8 @@ namespace OBDALIO.Unity.SDK.Clients
             var anchorIdMessage = AnchorClient.GetAnchorIds(new Empty());
             var anchorId = anchorIdMessage.AnchorIds[0];
             var anchorGoId = UnityClient.FindAnchorGameObject(new AnchorRequest() {AnchorId = anchorId}).Id;
-            var objMatrix = UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = mainCamGoId, Type = TransformTypes.Matrix});
-            var mapMatrix = UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = anchorGoId, Type = TransformTypes.Matrix});
+            var objMatrix = UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = mainCamGoId, Type = TransformTypes.LocalToWorldMatrix});
+            var mapMatrix = UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = anchorGoId, Type = TransformTypes.LocalToWorldMatrix});
             return objMatrix.Value.ToByteArray();
         }
         public void StartRecording() {
