@@ -41,16 +41,25 @@ namespace OBDALIO.Unity.SDK
         {
             UnityThread.Log.Info("Starting Object Detection Consumtion Loop...");
 
-            var reader = _client.Register(new Empty());
-            while (IsRunning && await reader.ResponseStream.MoveNext(token))
+            try
             {
-                var response = reader.ResponseStream.Current;
-#pragma warning disable CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
-                Task _ = UnityThread.Invoke(() =>
+                var reader = _client.Register(new Empty());
+                while (IsRunning && await reader.ResponseStream.MoveNext(token))
                 {
-                    OnObjectDetected?.Invoke(this, response);
-                });
+                    var response = reader.ResponseStream.Current;
+#pragma warning disable CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
+                    Task _ = UnityThread.Invoke(() =>
+                    {
+                        OnObjectDetected?.Invoke(this, response);
+                    });
 #pragma warning restore CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
+                }
+            }
+            catch (Exception ex)
+            {
+                // Disconnect cancels the stream and a server that goes away fails it; either ends
+                // the loop, and in an async void nothing may escape.
+                UnityThread.Log.Warning($"{GetType().Name} consumption loop ended. Error: {ex.Message}");
             }
 
             UnityThread.Log.Info("Stopping Object Detection Consumtion Loop...");

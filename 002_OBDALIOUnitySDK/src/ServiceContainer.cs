@@ -164,6 +164,8 @@ namespace OBDALIO.Unity.SDK
             _registeredComponent.Services.Add("AnchorService");
             _registeredComponent.Services.Add("CameraService");
             _registeredComponent.Services.Add("RenderService");
+            _registeredComponent.Services.Add("HandSkeletonService");
+            _registeredComponent.Services.Add("DebugService");
             _registeredComponent.MacAddress = NetworkUtils.GetMacAddress();
         }
 
@@ -250,7 +252,7 @@ namespace OBDALIO.Unity.SDK
                 }
             }
 
-            _registrationClient.OverrideWriteLine = UnityThread.Log.Info;
+            if (IsConnected) _registrationClient.OverrideWriteLine = UnityThread.Log.Info;
             RegistrationServiceEndpoint = IsConnected ? new IPEndPoint(IPAddress.Parse(_registrationClient.Address), _registrationClient.Port) : new IPEndPoint(IPAddress.None, 0);
             
             return IsConnected;
@@ -267,7 +269,7 @@ namespace OBDALIO.Unity.SDK
         
         private async Task ConnectToOMS()
         {
-            await DiscoverOMS();
+            if (!await DiscoverOMS()) return;
             
             if (_cancellationTokenSource?.IsCancellationRequested ?? false) return;
 

@@ -20,10 +20,10 @@ namespace OBDALIO.Unity.SDK
         private SkeletonService.SkeletonServiceClient _skeletonServiceClient;
 
         /// <summary>
-        /// Connecting counts as connected, so calls made before the channel reaches Ready are still
-        /// attempted.
+        /// A new channel starts Idle and only connects on its first call, so Idle and Connecting
+        /// count as connected and calls made before the channel reaches Ready are still attempted.
         /// </summary>
-        public bool IsConnected => _skeletonServiceChannel?.State == ChannelState.Connecting || _skeletonServiceChannel?.State == ChannelState.Ready;
+        public bool IsConnected => _skeletonServiceChannel?.State == ChannelState.Idle || _skeletonServiceChannel?.State == ChannelState.Connecting || _skeletonServiceChannel?.State == ChannelState.Ready;
 
         private bool _isConsumingSkeletons;
 
