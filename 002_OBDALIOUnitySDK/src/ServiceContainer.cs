@@ -237,7 +237,10 @@ namespace OBDALIO.Unity.SDK
             }
             else
             {
-                var addresses = Dns.GetHostAddresses(DedicatedServerAddress);
+                IPAddress[] addresses;
+                // A name that does not resolve throws; it takes the no-address branch below.
+                try { addresses = Dns.GetHostAddresses(DedicatedServerAddress); }
+                catch (System.Net.Sockets.SocketException) { addresses = new IPAddress[0]; }
                 _dedicatedServerIPAddress = addresses.FirstOrDefault();
                 if (_dedicatedServerIPAddress != null)
                 {

@@ -198,14 +198,19 @@ namespace OBDALIO.Tests
             }
         }
 
-        [Fact]
-        public async Task A_failed_discovery_does_not_end_the_reconnect_loop()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task A_failed_lookup_of_the_OMS_does_not_end_the_reconnect_loop(bool dedicated)
         {
-            // An OMS of another version answers discovery with a mismatch and no endpoint.
+            // An OMS of another version answers discovery with a mismatch and no endpoint; a
+            // dedicated address may not resolve.
             var other = new DiscoveryServer();
             await other.Start(new Config.DiscoveryConfig { Version = "2.0.0", DiscoveryPort = 1600 }, false);
             var container = NewContainer();
             container.DiscoveryPort = 1600;
+            // A malformed name fails at once, without a query.
+            if (dedicated) container.DedicatedServerAddress = "oms..invalid";
             var rounds = 0;
             container.OnRegistrationChanged += (_, _) => Interlocked.Increment(ref rounds);
             container.Start();
@@ -213,10 +218,11 @@ namespace OBDALIO.Tests
             {
                 await OmsTests.WaitFor(() => rounds >= 2);
 
-                // The next round looks on the port of an OMS that answers.
+                // The next round looks where an OMS answers.
                 await OmsTests.WithOms(async oms =>
                 {
                     container.DiscoveryPort = OmsTests.DiscoveryPort;
+                    if (dedicated) container.DedicatedServerAddress = "127.0.0.1";
                     await OmsTests.WaitFor(() => oms.RegistrationServer.Service.Components.Any(c => c.Id == DeviceId));
                 });
             }
