@@ -264,7 +264,7 @@ namespace OBDALIO.Unity.SDK
         private async Task RegisterAndKeepAlive()
         {
             UnityThread.Log.Info($"{GetType().Name} registering component: {_registeredComponent}.");
-            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.DeviceComponent : ComponentType.Dgscomponent;
+            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.Dgscomponent : ComponentType.DeviceComponent;
             var registerTask = _registrationClient.Register(_registeredComponent);
             UnityThread.Log.Info($"{GetType().Name} registration completed.");
             await registerTask;
@@ -375,8 +375,8 @@ namespace OBDALIO.Unity.SDK
                 case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentAdded(component);
                     break;
-                case ComponentType.DeviceComponent:
                 case ComponentType.Dgscomponent:
+                case ComponentType.DeviceComponent:
                     string uniqueId = component.GetUniqueId();
                     bool isLocal = uniqueId == _registeredComponent.GetUniqueId();
                     _deviceByUniqueId.Add(uniqueId, new Device(isLocal, component));
@@ -402,8 +402,8 @@ namespace OBDALIO.Unity.SDK
                 case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentRemoved(component);
                     break;
-                case ComponentType.DeviceComponent:
                 case ComponentType.Dgscomponent:
+                case ComponentType.DeviceComponent:
                     string uniqueId = component.GetUniqueId();
                     if (_deviceByUniqueId.ContainsKey(uniqueId))
                     {

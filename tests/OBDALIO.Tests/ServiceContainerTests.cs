@@ -86,8 +86,8 @@ namespace OBDALIO.Tests
         }
 
         [Theory]
-        [InlineData(false, ComponentType.Dgscomponent)]
-        [InlineData(true, ComponentType.DeviceComponent)]
+        [InlineData(false, ComponentType.DeviceComponent)]
+        [InlineData(true, ComponentType.Dgscomponent)]
         public Task Registers_with_the_OMS_it_discovers_or_at_the_dedicated_address(bool dedicated, ComponentType type) => OmsTests.WithOms(async oms =>
         {
             var container = NewContainer();
@@ -119,7 +119,7 @@ namespace OBDALIO.Tests
         {
             var early = new RegistrationClient(IPAddress.Loopback, RegistrationPort);
             var late = new RegistrationClient(IPAddress.Loopback, RegistrationPort);
-            _ = early.Register(Component("early", ComponentType.Dgscomponent));
+            _ = early.Register(Component("early", ComponentType.DeviceComponent));
             await OmsTests.WaitFor(() => oms.RegistrationServer.Service.Components.Any());
             var container = NewContainer();
             var changes = 0;
