@@ -84,7 +84,7 @@ namespace OBDALIO.Unity.SDK
         {
             // Fixed test settings used by the editor context menu: 1280x720 at 30 fps, JPEG
             // quality 100, holograms off.
-            _cameraAdapter.StartStreaming(width: 1280, height: 720, fps: 30, jpgQuality: 100, hologramsEnabled: false);
+            _cameraAdapter.StartStreaming(maxWidth: 1280, maxHeight: 720, fps: 30, jpgQuality: 100, hologramsEnabled: false);
         }
 
         void Start()

@@ -70,8 +70,8 @@ namespace OBDALIO.Unity.SDK
                new Vector2(x + w / 2, y + h / 2),
                new Vector2(x - w / 2, y + h / 2),
             };
-            // drawToLast is true, so the outline closes back to the first corner.
-            var line = DrawHelper.DrawLine(_root, "rect", LineMaterial, color, width, points, drawToLast: true);
+            // loop is true, so the outline closes back to the first corner.
+            var line = DrawHelper.DrawLine(_root, "rect", LineMaterial, color, width, points, loop: true);
             // If text, draw it
             if (!string.IsNullOrEmpty(text))
             {
@@ -98,7 +98,7 @@ namespace OBDALIO.Unity.SDK
         public void DrawCube(string text, Color color, Color fillColor, float width, Vector3 center, Vector3 size)
         {
             var mat = LineMaterial;
-            var go = GameObject.CreatePrimitive(PrimitiveType.Cube);
+            var go = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Cube);
             go.transform.parent = _root;
             go.transform.position = center;
             // Size is applied as local scale, so a primitive cube of unit size ends up with
@@ -163,7 +163,7 @@ namespace OBDALIO.Unity.SDK
         public void DrawSphere(string text, Color color, Vector3 center, float radius)
         {
             var mat = LineMaterial;
-            var go = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+            var go = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Sphere);
             go.transform.parent = _root;
             go.transform.position = center;
             // The primitive sphere has diameter 1, so scaling it by radius gives it a diameter

@@ -597,9 +597,9 @@ namespace OBDALIO.Unity.SDK
                 case RuntimePlatform.LinuxPlayer:
                     return fallback switch
                     {
-                        global::OBDALIO.Core.PlatformType.SteamVR => fallback,
+                        global::OBDALIO.Core.PlatformType.SteamVr => fallback,
                         global::OBDALIO.Core.PlatformType.WindowsMixedReality => fallback,
-                        global::OBDALIO.Core.PlatformType.OpenXR => fallback,
+                        global::OBDALIO.Core.PlatformType.OpenXr => fallback,
                         _ => global::OBDALIO.Core.PlatformType.Desktop
                     };
                 case RuntimePlatform.Android:

@@ -31,7 +31,7 @@ namespace OBDALIO.Unity.SDK
         {
             LogInvoke();
             // The state changes here without raising GameStateChanged.
-            State = GameState.Playing;
+            State = GameState.Started;
         }
 
         void IGameService.Stop()
@@ -51,11 +51,11 @@ namespace OBDALIO.Unity.SDK
             // Placement finishes about one second after the request. If the object has been
             // destroyed in the meantime, the coroutine stops with it and the task never completes.
             yield return new WaitForSeconds(1);
-            _currentPlaceable.State = PlaceableState.Asserted;
+            _currentPlaceable.State = PlaceableState.Placed;
             _currentPlaceable.AnchorId = AnchorService.Instance.AttachAnchor(_currentPlaceable.transform);
-            // The task always completes with Received. Because this runs on the main thread,
+            // The task always completes with PlacingCompleted. Because this runs on the main thread,
             // awaiting code resumes from inside the coroutine.
-            task.SetResult(new PlacingResult(_currentPlaceable.AnchorId, PlacingState.Received, null));
+            task.SetResult(new PlacingResult(_currentPlaceable.AnchorId, PlacingState.PlacingCompleted, null));
         }
 
         public Task<PlacingResult> SetPlaceable(IPlaceable placeable)

@@ -5,7 +5,7 @@ using OBDALIO.Unity.SDK.Playback;
 using UnityEngine;
 
 using Plane = UnityEngine.Plane;
-using LayerAttribute = OBDALIO.Unity.SDK.Attributes.LayerField;
+using LayerAttribute = OBDALIO.Unity.SDK.Attributes.LayerFieldAttribute;
 using Quaternion = UnityEngine.Quaternion;
 
 namespace OBDALIO.Unity.SDK
@@ -506,7 +506,7 @@ namespace OBDALIO.Unity.SDK
             {
                 Debug.LogWarning($"Failed in OnObjectDetected. Could not find prefab named: {m.Name} defaulting to a cube");
 
-                go = GameObject.CreatePrimitive(PrimitiveType.Cube);
+                go = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Cube);
                 go.GetComponent<Renderer>().material = MarkerMaterial;
                 go.transform.localScale = .1f * Vector3.one;
             }
@@ -535,7 +535,7 @@ namespace OBDALIO.Unity.SDK
 
         private TrackedInstance CreateMarker(TrackedMarker m)
         {
-            var go = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+            var go = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Sphere);
             go.SetLayer(ModelLayerName);
             // worldPositionStays is left at its default of true. SetPosition later writes the
             // local position, so the starting transform does not matter.

@@ -92,7 +92,7 @@ namespace OBDALIO.Unity.SDK
         public Transform RightWristJoint => _handTransformByJointIndex[25];
 
         public Transform[] RightWristJointDFS { get; private set; }
-        public Skeleton LastSkeleton => _lastSkeleton;
+        public Skeleton LastSkeleton { get => _lastSkeleton; set => _lastSkeleton = value; }
 
         public float[] Confidence { get; private set; } = new float[67];
 

@@ -44,7 +44,7 @@ namespace OBDALIO.Unity.SDK
         public static IEnumerable<ComponentDescriptor> GetMainServerComponents()
         {
             // Yields an empty sequence rather than null when there is no server or component list.
-            return Server?.ConnectedComponents?.Where(c => c.Type == ComponentType.MainServer)
+            return Server?.ConnectedComponents?.Where(c => c.Type == ComponentType.Cvscomponent)
                 ?? Array.Empty<ComponentDescriptor>();
         }
 
@@ -52,7 +52,7 @@ namespace OBDALIO.Unity.SDK
         /// Gets a value indicating whether SDK is currently connected to Calibration service provider.
         /// </summary>
         public static bool IsCalibrationConnected =>
-            Server?.ConnectedComponents?.Any(c => c.Type == ComponentType.C3DCalibration) ?? false;
+            Server?.ConnectedComponents?.Any(c => c.Type == ComponentType.CvscalibrationComponent) ?? false;
 
         /// <summary>
         /// Represents a delayed message for internal use
@@ -303,10 +303,10 @@ namespace OBDALIO.Unity.SDK
                     cameraService: Singleton<CameraService>.Instance,
                     drawService: Singleton<DrawService>.Instance,
                     renderService: Singleton<RenderService>.Instance,
-                    handSkeleton: Singleton<HandSkeletonService>.Instance,
-                    skeletonListener: Singleton<SkeletonConsumer>.Instance,
-                    serviceIpAddress: null,
-                    servicePort: servicePort)
+                    handSkeletonService: Singleton<HandSkeletonService>.Instance,
+                    skeletonConsumer: Singleton<SkeletonConsumer>.Instance,
+                    host: null,
+                    port: servicePort)
                 {
                     DedicatedServerAddress = DedicatedOmsAddress,
                     DiscoveryPort = DiscoveryPort,

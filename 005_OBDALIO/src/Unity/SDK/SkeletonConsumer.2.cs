@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using OBDALIO.Core;
-using OBDALIO.DataContract;
 using OBDALIO.GRPC;
 using OBDALIO.Unity.SDK;
 using OBDALIO.Unity.SDK.Attributes;
-using OBDALIO.Unity.SDK.Color;
 using OBDALIO.Unity.SDK.FootContact;
-using OBDALIO.Unity.SDK.HeadRotation;
 using OBDALIO.Unity.SDK.Playback;
 using OBDALIO.Unity.SDK.Utilities;
-using OBDALIO.Unity.SDK.Vive;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
+using Quaternion = UnityEngine.Quaternion;
 
 namespace OBDALIO.Unity.SDK
 {
@@ -164,7 +162,7 @@ namespace OBDALIO.Unity.SDK
     /// </summary>
     public UnityEngine.Color[] JointColors = { UnityEngine.Color.white };
 
-    public enum FootSolvers { Default, Plainer, Advanced };
+    public enum FootSolvers { Default, Plainer, Advanced, None };
     [Header("Foot Solvers")]
     public FootSolvers FootSolver = FootSolvers.Default;
     public bool EnableFootRotationalSmoothing;
@@ -1677,7 +1675,7 @@ namespace OBDALIO.Unity.SDK
 
       if (!_skeletonGizmoMesh)
       {
-        var sphere = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        var sphere = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Cube);
         _skeletonGizmoMesh = sphere.GetComponent<MeshFilter>().mesh;
         Destroy(sphere);
       }
@@ -1781,7 +1779,7 @@ namespace OBDALIO.Unity.SDK
 
       if (!_controllersMesh)
       {
-        var sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+        var sphere = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Sphere);
         _controllersMesh = sphere.GetComponent<MeshFilter>().mesh;
         Destroy(sphere);
       }

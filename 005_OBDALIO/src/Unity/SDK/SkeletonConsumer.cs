@@ -122,8 +122,8 @@ namespace OBDALIO.Unity.SDK
 
         private SkeletonInfo _skeletonInfo;
         private AutoScaleSolver _autoScaleSolver;
-        private readonly SkeletonData _skeletonData = new SkeletonData(-1);
-        private readonly SkeletonData _fabrikSkeletonData = new SkeletonData(-1);
+        private readonly SkeletonData _skeletonData = new SkeletonData(-1, null, null);
+        private readonly SkeletonData _fabrikSkeletonData = new SkeletonData(-1, null, null);
         private Transform[] _bones;
         private FootContactSolver _footPlaneFitter;
         private FootContactSticky _footContactSticky;
@@ -149,6 +149,20 @@ namespace OBDALIO.Unity.SDK
                     _skeletonInfo.MoveLimbs = value;
                 }
             }
+        }
+
+        /// <summary>
+        /// Poses the character's bones from the person's current keypoints. Does nothing until
+        /// Initialize has built the skeleton info.
+        /// </summary>
+        public void Solve(Person person)
+        {
+            if (!_isInitialized)
+            {
+                return;
+            }
+
+            _skeletonInfo.Solve(new SkeletonData(person.TimeSinceCreation, person.Positions, person.Confidence));
         }
 
         private void OnValidate()
@@ -321,7 +335,7 @@ namespace OBDALIO.Unity.SDK
             var humanBones = KeypointsHelper.AllKeypoints;
             foreach (var keypoint in humanBones)
             {
-                var bodyBone = keypoint.ToHumanBodyBones();
+                var bodyBone = KeypointsHelper.ToHumanBodyBones(keypoint);
                 if (bodyBone != KeypointsHelper.UnknownBone)
                 {
                     var characterBone = _animator.GetBoneTransform(bodyBone);

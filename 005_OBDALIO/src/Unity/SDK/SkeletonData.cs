@@ -121,9 +121,9 @@ namespace OBDALIO.Unity.SDK
             // Projects the ear midpoint onto the nose-to-eyes line, so the vector from that point
             // to the eyes is perpendicular to the facing line.
             Vector3 rightPoint = ProjectOnVector(
-                vector: ears,                      // 3D point to be projected on the line
-                origin: nose,                       // Origin point of the projection line
-                target: eyes                        // End point of the projection line
+                projectMe: ears,                   // 3D point to be projected on the line
+                from: nose,                         // Origin point of the projection line
+                to: eyes                            // End point of the projection line
             );
 
             Vector3 right = (eyes - rightPoint).normalized;

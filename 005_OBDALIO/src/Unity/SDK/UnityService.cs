@@ -69,7 +69,7 @@ namespace OBDALIO.Unity.SDK
 
     public object CreatePrimitive(int primitiveType, string name, OBDALIO.Core.Vector3 position, OBDALIO.Core.Quaternion rotation, OBDALIO.Core.Vector3 scale, OBDALIO.Core.Color color, object parent)
     {
-      GameObject go = GameObject.CreatePrimitive((PrimitiveType)primitiveType);
+      GameObject go = GameObject.CreatePrimitive((UnityEngine.PrimitiveType)primitiveType);
       if (DefaultMaterial)
       {
         go.GetComponent<Renderer>().material = DefaultMaterial;
@@ -181,7 +181,7 @@ namespace OBDALIO.Unity.SDK
           return go.transform.localRotation.ToArray();
         case TransformTypes.LocalScale:
           return go.transform.localScale.ToArray();
-        case TransformTypes.Scale:
+        case TransformTypes.LossyScale:
           return go.transform.lossyScale.ToArray();
         case TransformTypes.EulerAngles:
           return go.transform.eulerAngles.ToArray();
@@ -355,6 +355,22 @@ namespace OBDALIO.Unity.SDK
         return;
       }
       mat.SetColor(name, color.ToUnity());
+    }
+
+    public void SetMaterialField<T>(object gameObject, string name, T value, bool shared)
+    {
+      var mat = GetMaterial(gameObject, shared);
+      if (!mat)
+      {
+        Debug.LogError($"Cannot {nameof(SetMaterialField)}({name}, {value}, {shared}). Material is null.");
+        return;
+      }
+      switch (value)
+      {
+        case int i: mat.SetInt(name, i); break;
+        case float f: mat.SetFloat(name, f); break;
+        default: Debug.LogError($"Cannot {nameof(SetMaterialField)}({name}): {typeof(T).Name} is not a material field type."); break;
+      }
     }
 
     public OBDALIO.Core.Color GetMaterialColor(object gameObject, string name, bool shared)

@@ -41,8 +41,8 @@ namespace OBDALIO.Unity.SDK {
 	// Update the body-25 wrist positions (indexes 7/4) on the supplied data
 	// using valid Finger25 wrist locations (indexes 46 and 25).
 	internal void Fuse(SkeletonData prev, SkeletonData current, float blendDuration) {
-	    UpdateWrist(prev, current, (int)BodyKeypoints.LWrist, 46, _leftWrist, blendDuration);
-	    UpdateWrist(prev, current, (int)BodyKeypoints.RWrist, 25, _rightWrist, blendDuration);
+	    UpdateWrist(prev, current, (int)Keypoints.LWrist, 46, _leftWrist, blendDuration);
+	    UpdateWrist(prev, current, (int)Keypoints.RWrist, 25, _rightWrist, blendDuration);
 	}
 
 	private void UpdateWrist(SkeletonData prev, SkeletonData current, int bodyWrist, int fingerWrist, WristState state, float blendDuration) {

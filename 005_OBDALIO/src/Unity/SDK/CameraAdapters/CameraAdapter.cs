@@ -78,7 +78,7 @@ namespace OBDALIO.Unity.SDK.CameraAdapters
 
             // Fresh per stream, because adding to a collection completed by an earlier stop throws
             // InvalidOperationException.
-            _frames = new BlockingCollection<GRPC.CameraFrame>();
+            _frames = new BlockingCollection<CameraFrame>();
 
             MaxWidth = maxWidth;
             MaxHeight = maxHeight;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OBDALIO.Unity.SDK.Client;
 using UnityEngine;
 
 namespace OBDALIO.Unity.SDK.Playback
@@ -160,7 +159,7 @@ namespace OBDALIO.Unity.SDK.Playback
                     var position = ToFloats(positionS).ToVector3();
                     var rotation = ToFloats(rotationS).ToQuaternion();
                     
-                    var objectTransform = new Client.ObjectTransform(id, type, position, rotation);
+                    var objectTransform = new ObjectTransform(id, type, position, rotation);
                     tasks.Add(new ObjectTransformTask(objectTransform){Source = Source});
                 }
                 

@@ -1,5 +1,4 @@
 using System;
-using OBDALIO.Unity.SDK.Client;
 using OBDALIO.GRPC.CVS;
 using Object = UnityEngine.Object;
 
@@ -42,7 +41,7 @@ namespace OBDALIO.Unity.SDK.Playback
                 // With a source, positions are transformed, the timestamp offset and the id
                 // prefixed, so skeletons from several files do not collide.
                 var positions = Source.Transform(this.Skeleton.GetPositions<UnityEngine.Vector3>());
-                var source = new Client.Skeleton(Source.Offset(this.Skeleton.CaptureTimestamp), Source.Prefix + this.Skeleton.Id, this.Skeleton.AnchorId, positions.ConvertToBytes(), "","", null, null, null, null);
+                var source = new Skeleton(Source.Offset(this.Skeleton.CaptureTimestamp), Source.Prefix + this.Skeleton.Id, this.Skeleton.AnchorId, positions.ConvertToBytes(), "","", null, null, null, null);
                 SkeletonConsumer.Instance.OnSkeleton(source);
                 return;
             }

@@ -12,12 +12,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using OBDALIO.GRPC.CVS;
 
-using OBDALIO.Unity.SDK.RealtimeComms;
 using OBDALIO.Core;
-using OBDALIO.Serialization;
 using OBDALIO.Utilities;
-using OBDALIO.DataModels;
-using OBDALIO.Discovery.Mdns;
 
 namespace OBDALIO.Unity.SDK.Playback {
     public sealed class PlaybackManager : Singleton<PlaybackManager>

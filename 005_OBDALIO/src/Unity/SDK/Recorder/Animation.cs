@@ -1,5 +1,4 @@
 using OBDALIO.GRPC.CVS;
-using OBDALIO.GRPC.Playback;
 using OBDALIO.Unity.SDK.Playback;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 namespace OBDALIO.Unity.SDK.Recorder
 {
-    using Client;
     using UnityEngine;
     using System;
     using System.Collections;

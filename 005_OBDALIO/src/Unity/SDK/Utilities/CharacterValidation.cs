@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using OBDALIO.Unity.SDK.Helpers;
 using UnityEngine;
 
 namespace OBDALIO.Unity.SDK.Utilities
