@@ -34,10 +34,14 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine($"Warning: {message}");
-        public static void LogError(object message) => Console.Error.WriteLine($"Error: {message}");
-        internal static void LogException(Exception exception) => Console.Error.WriteLine($"Exception: {exception}");
+        // The engine's log is its own, not Console.Out, which a script may redirect into Debug.Log.
+        static readonly System.IO.TextWriter s_out = System.IO.TextWriter.Synchronized(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        static readonly System.IO.TextWriter s_error = System.IO.TextWriter.Synchronized(new System.IO.StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+
+        public static void Log(object message) => s_out.WriteLine(message);
+        public static void LogWarning(object message) => s_out.WriteLine($"Warning: {message}");
+        public static void LogError(object message) => s_error.WriteLine($"Error: {message}");
+        internal static void LogException(Exception exception) => s_error.WriteLine($"Exception: {exception}");
     }
 
     public enum RuntimePlatform

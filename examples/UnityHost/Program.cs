@@ -1,0 +1,20 @@
+using System;
+using System.Threading;
+using UnityEngine;
+
+namespace OBDALIO.UnityHost
+{
+    /// <summary>
+    /// Does the engine's part for the SDK: builds the scene and runs the frame loop until Ctrl+C.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main()
+        {
+            using var stop = new CancellationTokenSource();
+            Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Cancel(); };
+            Scene.Build(runOms: true);
+            EngineLoop.Run(stop.Token, 60f);
+        }
+    }
+}
