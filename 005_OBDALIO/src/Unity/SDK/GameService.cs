@@ -12,7 +12,19 @@ namespace OBDALIO.Unity.SDK
     public sealed class GameService : Singleton<GameService>, IGameService
     {
         GamePlaceable _currentPlaceable;
-        public GameState State { get; private set; }
+        GameState _state;
+        /// <summary>
+        /// Each change is raised as GameStateChanged, which ListenToEvents streams.
+        /// </summary>
+        public GameState State
+        {
+            get => _state;
+            private set
+            {
+                _state = value;
+                GameStateChanged?.Invoke(this, new GameStateEventArgs(value, string.Empty));
+            }
+        }
         public string PlayerName = "Player#1";
 
         public GamePlaceable[] Placeables;
@@ -30,7 +42,6 @@ namespace OBDALIO.Unity.SDK
         void IGameService.Start()
         {
             LogInvoke();
-            // The state changes here without raising GameStateChanged.
             State = GameState.Started;
         }
 
