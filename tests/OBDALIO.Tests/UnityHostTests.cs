@@ -2,6 +2,7 @@ extern alias unity;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Google.Protobuf;
 using Grpc.Core;
 using OBDALIO.Discovery;
 using OBDALIO.Unity.SDK;
@@ -75,6 +76,49 @@ namespace OBDALIO.Tests
 
             await game.SetPlayerNameAsync(new StringMessage { Value = "Ada" });
             Assert.Equal("Ada", (await game.GetPlayerNameAsync(new Empty())).Value);
+        }
+
+        [Fact]
+        public async Task AnchorService_keeps_anchors_their_bytes_and_guardians()
+        {
+            var anchors = new Dgs.AnchorService.AnchorServiceClient(Channel);
+            await anchors.CreateAnchorAsync(new Dgs.CreateAnchorRequest { AnchorId = "a1", Position = new Core.Vector3 { X = 1 }, Rotation = new Core.Quaternion { W = 1 }, Visible = true });
+            var ids = await anchors.GetAnchorIdsAsync(new Empty());
+            Assert.Contains("a1", ids.AnchorIds);
+            Assert.Contains("a1", ids.VisibleAnchorIds);
+            await anchors.SetAnchorVisibilityAsync(new Dgs.SetAnchorVisiliblityRequest { AnchorId = "a1", Visible = false });
+            Assert.False((await anchors.GetAnchorVisibilityAsync(new Core.AnchorRequest { AnchorId = "a1" })).Value);
+            await anchors.DeleteAnchorAsync(new Core.AnchorRequest { AnchorId = "a1" });
+            Assert.DoesNotContain("a1", (await anchors.GetAnchorIdsAsync(new Empty())).AnchorIds);
+
+            // Uploaded bytes come back from Download in 1 MiB packets.
+            var payload = Enumerable.Range(0, 2 << 20).Select(i => (byte)(i * 7)).ToArray();
+            using (var upload = anchors.UploadAnchor())
+            {
+                foreach (var chunk in payload.Chunk(1 << 20))
+                    await upload.RequestStream.WriteAsync(new Core.AnchorBytes { AnchorId = "up", Bytes = ByteString.CopyFrom(chunk) });
+                await upload.RequestStream.CompleteAsync();
+                await upload;
+            }
+            Assert.Contains("up", (await anchors.GetAnchorIdsAsync(new Empty())).AnchorIds);
+            using var download = anchors.DownloadAnchor(new Core.AnchorRequest { AnchorId = "up" });
+            var received = new System.Collections.Generic.List<byte>();
+            while (await download.ResponseStream.MoveNext())
+                received.AddRange(download.ResponseStream.Current.Bytes);
+            Assert.Equal(payload, received.ToArray());
+
+            var points = new float[] { 0, 0, 0, 2, 0, 0, 2, 0, 2, 0, 0, 2 };
+            await anchors.CreateGuardianAsync(new Dgs.CreateGuardianRequest { GuardianId = "g1", Points = ByteString.CopyFrom(points.SelectMany(BitConverter.GetBytes).ToArray()), Height = 2 });
+            Assert.Contains("g1", (await anchors.GetGuardianIdsAsync(new Empty())).GuardianIds);
+            var guardian = await anchors.GetGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
+            Assert.Equal(points, guardian.Points.ToByteArray().Chunk(4).Select(b => BitConverter.ToSingle(b)).ToArray());
+            Func<Task<bool>> visible = () => UnityHostFixture.OnMain(() => AnchorService.Instance.gameObject.GetComponentsInChildren<BoundaryVisualization>(true).Single(b => b.Id == "g1").Visible);
+            await anchors.ShowGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
+            Assert.True(await visible());
+            await anchors.HideGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
+            Assert.False(await visible());
+            await anchors.DestroyGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
+            Assert.DoesNotContain("g1", (await anchors.GetGuardianIdsAsync(new Empty())).GuardianIds);
         }
     }
 }
