@@ -120,5 +120,69 @@ namespace OBDALIO.Tests
             await anchors.DestroyGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
             Assert.DoesNotContain("g1", (await anchors.GetGuardianIdsAsync(new Empty())).GuardianIds);
         }
+
+        static float[] Floats(ByteString b) => b.ToByteArray().Chunk(4).Select(x => BitConverter.ToSingle(x)).ToArray();
+        static ByteString Bytes(params float[] f) => ByteString.CopyFrom(f.SelectMany(BitConverter.GetBytes).ToArray());
+
+        [Fact]
+        public async Task UnityService_builds_and_changes_the_scene()
+        {
+            var unity = new Dgs.UnityService.UnityServiceClient(Channel);
+            var one = new Core.Vector3 { X = 1, Y = 1, Z = 1 };
+            var ball = (await unity.InstantiateAsync(new Dgs.InstantiateRequest { Name = "Ball", Position = new Core.Vector3 { X = 1, Y = 2, Z = 3 }, Rotation = new Core.Quaternion { W = 1 }, Scale = one, Color = new Core.Color { R = 1, A = 1 } })).Id;
+            Assert.Equal(new float[] { 1, 2, 3 }, Floats((await unity.GetTransformAsync(new Dgs.GetTransformRequest { GameObjectId = ball, Type = TransformTypes.Position })).Value));
+            var box = (await unity.CreatePrimitiveAsync(new Dgs.CreatePrimitiveRequest { PritmiveType = PrimitiveType.Cube, Instance = new Dgs.InstantiateRequest { Name = "Box", Position = new Core.Vector3(), Rotation = new Core.Quaternion { W = 1 }, Scale = one, Color = new Core.Color { G = 1, A = 1 } } })).Id;
+            var holder = (await unity.NewGameObjectAsync(new Dgs.NameRequest { Name = "Holder" })).Id;
+            Assert.Equal(holder, (await unity.FindGameObjectAsync(new Dgs.NameRequest { Name = "Holder" })).Id);
+
+            await unity.SetParentAsync(new Dgs.SetParentRequest { Id = box, ParentId = holder });
+            await unity.SetNameAsync(new Dgs.SetNameRequest { Id = box, Name = "Crate" });
+            Assert.Equal("Crate", (await unity.GetNameAsync(new Dgs.ObjectIdMessage { Id = box })).Name);
+            Assert.Equal(box, (await unity.FindGameObjectAsync(new Dgs.NameRequest { Name = "Holder/Crate" })).Id);
+            Assert.False((await unity.SetActiveAsync(new Dgs.ActiveMessage { Id = box, IsActive = false })).IsActive);
+            Assert.False((await unity.GetActiveAsync(new Dgs.ObjectIdMessage { Id = box })).IsActive);
+            await unity.SetActiveAsync(new Dgs.ActiveMessage { Id = box, IsActive = true });
+
+            await unity.SetTransformAsync(new Dgs.SetTransformRequest { GameObjectId = holder, Type = TransformTypes.LocalScale, Value = Bytes(2, 2, 2) });
+            await unity.SetTransformAsync(new Dgs.SetTransformRequest { GameObjectId = box, Type = TransformTypes.LocalPosition, Value = Bytes(1, 0, 0) });
+            Assert.Equal(new float[] { 2, 0, 0 }, Floats((await unity.GetTransformAsync(new Dgs.GetTransformRequest { GameObjectId = box, Type = TransformTypes.Position })).Value));
+            Assert.Equal(new float[] { 2, 2, 2 }, Floats((await unity.GetTransformAsync(new Dgs.GetTransformRequest { GameObjectId = box, Type = TransformTypes.LossyScale })).Value));
+            using (var stream = unity.StreamTransform(new Dgs.GetTransformRequest { GameObjectId = box, Type = TransformTypes.LocalPosition }))
+            {
+                Assert.True(await stream.ResponseStream.MoveNext());
+                Assert.Equal(new float[] { 1, 0, 0 }, Floats(stream.ResponseStream.Current.Value));
+            }
+
+            var camera = (await unity.GetMainCameraAsync(new Empty())).Id;
+            var lens = (await unity.GetComponentAsync(new Dgs.ComponentRequest { GameObjectId = camera, ComponentType = "Camera" })).Id;
+            await unity.SetComponentFieldAsync(new Dgs.ComponentFieldMessage { ComponentId = lens, FieldName = "fieldOfView", Value = Bytes(45) });
+            Assert.Equal(new float[] { 45 }, Floats((await unity.GetComponentFieldAsync(new Dgs.ComponentFieldMessage { ComponentId = lens, FieldName = "fieldOfView" })).Value));
+            var projection = Enumerable.Range(1, 16).Select(i => (float)i).ToArray();
+            await unity.SetCameraProjectAsync(new Dgs.TransformMessage { Value = Bytes(projection) });
+            Assert.Equal(projection[4], await UnityHostFixture.OnMain(() => UnityEngine.Camera.main.projectionMatrix[1, 0]));
+
+            var blue = new Core.Color { B = 1, A = 1 };
+            await unity.SetMaterialColorAsync(new Dgs.SetMaterialColorRequest { GameObjectId = box, Name = "_Color", Color = blue });
+            Assert.Equal(blue, await unity.GetMaterialColorAsync(new Dgs.GetMaterialColorRequest { GameObjectId = box, Name = "_Color" }));
+            Assert.Equal(new Core.Color { R = 1, A = 1 }, await unity.GetMaterialColorAsync(new Dgs.GetMaterialColorRequest { GameObjectId = ball, Name = "_Color" }));
+            var jpg = UnityEngine.ImageConversion.EncodeToJPG(new UnityEngine.Texture2D(8, 4), 90);
+            await unity.SetMaterialTextureAsync(new Dgs.SetMaterialTextureRequest { GameObjectId = box, TextureName = "_MainTex", Jpg = ByteString.CopyFrom(jpg) });
+            await unity.SetMaterialInt32Async(new Dgs.SetMaterialInt32Request { GameObjectId = box, Name = "_Mode", Value = 2 });
+            await unity.SetMaterialFloatAsync(new Dgs.SetMaterialFloatRequest { GameObjectId = box, Name = "_Glossiness", Value = 0.5f });
+            await unity.SetRendererEnabledAsync(new Dgs.SetRendererEnabledRequest { GameObjectId = box, Enabled = false });
+            var (width, fields, shown) = await UnityHostFixture.OnMain(() =>
+            {
+                var renderer = UnityEngine.GameObject.Find("Crate").GetComponent<UnityEngine.Renderer>();
+                return (renderer.material.GetTexture("_MainTex").width, renderer.material.HasProperty("_Mode") && renderer.material.HasProperty("_Glossiness"), renderer.enabled);
+            });
+            Assert.Equal(8, width);
+            Assert.True(fields);
+            Assert.False(shown);
+
+            await unity.SetPyTimeOffsetAsync(new Core.Float64Message { Value = 5 });
+            Assert.Equal(5, (await unity.GetPyTimeOffsetAsync(new Empty())).Value);
+            var t = (await unity.GetPyTimeAsync(new Empty())).Value;
+            Assert.True(t < (await unity.GetPyTimeAsync(new Empty())).Value);
+        }
     }
 }
