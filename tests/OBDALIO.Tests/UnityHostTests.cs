@@ -184,5 +184,33 @@ namespace OBDALIO.Tests
             var t = (await unity.GetPyTimeAsync(new Empty())).Value;
             Assert.True(t < (await unity.GetPyTimeAsync(new Empty())).Value);
         }
+
+        [Fact]
+        public async Task CameraService_streams_through_the_picked_adapter_and_keeps_its_settings()
+        {
+            var camera = new Dgs.CameraService.CameraServiceClient(Channel);
+            // Nothing registers a platform adapter, so the factory picks DefaultCameraAdapter,
+            // which opens the feed and produces no frames.
+            Assert.IsType<unity::OBDALIO.Unity.SDK.CameraAdapters.DefaultCameraAdapter>(unity::OBDALIO.Unity.SDK.CameraAdapterFactory.GetAdapter());
+            using var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 30, JpgQuality = 80 });
+            await OmsTests.WaitFor(() => camera.GetIsStreaming(new Empty()).Value);
+            await UnityHostFixture.OnMain(() => { CameraService.Instance.StopStreaming(); return 0; });
+            Assert.False(await feed.ResponseStream.MoveNext());
+            await OmsTests.WaitFor(() => !camera.GetIsStreaming(new Empty()).Value);
+
+            await camera.SetPreviewWidthAsync(new Core.Int32Message { Value = 640 });
+            await camera.SetPreviewHeightAsync(new Core.Int32Message { Value = 360 });
+            await camera.SetHologramsEnabledAsync(new Core.BoolMessage { Value = true });
+            await camera.SetExposureBiasAsync(new Core.Float32Message { Value = 0.5f });
+            await camera.SetAutoFocusAsync(new Core.BoolMessage { Value = true });
+            Assert.Equal(640, (await camera.GetPreviewWidthAsync(new Empty())).Value);
+            Assert.Equal(360, (await camera.GetPreviewHeightAsync(new Empty())).Value);
+            Assert.True((await camera.GetHologramsEnabledAsync(new Empty())).Value);
+            Assert.Equal(0.5f, (await camera.GetExposureBiasAsync(new Empty())).Value);
+            Assert.True((await camera.GetAutoFocusAsync(new Empty())).Value);
+            // The default adapter has no recorder.
+            Assert.False((await camera.GetIsRecordingAsync(new Empty())).Value);
+            Assert.Empty((await camera.GetVideoRecordingSettingAsync(new Empty())).Settings);
+        }
     }
 }
