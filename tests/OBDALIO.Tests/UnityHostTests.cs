@@ -212,5 +212,34 @@ namespace OBDALIO.Tests
             Assert.False((await camera.GetIsRecordingAsync(new Empty())).Value);
             Assert.Empty((await camera.GetVideoRecordingSettingAsync(new Empty())).Settings);
         }
+
+        [Fact]
+        public async Task DrawService_draws_under_its_root_and_clears()
+        {
+            var draw = new Dgs.DrawService.DrawServiceClient(Channel);
+            Dgs.DrawRequest Settings(string text) => new Dgs.DrawRequest { Text = text, LineWidth = 0.01f, Color = new Core.Color { R = 1, A = 1 }, FillColor = new Core.Color() };
+            Core.Vector2 V2(float x, float y) => new Core.Vector2 { X = x, Y = y };
+            Core.Vector3 V3(float x, float y, float z) => new Core.Vector3 { X = x, Y = y, Z = z };
+            await draw.Line2DAsync(new Dgs.DrawLine2DRequest { Settings = Settings("l2"), From = V2(0.1f, 0.1f), To = V2(0.9f, 0.9f) });
+            await draw.Line3DAsync(new Dgs.DrawLine3DRequest { Settings = Settings("l3"), From = V3(0, 0, 1), To = V3(1, 0, 1) });
+            await draw.RectAsync(new Dgs.DrawRectRequest { Settings = Settings("area"), Center = V2(0.5f, 0.5f), Size = V2(0.2f, 0.1f) });
+            await draw.CircleAsync(new Dgs.DrawCircleRequest { Settings = Settings("ring"), Center = V2(0.5f, 0.5f), Radius = 0.1f, Segments = 12 });
+            await draw.CubeAsync(new Dgs.DrawCubeRequest { Settings = Settings(""), Center = V3(0, 0, 2), Size = V3(1, 1, 1) });
+            await draw.SphereAsync(new Dgs.DrawSphereRequest { Settings = Settings(""), Center = V3(0, 1, 2), Radius = 0.5f });
+
+            Func<Task<(string[] Drawn, string[] Labels)>> scene = () => UnityHostFixture.OnMain(() =>
+            {
+                var root = DrawService.Instance.transform.Find("DrawRoot");
+                return (Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).name).ToArray(),
+                        root.GetComponentsInChildren<UnityEngine.TextMesh>().Select(t => t.text).ToArray());
+            });
+            var (drawn, labels) = await scene();
+            Assert.Equal(new[] { "l2", "l3", "rect", "circle", "Cube", "Sphere" }, drawn);
+            Assert.Equal(new[] { "area", "ring" }, labels);
+            Assert.Equal(12, await UnityHostFixture.OnMain(() => DrawService.Instance.transform.Find("DrawRoot/circle").GetComponent<UnityEngine.LineRenderer>().positionCount));
+
+            await draw.ClearAsync(new Empty());
+            await OmsTests.WaitFor(() => scene().Result.Drawn.Length == 0);
+        }
     }
 }
