@@ -241,5 +241,23 @@ namespace OBDALIO.Tests
             await draw.ClearAsync(new Empty());
             await OmsTests.WaitFor(() => scene().Result.Drawn.Length == 0);
         }
+
+        [Fact]
+        public async Task HandSkeletonService_streams_a_pair_of_hands_each_frame_from_the_hands_adapter()
+        {
+            var hands = new Dgs.HandSkeletonService.HandSkeletonServiceClient(Channel);
+            using (var stream = hands.StartStreaming(new Empty()))
+            {
+                // Nothing registers a hands adapter, so EmptyHandsAdapter reports no tracked hand.
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.True(await stream.ResponseStream.MoveNext());
+                    Assert.False(stream.ResponseStream.Current.LeftHandInfo.IsTracked);
+                    Assert.False(stream.ResponseStream.Current.RightHandInfo.IsTracked);
+                }
+                Assert.True(HandSkeletonService.Instance.IsStreaming);
+            }
+            await OmsTests.WaitFor(() => !HandSkeletonService.Instance.IsStreaming);
+        }
     }
 }
