@@ -259,5 +259,20 @@ namespace OBDALIO.Tests
             }
             await OmsTests.WaitFor(() => !HandSkeletonService.Instance.IsStreaming);
         }
+
+        [Fact]
+        public async Task DebugService_lists_the_services_public_fields_and_sets_one()
+        {
+            var debug = new Dgs.DebugService.DebugServiceClient(Channel);
+            var fields = (await debug.GetAllFieldsAsync(new Empty())).Fields;
+            Assert.Contains(fields, f => f.Category == "GameService" && f.Name == "PlayerName" && f.Type == Dgs.FieldTypeEnum.StringType);
+            Assert.Contains(fields, f => f.Category == "AnchorService" && f.Name == "BoundaryToggleTimeout" && f.Type == Dgs.FieldTypeEnum.Float32Type);
+            Assert.Contains(fields, f => f.Category == "SkeletonConsumer" && f.Name == "ShowModel" && f.Type == Dgs.FieldTypeEnum.BooleanType);
+            Assert.Contains(fields, f => f.Category == "RenderService" && f.Name == "LogDroppedFrames" && f.Value == "False");
+
+            await debug.SetFieldAsync(new Dgs.FieldInfo { Category = "RenderService", Name = "LogDroppedFrames", Type = Dgs.FieldTypeEnum.BooleanType, Value = "True" });
+            Assert.True(await UnityHostFixture.OnMain(() => RenderService.Instance.LogDroppedFrames));
+            Assert.Contains((await debug.GetAllFieldsAsync(new Empty())).Fields, f => f.Name == "LogDroppedFrames" && f.Value == "True");
+        }
     }
 }
