@@ -18,6 +18,7 @@ namespace OBDALIO.Tests
     {
         readonly CancellationTokenSource _stop = new CancellationTokenSource();
         readonly Thread _loop;
+        readonly System.IO.TextWriter _stdout = Console.Out;
         public readonly ServiceManager Manager;
         public readonly Channel Channel;
         public bool Started;
@@ -42,6 +43,11 @@ namespace OBDALIO.Tests
             Channel.ShutdownAsync().Wait();
             _stop.Cancel();
             _loop.Join();
+            // ServiceManager routes Console into the engine's log and owns the main thread; with
+            // the engine gone, the console goes back and 002's own dispatcher takes over, as a
+            // ServiceContainer outside the engine has it.
+            Console.SetOut(_stdout);
+            Activator.CreateInstance(typeof(UnityThread).GetNestedType("UnityThreadImpl", System.Reflection.BindingFlags.NonPublic), nonPublic: true);
         }
     }
 }
