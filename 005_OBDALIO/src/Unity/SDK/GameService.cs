@@ -12,7 +12,19 @@ namespace OBDALIO.Unity.SDK
     public sealed class GameService : Singleton<GameService>, IGameService
     {
         GamePlaceable _currentPlaceable;
-        public GameState State { get; private set; }
+        GameState _state;
+        /// <summary>
+        /// Each change is raised as GameStateChanged, which ListenToEvents streams.
+        /// </summary>
+        public GameState State
+        {
+            get => _state;
+            private set
+            {
+                _state = value;
+                GameStateChanged?.Invoke(this, new GameStateEventArgs(value, string.Empty));
+            }
+        }
         public string PlayerName = "Player#1";
 
         public GamePlaceable[] Placeables;
@@ -30,8 +42,7 @@ namespace OBDALIO.Unity.SDK
         void IGameService.Start()
         {
             LogInvoke();
-            // The state changes here without raising GameStateChanged.
-            State = GameState.Playing;
+            State = GameState.Started;
         }
 
         void IGameService.Stop()
@@ -51,11 +62,11 @@ namespace OBDALIO.Unity.SDK
             // Placement finishes about one second after the request. If the object has been
             // destroyed in the meantime, the coroutine stops with it and the task never completes.
             yield return new WaitForSeconds(1);
-            _currentPlaceable.State = PlaceableState.Asserted;
+            _currentPlaceable.State = PlaceableState.Placed;
             _currentPlaceable.AnchorId = AnchorService.Instance.AttachAnchor(_currentPlaceable.transform);
-            // The task always completes with Received. Because this runs on the main thread,
+            // The task always completes with PlacingCompleted. Because this runs on the main thread,
             // awaiting code resumes from inside the coroutine.
-            task.SetResult(new PlacingResult(_currentPlaceable.AnchorId, PlacingState.Received, null));
+            task.SetResult(new PlacingResult(_currentPlaceable.AnchorId, PlacingState.PlacingCompleted, null));
         }
 
         public Task<PlacingResult> SetPlaceable(IPlaceable placeable)
