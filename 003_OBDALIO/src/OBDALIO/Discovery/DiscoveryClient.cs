@@ -54,7 +54,7 @@ namespace OBDALIO.Discovery
         internal async Task<DiscoveryResponse> SendToBroadcast(int port, IPAddress broadcastAddress, CancellationToken? ct, int timeoutInMs)
         {
             var ip = new IPEndPoint(broadcastAddress, port);
-            using (var client = new UdpClient())
+            using (var client = new UdpClient { EnableBroadcast = true })
             {
                 // Disposing the socket after timeoutInMs makes the pending receive return a failed
                 // response. A period of -1 means the timer fires once.
