@@ -164,6 +164,8 @@ namespace OBDALIO.Unity.SDK
             _registeredComponent.Services.Add("AnchorService");
             _registeredComponent.Services.Add("CameraService");
             _registeredComponent.Services.Add("RenderService");
+            _registeredComponent.Services.Add("HandSkeletonService");
+            _registeredComponent.Services.Add("DebugService");
             _registeredComponent.MacAddress = NetworkUtils.GetMacAddress();
         }
 
@@ -235,7 +237,10 @@ namespace OBDALIO.Unity.SDK
             }
             else
             {
-                var addresses = Dns.GetHostAddresses(DedicatedServerAddress);
+                IPAddress[] addresses;
+                // A name that does not resolve throws; it takes the no-address branch below.
+                try { addresses = Dns.GetHostAddresses(DedicatedServerAddress); }
+                catch (System.Net.Sockets.SocketException) { addresses = new IPAddress[0]; }
                 _dedicatedServerIPAddress = addresses.FirstOrDefault();
                 if (_dedicatedServerIPAddress != null)
                 {
@@ -250,7 +255,7 @@ namespace OBDALIO.Unity.SDK
                 }
             }
 
-            _registrationClient.OverrideWriteLine = UnityThread.Log.Info;
+            if (IsConnected) _registrationClient.OverrideWriteLine = UnityThread.Log.Info;
             RegistrationServiceEndpoint = IsConnected ? new IPEndPoint(IPAddress.Parse(_registrationClient.Address), _registrationClient.Port) : new IPEndPoint(IPAddress.None, 0);
             
             return IsConnected;
@@ -259,7 +264,7 @@ namespace OBDALIO.Unity.SDK
         private async Task RegisterAndKeepAlive()
         {
             UnityThread.Log.Info($"{GetType().Name} registering component: {_registeredComponent}.");
-            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.DedicatedServer : ComponentType.Game;
+            _registeredComponent.Type = IsDedicatedGameServer ? ComponentType.Dgscomponent : ComponentType.DeviceComponent;
             var registerTask = _registrationClient.Register(_registeredComponent);
             UnityThread.Log.Info($"{GetType().Name} registration completed.");
             await registerTask;
@@ -267,7 +272,7 @@ namespace OBDALIO.Unity.SDK
         
         private async Task ConnectToOMS()
         {
-            await DiscoverOMS();
+            if (!await DiscoverOMS()) return;
             
             if (_cancellationTokenSource?.IsCancellationRequested ?? false) return;
 
@@ -362,16 +367,16 @@ namespace OBDALIO.Unity.SDK
             }
             switch (component.Type)
             {
-                case ComponentType.Unknown:
+                case ComponentType.Omscomponent:
                     break;
-                case ComponentType.CVS:
+                case ComponentType.Cvscomponent:
                     OnCvsComponentAdded(component);
                     break;
-                case ComponentType.CameraFeed:
+                case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentAdded(component);
                     break;
-                case ComponentType.DedicatedServer:
-                case ComponentType.Game:
+                case ComponentType.Dgscomponent:
+                case ComponentType.DeviceComponent:
                     string uniqueId = component.GetUniqueId();
                     bool isLocal = uniqueId == _registeredComponent.GetUniqueId();
                     _deviceByUniqueId.Add(uniqueId, new Device(isLocal, component));
@@ -389,16 +394,16 @@ namespace OBDALIO.Unity.SDK
             }
             switch (component.Type)
             {
-                case ComponentType.Unknown:
+                case ComponentType.Omscomponent:
                     break;
-                case ComponentType.CVS:
+                case ComponentType.Cvscomponent:
                     OnCvsComponentRemoved(component);
                     break;
-                case ComponentType.CameraFeed:
+                case ComponentType.CvscameraComponent:
                     OnCvsCameraComponentRemoved(component);
                     break;
-                case ComponentType.DedicatedServer:
-                case ComponentType.Game:
+                case ComponentType.Dgscomponent:
+                case ComponentType.DeviceComponent:
                     string uniqueId = component.GetUniqueId();
                     if (_deviceByUniqueId.ContainsKey(uniqueId))
                     {
@@ -436,8 +441,8 @@ namespace OBDALIO.Unity.SDK
                     
                     switch (e.Type)
                     {
-                        case ComponentChangedType.Add:
-                        case ComponentChangedType.Unknown:
+                        case ComponentChangedType.ComponentAdded:
+                        case ComponentChangedType.ComponentCurrentState:
                             elements.ForEach(c =>
                                 {
                                     if (!_connectedComponentByUniqueId.TryAdd(c.GetUniqueId(), c))
@@ -447,7 +452,7 @@ namespace OBDALIO.Unity.SDK
                                 }, true);
                             elements.ForEach(OnRegisteredComponentsAdded, true);
                             break;
-                        case ComponentChangedType.Remove:
+                        case ComponentChangedType.ComponentRemoved:
                             lock (_connectedComponentByUniqueId)
                             {
                                 foreach (var component in elements)
