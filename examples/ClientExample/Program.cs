@@ -14,7 +14,7 @@ Console.WriteLine($"{client.State} to the OMS at {client.ServerEndPoint}");
 foreach (ServerInfo server in client.Servers.Servers)
     Console.WriteLine($"Server: {server.Name} at {server.Host}:{server.Port}");
 foreach (DeviceInfo device in client.Devices.Devices)
-    Console.WriteLine($"Device: {device.Name ?? device.Id} ({device.Type}, {device.Platform}) at {device.Host}, battery {device.BatteryPercent?.ToString() ?? "unknown"}%");
+    Console.WriteLine($"Device: {device.Name ?? device.Id} ({device.Type}, {device.Platform}) at {device.Host}, battery {(device.BatteryPercent is int battery ? $"{battery}%" : "unknown")}");
 
 Console.WriteLine(client.Skeletons.IsAvailable ? "Waiting for skeletons..." : "No skeleton server is known.");
 using (var waiting = new CancellationTokenSource(TimeSpan.FromSeconds(10)))
