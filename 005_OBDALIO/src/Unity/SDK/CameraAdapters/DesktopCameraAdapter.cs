@@ -334,7 +334,7 @@ namespace OBDALIO.Unity.SDK.CameraAdapters
             {
                 // The id comes from the shared counter, starting at 1 after a reset; the cast to
                 // int truncates past int.MaxValue.
-                var frame = new OBDALIO.GRPC.CameraFrame
+                var frame = new CameraFrame
                 {
                     Id             = (int)GetFrameId(),
                     CameraToWorld  = _mainCamera.transform.localToWorldMatrix.ToArray(),

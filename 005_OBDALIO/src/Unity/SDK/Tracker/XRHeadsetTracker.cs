@@ -9,9 +9,14 @@ using OBDALIO.Core;
 using OBDALIO.GRPC.DGS;
 using OBDALIO.Unity.SDK.Clients;
 using Grpc.Core;
+using Vector3 = UnityEngine.Vector3;
+using Quaternion = UnityEngine.Quaternion;
 
 namespace OBDALIO.Unity.SDK.Tracker
 {
+    using AnchorService = GRPC.DGS.AnchorService;
+    using UnityService = GRPC.DGS.UnityService;
+
     /// <summary>
     /// Tracks the headset position of connected XR devices in spatial anchor coordinates.
     /// Add this script to an empty GameObject in your scene to start tracking.
@@ -82,12 +87,12 @@ namespace OBDALIO.Unity.SDK.Tracker
 
                     var anchorTracking = serviceClientOld.StreamTransform( new GetTransformRequest(){
                         GameObjectId = anchorId.Id,
-                        Type = TransformTypes.Worldmatrix
+                        Type = TransformTypes.WorldToLocalMatrix
                     });
 
                     var cameraTracking = serviceClientOld.StreamTransform( new GetTransformRequest(){
                         GameObjectId = cameraId.Id,
-                        Type = TransformTypes.CameraWorldMatrix
+                        Type = TransformTypes.LocalToWorldMatrix
                     });
 
                     // The anchor and camera streams are read in lockstep, one camera frame per

@@ -1,4 +1,3 @@
-using OBDALIO.Devices.CameraAdapters;
 using UnityEngine;
 
 namespace OBDALIO.Unity.SDK.CameraAdapters.Android

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using OBDALIO.Unity.LifecycleActions;
 
 namespace OBDALIO.Unity.SDK.CameraAdapters.Android
 {

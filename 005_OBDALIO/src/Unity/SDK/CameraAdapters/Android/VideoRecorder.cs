@@ -1,4 +1,3 @@
-#if UNITY_ANDROID
 using OBDALIO.GRPC.CVS;
 using OBDALIO.Unity.SDK;
 using OBDALIO.Unity.SDK.CameraAdapters;
@@ -193,4 +192,3 @@ namespace OBDALIO.Unity.SDK.CameraAdapters.Android
         }
     }
 }                
-#endif
