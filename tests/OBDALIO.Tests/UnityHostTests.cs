@@ -261,6 +261,35 @@ namespace OBDALIO.Tests
         }
 
         [Fact]
+        public async Task XRHeadsetTracker_follows_a_registered_headset_camera_in_its_anchor_space()
+        {
+            // A headset registers with the OMS; its services are this host's own.
+            var quest = OmsTests.Descriptor("quest", _host.Manager.ServicePort);
+            quest.Ip = ServiceManager.Server.LocalAddress.ToString();
+            quest.Platform = Core.PlatformType.MetaQuest;
+            var registration = new OMS.Core.RegistrationClient(System.Net.IPAddress.Loopback, ConfigLoader.Instance.Discovery.RegistrationPort);
+            _ = registration.Register(quest);
+            await new Dgs.AnchorService.AnchorServiceClient(Channel).CreateAnchorAsync(new Dgs.CreateAnchorRequest { AnchorId = "xr", Position = new Core.Vector3(), Rotation = new Core.Quaternion { W = 1 } });
+            var (xr, expected) = await UnityHostFixture.OnMain(() =>
+            {
+                // The tracker follows the headset's first anchor.
+                var anchor = AnchorService.Instance.GetAnchorById(AnchorService.Instance.AnchorIds.First()).transform;
+                anchor.SetPositionAndRotation(new UnityEngine.Vector3(1, 0, 0), UnityEngine.Quaternion.AngleAxis(90, UnityEngine.Vector3.up));
+                UnityEngine.Camera.main.transform.position = new UnityEngine.Vector3(1, 2, 3);
+                var go = new UnityEngine.GameObject("XR");
+                go.AddComponent<ObjectTransformConsumer>().Prefabs = new[] { UnityEngine.EngineLoop.MakePrefab(new UnityEngine.GameObject("XR")) };
+                go.AddComponent<unity::OBDALIO.Unity.SDK.Tracker.XRHeadsetTracker>();
+                return (go, anchor.InverseTransformPoint(UnityEngine.Camera.main.transform.position));
+            });
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() =>
+                ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("quest", out var headset) && (headset.Transform.position - expected).magnitude < 1e-4f).Result);
+
+            registration.Dispose();
+            await OmsTests.WaitFor(() => !ServiceManager.Server.Devices.Any(d => d.Id == "quest"));
+            await UnityHostFixture.OnMain(() => { UnityEngine.Object.Destroy(xr); return 0; });
+        }
+
+        [Fact]
         public async Task DebugService_lists_the_services_public_fields_and_sets_one()
         {
             var debug = new Dgs.DebugService.DebugServiceClient(Channel);
