@@ -40,8 +40,7 @@ public class ClientTests
     static ComponentDescriptor Device(string id, float battery) => new()
     {
         Id = id, Name = id, Ip = "127.0.0.1", Port = 7000, Type = ComponentType.DeviceComponent,
-        // 006 numbers platforms its own way; on the wire 3 is its Android.
-        Platform = (oms::OBDALIO.Core.PlatformType)3, BatteryLevel = battery,
+        Platform = oms::OBDALIO.Core.PlatformType.Android, BatteryLevel = battery,
     };
 
     [Fact]

@@ -37,14 +37,14 @@ namespace OBDALIO.Core {
             "b3ISCQoBUhgBIAEoAhIJCgFHGAIgASgCEgkKAUIYAyABKAISCQoBQRgEIAEo",
             "AiIhCg1BbmNob3JSZXF1ZXN0EhAKCEFuY2hvcklkGAEgASgJIi4KC0FuY2hv",
             "ckJ5dGVzEhAKCEFuY2hvcklkGAEgASgJEg0KBUJ5dGVzGAIgASgMKssCCgxQ",
-            "bGF0Zm9ybVR5cGUSCwoHVW5rbm93bhAAEgsKB0Rlc2t0b3AQARILCgdBbmRy",
-            "b2lkEAISEQoNQW5kcm9pZFRhYmxldBADEg0KCUhvbG9MZW5zMRAEEg0KCUhv",
-            "bG9MZW5zMhAFEg0KCU1ldGFRdWVzdBAGEgkKBVF1ZXN0EAcSDwoLUXVlc3RO",
-            "YXRpdmUQCBIPCgtPY3VsdXNRdWVzdBAJEgkKBUdhbW1hEAoSCwoHSHRjVml2",
-            "ZRALEg8KC092clRldGhlcmVkEAwSDQoJTWFnaWNMZWFwEA0SDgoKTWFnaWNM",
-            "ZWFwMhAOEgsKB1N0ZWFtVlIQDxIXChNXaW5kb3dzTWl4ZWRSZWFsaXR5EBAS",
-            "EQoNV2luZG93c09wZW5WUhAREgoKBk9wZW5YUhASEhoKFlhyZUJhc2VNb25v",
-            "Rm9ySGVhZGxlc3MQE0IPqgIMT0JEQUxJTy5Db3JlYgZwcm90bzM="));
+            "bGF0Zm9ybVR5cGUSCwoHVW5rbm93bhAAEg0KCUhvbG9MZW5zMRABEg0KCUhv",
+            "bG9MZW5zMhACEgsKB0FuZHJvaWQQAxINCglNYWdpY0xlYXAQBBIPCgtPY3Vs",
+            "dXNRdWVzdBAGEgsKB0h0Y1ZpdmUQBxIPCgtPdnJUZXRoZXJlZBALEhEKDUFu",
+            "ZHJvaWRUYWJsZXQQEBINCglNZXRhUXVlc3QQERIJCgVRdWVzdBASEg8KC1F1",
+            "ZXN0TmF0aXZlEBMSCQoFR2FtbWEQFBIOCgpNYWdpY0xlYXAyEBUSCwoHRGVz",
+            "a3RvcBAWEgsKB1N0ZWFtVlIQFxIXChNXaW5kb3dzTWl4ZWRSZWFsaXR5EBgS",
+            "EQoNV2luZG93c09wZW5WUhAZEgoKBk9wZW5YUhAaEhoKFlhyZUJhc2VNb25v",
+            "Rm9ySGVhZGxlc3MQG0IPqgIMT0JEQUxJTy5Db3JlYgZwcm90bzM="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::OBDALIO.Core.PlatformType), }, null, new pbr::GeneratedClrTypeInfo[] {
@@ -70,29 +70,31 @@ namespace OBDALIO.Core {
   }
   #region Enums
   /// <summary>
-  /// The platform a component runs on. Headsets lie from HoloLens1 to MagicLeap2.
+  /// The platform a component runs on. Where OBDALIO.Net's platform table (006) names the same
+  /// platform, the number is the same, so both sides read a registered device alike; the others
+  /// follow from 16. The headsets lie from HoloLens1 to MagicLeap2, as IsHeadset reads them.
   /// </summary>
   public enum PlatformType {
     [pbr::OriginalName("Unknown")] Unknown = 0,
-    [pbr::OriginalName("Desktop")] Desktop = 1,
-    [pbr::OriginalName("Android")] Android = 2,
-    [pbr::OriginalName("AndroidTablet")] AndroidTablet = 3,
-    [pbr::OriginalName("HoloLens1")] HoloLens1 = 4,
-    [pbr::OriginalName("HoloLens2")] HoloLens2 = 5,
-    [pbr::OriginalName("MetaQuest")] MetaQuest = 6,
-    [pbr::OriginalName("Quest")] Quest = 7,
-    [pbr::OriginalName("QuestNative")] QuestNative = 8,
-    [pbr::OriginalName("OculusQuest")] OculusQuest = 9,
-    [pbr::OriginalName("Gamma")] Gamma = 10,
-    [pbr::OriginalName("HtcVive")] HtcVive = 11,
-    [pbr::OriginalName("OvrTethered")] OvrTethered = 12,
-    [pbr::OriginalName("MagicLeap")] MagicLeap = 13,
-    [pbr::OriginalName("MagicLeap2")] MagicLeap2 = 14,
-    [pbr::OriginalName("SteamVR")] SteamVr = 15,
-    [pbr::OriginalName("WindowsMixedReality")] WindowsMixedReality = 16,
-    [pbr::OriginalName("WindowsOpenVR")] WindowsOpenVr = 17,
-    [pbr::OriginalName("OpenXR")] OpenXr = 18,
-    [pbr::OriginalName("XreBaseMonoForHeadless")] XreBaseMonoForHeadless = 19,
+    [pbr::OriginalName("HoloLens1")] HoloLens1 = 1,
+    [pbr::OriginalName("HoloLens2")] HoloLens2 = 2,
+    [pbr::OriginalName("Android")] Android = 3,
+    [pbr::OriginalName("MagicLeap")] MagicLeap = 4,
+    [pbr::OriginalName("OculusQuest")] OculusQuest = 6,
+    [pbr::OriginalName("HtcVive")] HtcVive = 7,
+    [pbr::OriginalName("OvrTethered")] OvrTethered = 11,
+    [pbr::OriginalName("AndroidTablet")] AndroidTablet = 16,
+    [pbr::OriginalName("MetaQuest")] MetaQuest = 17,
+    [pbr::OriginalName("Quest")] Quest = 18,
+    [pbr::OriginalName("QuestNative")] QuestNative = 19,
+    [pbr::OriginalName("Gamma")] Gamma = 20,
+    [pbr::OriginalName("MagicLeap2")] MagicLeap2 = 21,
+    [pbr::OriginalName("Desktop")] Desktop = 22,
+    [pbr::OriginalName("SteamVR")] SteamVr = 23,
+    [pbr::OriginalName("WindowsMixedReality")] WindowsMixedReality = 24,
+    [pbr::OriginalName("WindowsOpenVR")] WindowsOpenVr = 25,
+    [pbr::OriginalName("OpenXR")] OpenXr = 26,
+    [pbr::OriginalName("XreBaseMonoForHeadless")] XreBaseMonoForHeadless = 27,
   }
 
   #endregion
