@@ -1,0 +1,143 @@
+extern alias unity;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using OBDALIO.Unity.SDK;
+using unity::OBDALIO.Unity.SDK;
+using unity::OBDALIO.Unity.SDK.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Dgs = OBDALIO.GRPC.DGS;
+using Empty = OBDALIO.Core.Empty;
+
+namespace OBDALIO.Tests
+{
+    /// <summary>
+    /// Components that a game places in the scene of examples/UnityHost: the status UI and the
+    /// skeleton web streamer. Runs inside sandbox-net.
+    /// </summary>
+    [Collection("OMS")]
+    public class SceneComponentTests : IClassFixture<UnityHostFixture>
+    {
+        readonly UnityHostFixture _host;
+
+        public SceneComponentTests(UnityHostFixture host) => _host = host;
+
+        static T Child<T>(GameObject parent, string name) where T : Component
+        {
+            var go = new GameObject(name, typeof(T));
+            go.transform.SetParent(parent.transform, false);
+            return go.GetComponent<T>();
+        }
+
+        [Fact]
+        public async Task UIManager_shows_connection_attempts_while_unconnected_the_camera_frame_and_the_recorder_state()
+        {
+            var ui = await UnityHostFixture.OnMain(() =>
+            {
+                var canvas = new GameObject("Canvas", typeof(Canvas));
+                canvas.SetActive(false);
+                var manager = canvas.AddComponent<UIManager>();
+                manager.BackgroundCamera = Camera.main;
+                manager.Background = Child<RawImage>(canvas, "Background");
+                manager.VideoRecordingText = Child<Text>(canvas, "Recording");
+                manager.ConnectionAttemptsText = Child<Text>(canvas, "Attempts");
+                canvas.SetActive(true);
+                return manager;
+            });
+            Func<Component, bool> shown = c => UnityHostFixture.OnMain(() => c.gameObject.activeSelf).Result;
+
+            // Connected, not streaming, and the desktop camera has no video recorder.
+            await OmsTests.WaitFor(() => !shown(ui.ConnectionAttemptsText) && !shown(ui.Background));
+            Assert.False(shown(ui.VideoRecordingText));
+
+            // While streaming, the frame that the camera gives is the background.
+            var camera = new Dgs.CameraService.CameraServiceClient(_host.Channel);
+            using (var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 30, JpgQuality = 80 }))
+            {
+                await OmsTests.WaitFor(() => camera.GetIsStreaming(new Empty()).Value);
+                await Task.Delay(200);
+                var (frame, texture, worldCamera) = await UnityHostFixture.OnMain(() => (CameraService.Instance.Frame, ui.Background.texture, ui.Background.canvas.worldCamera));
+                Assert.Equal(frame != null, shown(ui.Background));
+                if (frame != null)
+                {
+                    Assert.Same(frame, texture);
+                    Assert.Same(ui.BackgroundCamera, worldCamera);
+                }
+                await UnityHostFixture.OnMain(() => { CameraService.Instance.StopStreaming(); return 0; });
+            }
+            await OmsTests.WaitFor(() => !shown(ui.Background));
+
+            // Without the OMS the device keeps discovering, and the text counts the attempts.
+            await UnityHostFixture.OnMain(() => _host.Manager.RunOMS = false);
+            await OmsTests.WaitFor(() => shown(ui.ConnectionAttemptsText), 20000);
+            await OmsTests.WaitFor(() => ServiceManager.Server.ConnectionAttempts >= 1, 20000);
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() => ui.ConnectionAttemptsText.text).Result == $"Attempting to connect: {ServiceManager.Server.ConnectionAttempts}");
+            await UnityHostFixture.OnMain(() => _host.Manager.RunOMS = true);
+            await OmsTests.WaitFor(() => !shown(ui.ConnectionAttemptsText), 20000);
+            await UnityHostFixture.OnMain(() => { UnityEngine.Object.Destroy(ui.gameObject); return 0; });
+        }
+
+        static async Task<byte[]> Read(NetworkStream stream, int count)
+        {
+            var bytes = new byte[count];
+            await stream.ReadExactlyAsync(bytes).AsTask().WaitAsync(TimeSpan.FromSeconds(10));
+            return bytes;
+        }
+
+        /// <summary>A frame: its length, then the person count and 7 floats a bone, 93 bones a person.</summary>
+        static async Task<(int Persons, float[] Values)> ReadFrame(NetworkStream stream)
+        {
+            var length = BitConverter.ToInt32(await Read(stream, 4));
+            var bytes = await Read(stream, length);
+            Assert.Equal(bytes[0] * 93 * 7 * 4 + 1, length);
+            return (bytes[0], bytes.Skip(1).Chunk(4).Select(b => BitConverter.ToSingle(b)).ToArray());
+        }
+
+        [Fact]
+        public async Task SkeletonWebStreamer_connects_once_its_host_listens_sends_the_token_then_a_frame_each_frame_and_reconnects()
+        {
+            var port = NetworkUtils.GetFreeTcpPort();
+            var streamer = await UnityHostFixture.OnMain(() =>
+            {
+                var go = new GameObject("SkeletonWebStreamer");
+                go.SetActive(false);
+                var s = go.AddComponent<unity::SkeletonWebStreamer>();
+                s.HostUri = "127.0.0.1";
+                s.Port = port;
+                go.SetActive(true);
+                return s;
+            });
+            // The first attempts find nobody listening.
+            await Task.Delay(2500);
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            try
+            {
+                using (var client = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10)))
+                {
+                    var stream = client.GetStream();
+                    Assert.Equal(0UL, BitConverter.ToUInt64(await Read(stream, 8)));
+                    var (persons, values) = await ReadFrame(stream);
+                    Assert.Equal(0, persons);
+                    Assert.Empty(values);
+                }
+                // The host drops the link: the streamer connects again and starts with the token.
+                using (var client = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10)))
+                {
+                    var stream = client.GetStream();
+                    Assert.Equal(0UL, BitConverter.ToUInt64(await Read(stream, 8)));
+                    await ReadFrame(stream);
+                }
+            }
+            finally
+            {
+                await UnityHostFixture.OnMain(() => { UnityEngine.Object.Destroy(streamer.gameObject); return 0; });
+                listener.Stop();
+            }
+        }
+    }
+}
