@@ -21,7 +21,7 @@ namespace OBDALIO.Tests
 {
     /// <summary>
     /// ServiceContainer as 005's ServiceManager creates and starts it, against a PicoOms and, for
-    /// the vision server, a peer that serves the skeleton and object detection streams. It binds
+    /// the vision server, the stand-in stubs/CvsServer. It binds
     /// the address NetworkUtils picks, so these run inside sandbox-net.
     /// </summary>
     [Collection("OMS")]
@@ -150,27 +150,29 @@ namespace OBDALIO.Tests
         [Fact]
         public Task Vision_server_connects_the_skeleton_and_object_detection_clients_and_cameras_get_feed_clients() => OmsTests.WithOms(async oms =>
         {
-            var cvs = new VisionServerPeer();
+            using var cvs = new CvsServerProcess();
             var listener = new SkeletonListener();
             var container = NewContainer(listener);
+            var detections = 0;
+            container.ObjectDetectionClient.OnObjectDetected += (_, _) => Interlocked.Increment(ref detections);
             // As ServiceManager does before Start.
             container.SkeletonProvider.Register(listener);
             container.Start();
-            var registration = new RegistrationClient(IPAddress.Loopback, RegistrationPort);
-            _ = registration.Register(Component("cvs", ComponentType.Cvscomponent, cvs.Port), Component("camera", ComponentType.CvscameraComponent, 7100));
             try
             {
-                await OmsTests.WaitFor(() => listener.SkeletonIds.Contains("body") && cvs.DetectionStreams > 0);
+                await cvs.WaitUntilRegistered();
+                await OmsTests.WaitFor(() => listener.SkeletonIds.Contains("p1") && detections > 0);
 
-                Assert.Equal($"127.0.0.1:{cvs.Port}", container.ObjectDetectionClient.Endpoint);
-                Assert.Equal(new[] { $"127.0.0.1:{cvs.Port}", "127.0.0.1:7100" }.OrderBy(e => e),
+                var registered = oms.RegistrationServer.Service.Components;
+                var server = registered.Single(c => c.Type == ComponentType.Cvscomponent);
+                Assert.Equal($"{server.Ip}:{server.Port}", container.ObjectDetectionClient.Endpoint);
+                // The server and each of its cameras (on ports of their own) get a feed client.
+                Assert.Equal(registered.Where(c => c.Type == ComponentType.Cvscomponent || c.Type == ComponentType.CvscameraComponent).Select(c => $"{c.Ip}:{c.Port}").OrderBy(e => e),
                     container.CameraFeedClients.Select(c => c.EndPoint).OrderBy(e => e));
             }
             finally
             {
-                registration.Shutdown();
                 await container.ShutdownAsync();
-                await cvs.Server.KillAsync();
             }
         });
 
@@ -237,51 +239,6 @@ namespace OBDALIO.Tests
         {
             public readonly ConcurrentBag<string> SkeletonIds = new ConcurrentBag<string>();
             public void OnSkeleton(object sender, SkeletonEventArgs e) => SkeletonIds.Add(e.Skeleton.Id);
-        }
-
-        /// <summary>
-        /// The vision server's side of the two streams a device opens: one skeleton per stream,
-        /// and object detection streams that it counts.
-        /// </summary>
-        sealed class VisionServerPeer
-        {
-            public readonly Server Server;
-            public int Port => Server.Ports.Single().BoundPort;
-            public int DetectionStreams;
-
-            public VisionServerPeer()
-            {
-                Server = new Server
-                {
-                    Services = { SkeletonService.BindService(new Skeletons()), ObjectDetectionService.BindService(new Detections(this)) },
-                    Ports = { new ServerPort("127.0.0.1", ServerPort.PickUnused, ServerCredentials.Insecure) }
-                };
-                Server.Start();
-            }
-
-            static Task UntilCancelled(ServerCallContext context) =>
-                Task.Delay(Timeout.Infinite, context.CancellationToken).ContinueWith(_ => { });
-
-            sealed class Skeletons : SkeletonService.SkeletonServiceBase
-            {
-                public override async Task Register(Empty request, IServerStreamWriter<SkeletonReply> responseStream, ServerCallContext context)
-                {
-                    await responseStream.WriteAsync(new SkeletonReply { Id = "body" });
-                    await UntilCancelled(context);
-                }
-            }
-
-            sealed class Detections : ObjectDetectionService.ObjectDetectionServiceBase
-            {
-                readonly VisionServerPeer _peer;
-                public Detections(VisionServerPeer peer) => _peer = peer;
-
-                public override Task Register(Empty request, IServerStreamWriter<ObjectDetectionReply> responseStream, ServerCallContext context)
-                {
-                    Interlocked.Increment(ref _peer.DetectionStreams);
-                    return UntilCancelled(context);
-                }
-            }
         }
     }
 
