@@ -18,6 +18,8 @@ sealed class CameraLine
     /// <summary>World to camera, 4x4, row by row.</summary>
     public float[] Extrinsic { get; set; }
     public float[] Distortion { get; set; }
+    /// <summary>The camera's settings by field name, as GetFieldValue reads them.</summary>
+    public Dictionary<string, double> Fields { get; set; }
 }
 
 sealed class SkeletonLine

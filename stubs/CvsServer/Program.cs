@@ -25,6 +25,8 @@ var server = new Server
     {
         WireNames.Bind(b => SkeletonService.BindService(b, new SkeletonServiceImpl(frames, watchdog))),
         WireNames.Bind(b => ObjectDetectionService.BindService(b, new ObjectDetectionServiceImpl(frames, watchdog))),
+        WireNames.Bind(b => CameraFeedService.BindService(b, new CameraFeedServiceImpl(frames))),
+        WireNames.Bind(b => Calibration.BindService(b, new CalibrationServiceImpl(frames))),
         WireNames.Bind(b => WatchdogService.BindService(b, watchdog))
     }
 };
@@ -40,7 +42,7 @@ ComponentDescriptor Component(string id, ComponentType type, int port, params st
 };
 var components = new[]
     {
-        Component("cvs", ComponentType.Cvscomponent, ports[0], "SkeletonService", "ObjectDetectionService"),
+        Component("cvs", ComponentType.Cvscomponent, ports[0], "SkeletonService", "ObjectDetectionService", "CameraFeedService", "CalibrationService"),
         Component("watchdog", ComponentType.WatchdogComponent, ports[0], "WatchdogService")
     }
     .Concat(frames.Cameras.Select((c, i) => Component(c.Id, ComponentType.CvscameraComponent, ports[i + 1])))
