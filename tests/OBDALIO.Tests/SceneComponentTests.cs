@@ -130,7 +130,41 @@ namespace OBDALIO.Tests
                 {
                     var stream = client.GetStream();
                     Assert.Equal(0UL, BitConverter.ToUInt64(await Read(stream, 8)));
-                    await ReadFrame(stream);
+
+                    // The vision server's two walkers become visible persons, each sent as its
+                    // bones in RootBoneDFS order, mirrored across the YZ plane. End bones keep
+                    // the rig's local pose; slots past the rig's bones stay zero.
+                    using var cvs = new CvsServerProcess();
+                    await cvs.WaitUntilRegistered();
+                    Func<int, Task<float[]>> frameOf = async persons =>
+                    {
+                        for (var read = 0; ; read++)
+                        {
+                            var (count, values) = await ReadFrame(stream);
+                            if (count == persons) return values;
+                            Assert.True(read < 5000, $"no frame with {persons} persons");
+                        }
+                    };
+                    var values = await frameOf(2);
+                    var (visible, bones, ends) = await UnityHostFixture.OnMain(() =>
+                    {
+                        var dfs = SkeletonConsumer.Instance.Persons.First(p => p.IsModelVisible).RootBoneDFS;
+                        return (SkeletonConsumer.Instance.Persons.Count(p => p.IsModelVisible), dfs.Length,
+                                dfs.Select((b, i) => (b, i)).Where(x => x.b.name == "End").Select(x => (x.i, x.b.localPosition)).ToArray());
+                    });
+                    Assert.Equal(2, visible);
+                    Assert.NotEmpty(ends);
+                    for (var k = 0; k < 2; k++)
+                    {
+                        foreach (var (i, p) in ends)
+                            Assert.Equal(new[] { -p.x, p.y, p.z, 0f, 0f, 0f, 1f }, values.Skip(k * 651 + i * 7).Take(7).Select(v => (float)Math.Round(v, 5)));
+                        Assert.All(values.Skip(k * 651 + bones * 7).Take(651 - bones * 7), v => Assert.Equal(0f, v));
+                    }
+
+                    // Hidden models are not sent.
+                    await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.ShowModel = false);
+                    await frameOf(0);
+                    await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.ShowModel = true);
                 }
             }
             finally
