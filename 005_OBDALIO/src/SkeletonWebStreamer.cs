@@ -58,12 +58,13 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
 
     public async Task<bool> TryConnectAsync(string hostname = "127.0.0.1", int port = 13000)
 	{
+        var cts = _cts;
 		_tcpClient = new();
         _tcpClient.NoDelay = true;
 
         // Retries every second until connected or cancelled. A SocketException here means the
         // server is not reachable yet and is retried without logging.
-        while ( !_tcpClient.Connected && !_cts.IsCancellationRequested )
+        while ( !_tcpClient.Connected && !cts.IsCancellationRequested )
         // Loop till connected. Must be connected before the loop iteration completes.
         {
             try
@@ -82,7 +83,7 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
             if ( !_tcpClient.Connected ) await Task.Delay( 1000 );
         }
 
-        if ( _cts.IsCancellationRequested == false )
+        if ( cts.IsCancellationRequested == false )
         {
             Debug.Log( $"Connected." );
             _networkStream = _tcpClient.GetStream();
@@ -168,25 +169,29 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
 
     async Task SendSkeletonAsyncLoop()
     {
-        while (!_cts.IsCancellationRequested)
+        // Each enable's loop keeps the token of that enable, so after a disable and enable the
+        // earlier loop ends instead of connecting and sending beside the new one.
+        var cts = _cts;
+        while (!cts.IsCancellationRequested)
         {
             await TryConnectAsync( HostUri, Port );
             // When the socket reports it is disconnected, this loop exits and the outer loop
             // reconnects.
-            while ( _tcpClient.Connected && !_cts.IsCancellationRequested )
+            while ( _tcpClient.Connected && !cts.IsCancellationRequested )
             {
                 try
                 {
                     // Blocks a pool thread until the next frame has been serialized.
                     _resetEvent.WaitOne();
+                    if ( cts.IsCancellationRequested ) break;
 
                     // Frame format: a 4-byte length in machine byte order, then the count byte and
                     // 2604 bytes per person. Two persons give 5209.
                     int byteCount = _buffer[ 0 ] * ValuesPerPerson * 4 + 1;
-                    await _networkStream.WriteAsync( BitConverter.GetBytes( byteCount ), 0, 4, _cts.Token );
-                    if ( !_cts.IsCancellationRequested )
+                    await _networkStream.WriteAsync( BitConverter.GetBytes( byteCount ), 0, 4, cts.Token );
+                    if ( !cts.IsCancellationRequested )
                     {
-                        await _networkStream.WriteAsync( _buffer, 0, byteCount, _cts.Token );
+                        await _networkStream.WriteAsync( _buffer, 0, byteCount, cts.Token );
                     }
                 }
                 catch ( Exception ex )

@@ -98,7 +98,7 @@ namespace OBDALIO.Tests
         }
 
         [Fact]
-        public async Task SkeletonWebStreamer_connects_once_its_host_listens_sends_the_token_then_a_frame_each_frame_and_reconnects()
+        public async Task SkeletonWebStreamer_sends_the_visible_persons_bones_to_its_host_and_starts_over_after_a_drop_or_a_restart()
         {
             var port = NetworkUtils.GetFreeTcpPort();
             var streamer = await UnityHostFixture.OnMain(() =>
@@ -165,6 +165,20 @@ namespace OBDALIO.Tests
                     await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.ShowModel = false);
                     await frameOf(0);
                     await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.ShowModel = true);
+
+                    // SkeletonConsumer switches web streaming off and on: each new connection gets
+                    // the token once, then whole frames.
+                    for (var i = 0; i < 3; i++)
+                    {
+                        await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.StreamToWeb = false);
+                        await Task.Delay(500);
+                        await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.StreamToWeb = true);
+                        using var again = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10));
+                        stream = again.GetStream();
+                        Assert.Equal(0UL, BitConverter.ToUInt64(await Read(stream, 8)));
+                        await frameOf(2);
+                        for (var n = 0; n < 100; n++) await ReadFrame(stream);
+                    }
                 }
             }
             finally
