@@ -79,6 +79,11 @@ namespace OBDALIO.Tests
             await UnityHostFixture.OnMain(() => _host.Manager.RunOMS = true);
             await OmsTests.WaitFor(() => !shown(ui.ConnectionAttemptsText), 20000);
             await UnityHostFixture.OnMain(() => { UnityEngine.Object.Destroy(ui.gameObject); return 0; });
+
+            // Placed without its UI, it switches itself off at Start instead of updating.
+            var bare = await UnityHostFixture.OnMain(() => new GameObject("Bare UI").AddComponent<UIManager>());
+            await OmsTests.WaitFor(() => !UnityHostFixture.OnMain(() => bare.enabled).Result);
+            await UnityHostFixture.OnMain(() => { UnityEngine.Object.Destroy(bare.gameObject); return 0; });
         }
 
         static async Task<byte[]> Read(NetworkStream stream, int count)
