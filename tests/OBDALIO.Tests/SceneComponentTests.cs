@@ -173,17 +173,21 @@ namespace OBDALIO.Tests
 
                     // SkeletonConsumer switches web streaming off and on: each new connection gets
                     // the token once, then whole frames.
+                    TcpClient again = null;
                     for (var i = 0; i < 3; i++)
                     {
                         await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.StreamToWeb = false);
+                        // Closed only once switched off, or the streamer would reconnect by itself.
+                        again?.Dispose();
                         await Task.Delay(500);
                         await UnityHostFixture.OnMain(() => SkeletonConsumer.Instance.StreamToWeb = true);
-                        using var again = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10));
+                        again = await listener.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(10));
                         stream = again.GetStream();
                         Assert.Equal(0UL, BitConverter.ToUInt64(await Read(stream, 8)));
                         await frameOf(2);
                         for (var n = 0; n < 100; n++) await ReadFrame(stream);
                     }
+                    again.Dispose();
                 }
             }
             finally
