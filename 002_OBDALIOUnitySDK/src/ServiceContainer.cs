@@ -328,6 +328,7 @@ namespace OBDALIO.Unity.SDK
 
         private void OnCvsComponentRemoved(ComponentDescriptor component)
         {
+            _skeletonClient.Stop();
             _objectDetectionClient.Disconnect();
             OnCvsCameraComponentRemoved(component);
         }

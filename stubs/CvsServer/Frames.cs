@@ -103,13 +103,23 @@ sealed class Frames
     /// </summary>
     public async Task Play(Func<long, FrameLine, Task> send, CancellationToken token)
     {
-        long last = -1;
-        while (!token.IsCancellationRequested)
+        Interlocked.Increment(ref _listeners);
+        try
         {
-            var (step, frame, wait) = Now();
-            if (step != last) await send(step, frame);
-            last = step;
-            await Task.Delay(TimeSpan.FromSeconds(Math.Max(wait, 0.001)), token).ContinueWith(_ => { });
+            long last = -1;
+            while (!token.IsCancellationRequested)
+            {
+                var (step, frame, wait) = Now();
+                if (step != last) await send(step, frame);
+                last = step;
+                await Task.Delay(TimeSpan.FromSeconds(Math.Max(wait, 0.001)), token).ContinueWith(_ => { });
+            }
         }
+        finally { Interlocked.Decrement(ref _listeners); }
     }
+
+    int _listeners;
+
+    /// <summary>The skeleton and object streams open now.</summary>
+    public int Listeners => Volatile.Read(ref _listeners);
 }

@@ -50,8 +50,17 @@ var components = new[]
 
 var stop = new CancellationTokenSource();
 Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Cancel(); };
-AppDomain.CurrentDomain.ProcessExit += (_, _) => stop.Cancel();
+using var terminate = System.Runtime.InteropServices.PosixSignalRegistration.Create(System.Runtime.InteropServices.PosixSignal.SIGTERM, c =>
+{
+    c.Cancel = true;
+    stop.Cancel();
+});
 Console.WriteLine($"CvsServer on {host}:{ports[0]}: {frames.Items.Length} frames, {frames.Cameras.Length} cameras; looking for the OMS.");
 await Registration.KeepRegistered(GlobalConsts.DiscoveryPort, components, stop.Token);
-await server.ShutdownAsync();
+// Devices get a few seconds to end their streams once the components are gone; then they are cut.
+for (var waited = 0; frames.Listeners > 0 && waited < 5000; waited += 100)
+    await Task.Delay(100);
+if (frames.Listeners > 0) Console.WriteLine($"{frames.Listeners} streams still open after the components went; cutting them.");
+await server.KillAsync();
+Console.WriteLine("CvsServer stopped.");
 return 0;

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 
 namespace OBDALIO.Tests
@@ -69,6 +70,21 @@ namespace OBDALIO.Tests
                     throw new TimeoutException("CvsServer did not register:\n" + Output);
                 await Task.Delay(50);
             }
+        }
+
+        [DllImport("libc", SetLastError = true)]
+        static extern int kill(int pid, int signal);
+
+        /// <summary>
+        /// Stops the server as `timeout` or a service manager does (SIGTERM): it leaves the OMS,
+        /// then ends once no device streams from it any more. True if it ended in time.
+        /// </summary>
+        public bool Stop(int timeoutMs = 10000)
+        {
+            kill(_process.Id, 15);
+            if (!_process.WaitForExit(timeoutMs)) return false;
+            _process.WaitForExit();
+            return true;
         }
 
         public void Dispose()
