@@ -354,8 +354,7 @@ namespace OBDALIO.Unity.SDK
                 ip = _dedicatedServerIPAddress.ToString();
 
             var endpoint = $"{ip}:{component.Port}";
-            _cameraFeedByEndPoint[endpoint].Disconnect();
-            _cameraFeedByEndPoint.TryRemove(endpoint, out _);
+            if (_cameraFeedByEndPoint.TryRemove(endpoint, out var cameraFeedClient)) cameraFeedClient.Disconnect();
         }
 
         private void OnRegisteredComponentsAdded(ComponentDescriptor component)
@@ -380,7 +379,7 @@ namespace OBDALIO.Unity.SDK
                 case ComponentType.DeviceComponent:
                     string uniqueId = component.GetUniqueId();
                     bool isLocal = uniqueId == _registeredComponent.GetUniqueId();
-                    _deviceByUniqueId.Add(uniqueId, new Device(isLocal, component));
+                    _deviceByUniqueId.TryAdd(uniqueId, new Device(isLocal, component));
                     break;
             }
         }

@@ -136,9 +136,9 @@ namespace OMS.Core
                 _duplex = _client.Register();
                 var isAliveRequests = _duplex.ResponseStream;
 
-                // The first list goes out at once, before any query arrives. It is not awaited, so
-                // reading queries starts in parallel.
-                var t = SendKeepAliveResponse(components);
+                // The first list goes out at once, before any query arrives. It is awaited: a call
+                // takes one write at a time, and the server's first query comes straight away.
+                await SendKeepAliveResponse(components);
 
                 // Ends normally when the server closes the stream. Cancellation surfaces as an
                 // exception and lands in the catch below.
