@@ -50,6 +50,7 @@ namespace OBDALIO.UnityHost
 
             var manager = new GameObject("ServiceManager").AddComponent<ServiceManager>();
             manager.RunOMS = runOms;
+            manager.Platform = OBDALIO.Core.PlatformType.Desktop;
             return manager;
         }
 

@@ -189,26 +189,50 @@ namespace OBDALIO.Tests
         public async Task CameraService_streams_through_the_picked_adapter_and_keeps_its_settings()
         {
             var camera = new Dgs.CameraService.CameraServiceClient(Channel);
-            // Nothing registers a platform adapter, so the factory picks DefaultCameraAdapter,
-            // which opens the feed and produces no frames.
-            Assert.IsType<unity::OBDALIO.Unity.SDK.CameraAdapters.DefaultCameraAdapter>(unity::OBDALIO.Unity.SDK.CameraAdapterFactory.GetAdapter());
-            using var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 30, JpgQuality = 80 });
-            await OmsTests.WaitFor(() => camera.GetIsStreaming(new Empty()).Value);
+            // The desktop platform's adapter streams the camera device's 1280x720 preview,
+            // scaled into the asked size, at the asked rate.
+            var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 20, JpgQuality = 80 }, deadline: DateTime.UtcNow.AddSeconds(20));
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int id = 1; id <= 5; id++)
+            {
+                Assert.True(await feed.ResponseStream.MoveNext());
+                Assert.Equal(id, feed.ResponseStream.Current.Id);
+                var image = new UnityEngine.Texture2D(1, 1);
+                Assert.True(UnityEngine.ImageConversion.LoadImage(image, feed.ResponseStream.Current.Jpg.ToByteArray()));
+                Assert.Equal((640, 360), (image.width, image.height));
+            }
+            Assert.True(clock.Elapsed.TotalSeconds > 0.15);
+            Assert.True(camera.GetIsStreaming(new Empty()).Value);
+
+            // Settings reach the running camera device.
+            await camera.SetExposureBiasAsync(new Core.Float32Message { Value = 0.5f });
+            await camera.SetExposureLockAsync(new Core.BoolMessage { Value = true });
+            await camera.SetAutoFocusAsync(new Core.BoolMessage { Value = false });
+            Assert.Equal(-2f, (await camera.GetExposureBiasMinAsync(new Empty())).Value);
+            var adapter = unity::OBDALIO.Unity.SDK.CameraAdapterFactory.GetAdapter();
+            var device = (NatSuite.Devices.CameraDevice)typeof(unity::OBDALIO.Unity.SDK.CameraAdapters.DesktopCameraAdapter)
+                .GetField("_device", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(adapter);
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() => device.exposureBias == 0.5f && device.exposureLock && device.focusLock).Result);
+
             await UnityHostFixture.OnMain(() => { CameraService.Instance.StopStreaming(); return 0; });
-            Assert.False(await feed.ResponseStream.MoveNext());
+            while (await feed.ResponseStream.MoveNext()) { }
+            await OmsTests.WaitFor(() => !camera.GetIsStreaming(new Empty()).Value);
+            feed.Dispose();
+
+            // A viewer that cancels ends the stream.
+            using (var viewer = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 320, MaxHeight = 240, FrameRate = 30, JpgQuality = 80 }, deadline: DateTime.UtcNow.AddSeconds(20)))
+                Assert.True(await viewer.ResponseStream.MoveNext());
             await OmsTests.WaitFor(() => !camera.GetIsStreaming(new Empty()).Value);
 
             await camera.SetPreviewWidthAsync(new Core.Int32Message { Value = 640 });
             await camera.SetPreviewHeightAsync(new Core.Int32Message { Value = 360 });
             await camera.SetHologramsEnabledAsync(new Core.BoolMessage { Value = true });
-            await camera.SetExposureBiasAsync(new Core.Float32Message { Value = 0.5f });
-            await camera.SetAutoFocusAsync(new Core.BoolMessage { Value = true });
             Assert.Equal(640, (await camera.GetPreviewWidthAsync(new Empty())).Value);
             Assert.Equal(360, (await camera.GetPreviewHeightAsync(new Empty())).Value);
             Assert.True((await camera.GetHologramsEnabledAsync(new Empty())).Value);
             Assert.Equal(0.5f, (await camera.GetExposureBiasAsync(new Empty())).Value);
-            Assert.True((await camera.GetAutoFocusAsync(new Empty())).Value);
-            // The default adapter has no recorder.
+            Assert.False((await camera.GetAutoFocusAsync(new Empty())).Value);
+            // The desktop adapter has no recorder.
             Assert.False((await camera.GetIsRecordingAsync(new Empty())).Value);
             Assert.Empty((await camera.GetVideoRecordingSettingAsync(new Empty())).Settings);
         }

@@ -7,11 +7,21 @@ namespace OBDALIO.Unity.SDK
 {
     public static class CameraAdapterFactory
     {
+        static CameraAdapterFactory()
+        {
+            _adaptersByPlatform = new Dictionary<PlatformType, Type>();
+#if UNITY_ANDROID && !UNITY_EDITOR
+            Register<AndroidCameraAdapter>(PlatformType.AndroidTablet);
+            Register<AndroidCameraAdapter>(PlatformType.MetaQuest);
+#endif
+            Register<DesktopCameraAdapter>(PlatformType.Desktop);
+        }
+
         /// <summary>
         /// Filled only through Register; an unregistered platform falls back to
         /// DefaultCameraAdapter.
         /// </summary>
-        private static readonly Dictionary<PlatformType, Type> _adaptersByPlatform = new Dictionary<PlatformType, Type>();
+        private static readonly Dictionary<PlatformType, Type> _adaptersByPlatform;
         private static CameraAdapter _adapter;
 
         public static CameraAdapter GetAdapter()
