@@ -23,6 +23,8 @@ namespace OBDALIO.UnityHost
             var anchors = services.AddComponent<AnchorService>();
             anchors.AnchorVisualization = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cube), "AnchorVisualization");
             anchors.BoundaryVisualizationPrefab = Prefab(new GameObject("BoundaryVisualization", typeof(LineRenderer)), null).AddComponent<BoundaryVisualization>();
+            anchors.BoundaryVisualizationPrefab.GetComponent<MeshRenderer>().sharedMaterial = material;
+            anchors.BoundaryVisualizationPrefab.GetComponent<LineRenderer>().sharedMaterial = material;
             anchors.DefaultBoundary = new GameObject("DefaultBoundary").transform;
             foreach (var (x, z) in new[] { (-1f, -1f), (1f, -1f), (1f, 1f), (-1f, 1f), (-1f, -1f) })
                 Bone(anchors.DefaultBoundary, "Point", x, 0, z);

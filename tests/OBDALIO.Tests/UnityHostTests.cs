@@ -91,8 +91,8 @@ namespace OBDALIO.Tests
             await anchors.DeleteAnchorAsync(new Core.AnchorRequest { AnchorId = "a1" });
             Assert.DoesNotContain("a1", (await anchors.GetAnchorIdsAsync(new Empty())).AnchorIds);
 
-            // Uploaded bytes come back from Download in 1 MiB packets.
-            var payload = Enumerable.Range(0, 2 << 20).Select(i => (byte)(i * 7)).ToArray();
+            // Uploaded bytes come back from Download in 1 MiB packets, the last one partial.
+            var payload = Enumerable.Range(0, (1 << 20) + 300_000).Select(i => (byte)(i * 7)).ToArray();
             using (var upload = anchors.UploadAnchor())
             {
                 foreach (var chunk in payload.Chunk(1 << 20))
@@ -113,6 +113,10 @@ namespace OBDALIO.Tests
             var guardian = await anchors.GetGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
             Assert.Equal(points, guardian.Points.ToByteArray().Chunk(4).Select(b => BitConverter.ToSingle(b)).ToArray());
             Func<Task<bool>> visible = () => UnityHostFixture.OnMain(() => AnchorService.Instance.gameObject.GetComponentsInChildren<BoundaryVisualization>(true).Single(b => b.Id == "g1").Visible);
+            // The outline's line holds the guardian's points once the visualization has started.
+            var outline = typeof(UnityEngine.LineRenderer).GetField("_positions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() => ((UnityEngine.Vector3[])outline.GetValue(AnchorService.Instance.gameObject.GetComponentsInChildren<BoundaryVisualization>(true)
+                .Single(b => b.Id == "g1").GetComponent<UnityEngine.LineRenderer>())).SelectMany(p => new[] { p.x, p.y, p.z }).SequenceEqual(points)).Result);
             await anchors.ShowGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
             Assert.True(await visible());
             await anchors.HideGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });

@@ -56,9 +56,8 @@ namespace OBDALIO.Unity.SDK
             Stopwatch sw = Stopwatch.StartNew();
             byte[] bytes = _fakeAnchorBytes[id];
             int packetSize = 1024*1024;
-            // Rounds rather than ceilings, so a trailing partial packet under half a MiB is never
-            // sent; 16 MiB gives exactly 16.
-            int packets = Mathf.RoundToInt((float) bytes.Length / packetSize);
+            // A trailing partial packet counts as one; 16 MiB gives exactly 16.
+            int packets = (bytes.Length + packetSize - 1) / packetSize;
             // Copies the whole payload into a List so GetRange can slice it; for 16 MiB this is a
             // second full copy.
             List<byte> src = bytes.ToList();
@@ -69,7 +68,7 @@ namespace OBDALIO.Unity.SDK
                 try
                 {
                     int index = i * packetSize;
-                    // Clamps the last packet to the bytes left when rounding went up.
+                    // Clamps the last packet to the bytes left.
                     int arraySize = Math.Min(packetSize, src.Count - index);
                     byte[] packet = (src.GetRange(index, arraySize)).ToArray();
                     stream.Add(packet);
