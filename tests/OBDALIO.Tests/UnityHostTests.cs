@@ -91,8 +91,8 @@ namespace OBDALIO.Tests
             await anchors.DeleteAnchorAsync(new Core.AnchorRequest { AnchorId = "a1" });
             Assert.DoesNotContain("a1", (await anchors.GetAnchorIdsAsync(new Empty())).AnchorIds);
 
-            // Uploaded bytes come back from Download in 1 MiB packets.
-            var payload = Enumerable.Range(0, 2 << 20).Select(i => (byte)(i * 7)).ToArray();
+            // Uploaded bytes come back from Download in 1 MiB packets, the last one partial.
+            var payload = Enumerable.Range(0, (1 << 20) + 300_000).Select(i => (byte)(i * 7)).ToArray();
             using (var upload = anchors.UploadAnchor())
             {
                 foreach (var chunk in payload.Chunk(1 << 20))
@@ -113,6 +113,10 @@ namespace OBDALIO.Tests
             var guardian = await anchors.GetGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
             Assert.Equal(points, guardian.Points.ToByteArray().Chunk(4).Select(b => BitConverter.ToSingle(b)).ToArray());
             Func<Task<bool>> visible = () => UnityHostFixture.OnMain(() => AnchorService.Instance.gameObject.GetComponentsInChildren<BoundaryVisualization>(true).Single(b => b.Id == "g1").Visible);
+            // The outline's line holds the guardian's points once the visualization has started.
+            var outline = typeof(UnityEngine.LineRenderer).GetField("_positions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() => ((UnityEngine.Vector3[])outline.GetValue(AnchorService.Instance.gameObject.GetComponentsInChildren<BoundaryVisualization>(true)
+                .Single(b => b.Id == "g1").GetComponent<UnityEngine.LineRenderer>())).SelectMany(p => new[] { p.x, p.y, p.z }).SequenceEqual(points)).Result);
             await anchors.ShowGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
             Assert.True(await visible());
             await anchors.HideGuardianAsync(new Dgs.GuardianRequest { GuardianId = "g1" });
@@ -189,26 +193,50 @@ namespace OBDALIO.Tests
         public async Task CameraService_streams_through_the_picked_adapter_and_keeps_its_settings()
         {
             var camera = new Dgs.CameraService.CameraServiceClient(Channel);
-            // Nothing registers a platform adapter, so the factory picks DefaultCameraAdapter,
-            // which opens the feed and produces no frames.
-            Assert.IsType<unity::OBDALIO.Unity.SDK.CameraAdapters.DefaultCameraAdapter>(unity::OBDALIO.Unity.SDK.CameraAdapterFactory.GetAdapter());
-            using var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 30, JpgQuality = 80 });
-            await OmsTests.WaitFor(() => camera.GetIsStreaming(new Empty()).Value);
+            // The desktop platform's adapter streams the camera device's 1280x720 preview,
+            // scaled into the asked size, at the asked rate.
+            var feed = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 640, MaxHeight = 480, FrameRate = 20, JpgQuality = 80 }, deadline: DateTime.UtcNow.AddSeconds(20));
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int id = 1; id <= 5; id++)
+            {
+                Assert.True(await feed.ResponseStream.MoveNext());
+                Assert.Equal(id, feed.ResponseStream.Current.Id);
+                var image = new UnityEngine.Texture2D(1, 1);
+                Assert.True(UnityEngine.ImageConversion.LoadImage(image, feed.ResponseStream.Current.Jpg.ToByteArray()));
+                Assert.Equal((640, 360), (image.width, image.height));
+            }
+            Assert.True(clock.Elapsed.TotalSeconds > 0.15);
+            Assert.True(camera.GetIsStreaming(new Empty()).Value);
+
+            // Settings reach the running camera device.
+            await camera.SetExposureBiasAsync(new Core.Float32Message { Value = 0.5f });
+            await camera.SetExposureLockAsync(new Core.BoolMessage { Value = true });
+            await camera.SetAutoFocusAsync(new Core.BoolMessage { Value = false });
+            Assert.Equal(-2f, (await camera.GetExposureBiasMinAsync(new Empty())).Value);
+            var adapter = unity::OBDALIO.Unity.SDK.CameraAdapterFactory.GetAdapter();
+            var device = (NatSuite.Devices.CameraDevice)typeof(unity::OBDALIO.Unity.SDK.CameraAdapters.DesktopCameraAdapter)
+                .GetField("_device", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(adapter);
+            await OmsTests.WaitFor(() => UnityHostFixture.OnMain(() => device.exposureBias == 0.5f && device.exposureLock && device.focusLock).Result);
+
             await UnityHostFixture.OnMain(() => { CameraService.Instance.StopStreaming(); return 0; });
-            Assert.False(await feed.ResponseStream.MoveNext());
+            while (await feed.ResponseStream.MoveNext()) { }
+            await OmsTests.WaitFor(() => !camera.GetIsStreaming(new Empty()).Value);
+            feed.Dispose();
+
+            // A viewer that cancels ends the stream.
+            using (var viewer = camera.StartStreaming(new Dgs.CameraFeedRequest { MaxWidth = 320, MaxHeight = 240, FrameRate = 30, JpgQuality = 80 }, deadline: DateTime.UtcNow.AddSeconds(20)))
+                Assert.True(await viewer.ResponseStream.MoveNext());
             await OmsTests.WaitFor(() => !camera.GetIsStreaming(new Empty()).Value);
 
             await camera.SetPreviewWidthAsync(new Core.Int32Message { Value = 640 });
             await camera.SetPreviewHeightAsync(new Core.Int32Message { Value = 360 });
             await camera.SetHologramsEnabledAsync(new Core.BoolMessage { Value = true });
-            await camera.SetExposureBiasAsync(new Core.Float32Message { Value = 0.5f });
-            await camera.SetAutoFocusAsync(new Core.BoolMessage { Value = true });
             Assert.Equal(640, (await camera.GetPreviewWidthAsync(new Empty())).Value);
             Assert.Equal(360, (await camera.GetPreviewHeightAsync(new Empty())).Value);
             Assert.True((await camera.GetHologramsEnabledAsync(new Empty())).Value);
             Assert.Equal(0.5f, (await camera.GetExposureBiasAsync(new Empty())).Value);
-            Assert.True((await camera.GetAutoFocusAsync(new Empty())).Value);
-            // The default adapter has no recorder.
+            Assert.False((await camera.GetAutoFocusAsync(new Empty())).Value);
+            // The desktop adapter has no recorder.
             Assert.False((await camera.GetIsRecordingAsync(new Empty())).Value);
             Assert.Empty((await camera.GetVideoRecordingSettingAsync(new Empty())).Settings);
         }
