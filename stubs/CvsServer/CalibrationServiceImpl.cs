@@ -120,17 +120,8 @@ sealed class CalibrationServiceImpl : Calibration.CalibrationBase
         }
     }
 
-    /// <summary>The state now, then each change of it, until the caller stops.</summary>
-    public override async Task GetVisualization(Empty request, IServerStreamWriter<CalibrationVisualizationMessage> responseStream, ServerCallContext context)
-    {
-        CalibrationVisualizationMessage sent = null;
-        while (!context.CancellationToken.IsCancellationRequested)
-        {
-            var now = Visualization();
-            if (!now.Equals(sent)) await responseStream.WriteAsync(sent = now);
-            await Task.Delay(100, context.CancellationToken).ContinueWith(_ => { });
-        }
-    }
+    public override Task GetVisualization(Empty request, IServerStreamWriter<CalibrationVisualizationMessage> responseStream, ServerCallContext context) =>
+        Wire.Changes(Visualization, responseStream, context.CancellationToken);
 
     public override Task<BoundInfo> GetCaptureBounds(Empty request, ServerCallContext context)
     {

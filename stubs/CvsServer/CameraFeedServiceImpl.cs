@@ -163,15 +163,6 @@ sealed class CameraFeedServiceImpl : CameraFeedService.CameraFeedServiceBase
         }
     }
 
-    /// <summary>The auto-tune status now, then each change of it, until the caller stops.</summary>
-    public override async Task SubscribeAutoTuneStatus(Empty request, IServerStreamWriter<AutoTuneStatus> responseStream, ServerCallContext context)
-    {
-        AutoTuneStatus sent = null;
-        while (!context.CancellationToken.IsCancellationRequested)
-        {
-            var now = AutoTuneNow();
-            if (!now.Equals(sent)) await responseStream.WriteAsync(sent = now);
-            await Task.Delay(100, context.CancellationToken).ContinueWith(_ => { });
-        }
-    }
+    public override Task SubscribeAutoTuneStatus(Empty request, IServerStreamWriter<AutoTuneStatus> responseStream, ServerCallContext context) =>
+        Wire.Changes(AutoTuneNow, responseStream, context.CancellationToken);
 }

@@ -14,6 +14,18 @@ static class Wire
     public static ByteString Bytes(float[] values) => ByteString.CopyFrom(MemoryMarshal.AsBytes((values ?? []).AsSpan()));
     public static Vector3 Vector(float[] v) => new() { X = v[0], Y = v[1], Z = v[2] };
     public static Quaternion Rotation(float[] q) => q == null ? new Quaternion { W = 1 } : new Quaternion { X = q[0], Y = q[1], Z = q[2], W = q[3] };
+
+    /// <summary>The state now, then each change of it, until the caller stops.</summary>
+    public static async Task Changes<T>(Func<T> now, IServerStreamWriter<T> responseStream, CancellationToken token) where T : class
+    {
+        T sent = null;
+        while (!token.IsCancellationRequested)
+        {
+            var state = now();
+            if (!state.Equals(sent)) await responseStream.WriteAsync(sent = state);
+            await Task.Delay(100, token).ContinueWith(_ => { });
+        }
+    }
 }
 
 sealed class SkeletonServiceImpl(Frames frames, WatchdogServiceImpl watchdog) : SkeletonService.SkeletonServiceBase

@@ -70,6 +70,10 @@ namespace OBDALIO.Tests
             // The 29 keypoints of 005's Keypoints enum, three floats each.
             Assert.Equal(29 * 3, listener.Latest["p2"].GetPositions<float>().Length);
             Assert.Equal("p1", container.SkeletonClient.GetSkeleton().Id);
+            container.SkeletonClient.StartRecording("take1");
+            Assert.True(container.SkeletonClient.IsRecording);
+            container.SkeletonClient.StopRecording();
+            Assert.False(container.SkeletonClient.IsRecording);
 
             container.SkeletonClient.SendHands("p2", new Quaternion { W = 1 }, new Vector3 { X = 1 }, new Vector3 { X = 2 },
                 new byte[16], new byte[16], new byte[12], new byte[12], new byte[12], new byte[12], "device-1", "Avatar");
