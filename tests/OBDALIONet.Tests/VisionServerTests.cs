@@ -160,10 +160,7 @@ public class VisionServerTests
     {
         await using var system = await VisionSystem.Start();
         var servers = system.Client.Servers;
-        var changes = new ConcurrentQueue<ServersChangedEventArgs>();
-        servers.ServersChanged += (_, e) => changes.Enqueue(e);
-        await WaitFor(() => servers.Servers.Count == 1);
-        ServerInfo server = servers.Servers[0];
+        ServerInfo server = Assert.Single(servers.Servers);
         Assert.Equal("watchdog", server.Name);
 
         async Task<(ServerState, TrackingState)> Status()
@@ -190,11 +187,6 @@ public class VisionServerTests
         Assert.Equal(ServerState.NotRunning, (await Status()).Item1);
         await servers.RelaunchServerAsync(server);
         Assert.Equal(ServerState.Running, (await Status()).Item1);
-
-        // The server goes: its watchdog leaves the list.
-        system.StopServer();
-        await WaitFor(() => servers.Servers.Count == 0);
-        Assert.Equal(new[] { (0, 1) }, changes.Select(e => (e.Added.Count, e.Removed.Count)));
     }
 
     [Fact]
@@ -312,21 +304,31 @@ public class VisionServerTests
     }
 
     [Fact]
-    public async Task The_skeleton_stream_comes_back_when_the_vision_server_returns()
+    public async Task The_streams_and_the_server_list_come_back_when_the_vision_server_returns()
     {
         await using var system = await VisionSystem.Start();
-        var skeletons = system.Client.Skeletons;
-        var received = new ConcurrentQueue<Skeleton>();
-        skeletons.SkeletonReceived += (_, e) => received.Enqueue(e.Skeleton);
-        await WaitFor(() => !received.IsEmpty);
+        var client = system.Client;
+        var skeletons = new ConcurrentQueue<Skeleton>();
+        var objects = new ConcurrentQueue<TrackedObject>();
+        var changes = new ConcurrentQueue<ServersChangedEventArgs>();
+        client.Skeletons.SkeletonReceived += (_, e) => skeletons.Enqueue(e.Skeleton);
+        client.ObjectDetection.ObjectReceived += (_, e) => objects.Enqueue(e.Object);
+        client.Servers.ServersChanged += (_, e) => changes.Enqueue(e);
+        await WaitFor(() => !skeletons.IsEmpty && !objects.IsEmpty);
+        ServerInfo before = Assert.Single(client.Servers.Servers);
 
+        // The server's process ends mid-stream; a new one registers at other ports.
         system.StopServer();
-        await WaitFor(() => !skeletons.IsAvailable);
+        await WaitFor(() => !client.Skeletons.IsAvailable && !client.ObjectDetection.IsAvailable);
         system.Server = new CvsServerProcess();
         await system.Server.WaitUntilRegistered();
-        await WaitFor(() => skeletons.IsAvailable);
-        received.Clear();
-        await WaitFor(() => received.Count > 5);
-        Assert.Equal(ConnectionState.Connected, system.Client.State);
+        await WaitFor(() => client.Skeletons.IsAvailable && client.ObjectDetection.IsAvailable);
+        skeletons.Clear();
+        objects.Clear();
+        await WaitFor(() => skeletons.Count > 5 && objects.Count > 5);
+
+        Assert.Equal(ConnectionState.Connected, client.State);
+        Assert.Equal(new[] { (0, 1), (1, 0) }, changes.Select(e => (e.Added.Count, e.Removed.Count)));
+        Assert.NotEqual(before, Assert.Single(client.Servers.Servers));
     }
 }
