@@ -48,6 +48,15 @@ namespace OBDALIO.UnityHost
             skeletons.JointPrefab = Prefab(GameObject.CreatePrimitive(PrimitiveType.Sphere), "Joint");
             skeletons.LineMaterial = material;
 
+            var detections = new GameObject("ObjectDetection").AddComponent<ObjectDetectionConsumer>();
+            detections.MarkerMaterial = material;
+            detections.Prefabs = new[] { Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "Bottle") };
+            detections.MarkerItems = new ObjectDetectionConsumer.MarkerItem[0];
+            new GameObject("ObjectTransforms").AddComponent<ObjectTransformConsumer>().Prefabs = new[] { Prefab(GameObject.CreatePrimitive(PrimitiveType.Cube), "Box") };
+            var recording = new GameObject("Recording");
+            recording.AddComponent<OBDALIO.Unity.SDK.Recorder.RecorderManager>();
+            recording.AddComponent<OBDALIO.Unity.SDK.Playback.PlaybackManager>();
+
             var manager = new GameObject("ServiceManager").AddComponent<ServiceManager>();
             manager.RunOMS = runOms;
             return manager;

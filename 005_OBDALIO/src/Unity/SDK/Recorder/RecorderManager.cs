@@ -217,8 +217,8 @@ namespace OBDALIO.Unity.SDK.Recorder
         }
 
         /// <summary>
-        /// Runs once per frame until IsRecording turns false; the event handlers are removed only
-        /// when the loop exits normally.
+        /// Runs once per frame until IsRecording turns false; StopRecording removes the event
+        /// handlers.
         /// </summary>
         private IEnumerator RecordingLoop(Animation animation)
         {
@@ -297,6 +297,9 @@ namespace OBDALIO.Unity.SDK.Recorder
             // object is inactive or destroyed, since Unity has already stopped its coroutines
             // then.
             IsRecording = false;
+            // StopAllCoroutines ends RecordingLoop before it unsubscribes, so that is done here.
+            Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
+            Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived -= OnObjectDetectionReceived;
             // stop coroutine only if manager is active and enabled
             if (this && isActiveAndEnabled) StopAllCoroutines();
         }
