@@ -109,5 +109,64 @@ namespace OBDALIO.Tests
             // Recording keeps inactive persons; the other jobs here prune.
             await OnMain(() => SkeletonConsumer.Instance.DestroyInactivePersons = true);
         }
+
+        /// <summary>A tab-separated keyframe log: one box "a" at x = t every 0.1 s for 2 s, and a skeleton.</summary>
+        static MemoryStream KeyframeLog()
+        {
+            var text = string.Concat(Enumerable.Range(0, 21).Select(i =>
+            {
+                var t = (i * 0.1).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                return $"{100 + i * 0.1}\t{t}\tcvs\t10.51.0.1\t{{\"objects\": [{{\"id\": \"a\", \"type\": \"Box\", \"position\": [{t}, 0, 0], \"rotation\": [0, 0, 0, 1]}}]}}\n"
+                     + $"{100 + i * 0.1}\t{t}\tcvs\t10.51.0.1\t{{\"skeletons\": [{{\"skeleton_id\": \"p1\", \"positions\": [{Pose(i * 0.1f)}]}}]}}\n";
+            }));
+            return new MemoryStream(System.Text.Encoding.UTF8.GetBytes(text));
+        }
+
+        /// <summary>The 29 keypoints of a person standing at x, in the order of 005's Keypoints.</summary>
+        static string Pose(float x) => string.Join(", ", new[]
+        {
+            (0, 1.6f, 0.1f), (0, 1.45f, 0), (-0.18f, 1.42f, 0), (-0.2f, 1.15f, 0), (-0.2f, 0.9f, 0), (0.18f, 1.42f, 0), (0.2f, 1.15f, 0), (0.2f, 0.9f, 0),
+            (0, 0.95f, 0), (-0.1f, 0.95f, 0), (-0.1f, 0.5f, 0), (-0.1f, 0.08f, 0), (0.1f, 0.95f, 0), (0.1f, 0.5f, 0), (0.1f, 0.08f, 0),
+            (-0.03f, 1.63f, 0.08f), (0.03f, 1.63f, 0.08f), (-0.07f, 1.6f, 0), (0.07f, 1.6f, 0),
+            (0.1f, 0, 0.15f), (0.13f, 0, 0.13f), (0.1f, 0, -0.05f), (-0.1f, 0, 0.15f), (-0.13f, 0, 0.13f), (-0.1f, 0, -0.05f),
+            (0, 1.3f, 0), (0, 1.1f, 0), (-0.05f, 1.43f, 0), (0.05f, 1.43f, 0),
+        }.Select(p => FormattableString.Invariant($"{p.Item1 + x}, {p.Item2}, {p.Item3}")));
+
+        static Task<float> BoxX() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("a", out var a) ? a.Transform.position.x : -1);
+
+        [Fact]
+        public async Task PlaybackManager_pauses_steps_seeks_resumes_and_stops_a_keyframe_log()
+        {
+            var skeletons = new System.Collections.Concurrent.ConcurrentBag<string>();
+            await OnMain(() =>
+            {
+                SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeletons.Add(e.Skeleton.Id);
+                PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { KeyframeLog() }));
+            });
+            await OmsTests.WaitFor(() => BoxX().Result > 0.25f);
+            Assert.Contains("p1", skeletons);
+            var pm = PlaybackManager.Instance;
+            Assert.Equal(42, pm.FrameCount);
+
+            pm.Pause();
+            await Task.Delay(300);
+            var paused = await BoxX();
+            await Task.Delay(300);
+            Assert.Equal(paused, await BoxX());
+
+            pm.Seek(1.0);
+            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.0f) < 1e-4f, 2000);
+            pm.NextFrame();
+            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
+            pm.NextFrame();
+            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.2f) < 1e-4f, 2000);
+            pm.PrevFrame();
+            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
+
+            pm.Resume();
+            await OmsTests.WaitFor(() => BoxX().Result > 1.5f, 2000);
+            pm.Stop();
+            Assert.False(pm._isPlaying);
+        }
     }
 }

@@ -140,8 +140,9 @@ namespace OBDALIO.Unity.SDK.Playback {
             }
 
             // if forward, increment until next time is greater than current time
+            if (self._isPaused) self._timeSeconds = self._pausedTimeSeconds;
             while (self._messageIndex < self._messasges.Length - 1 && // control for end of file
-                self._messasges[self._messageIndex].timeSinceStart <= self._timeSeconds)
+                (self._messageIndex < 0 || self._messasges[self._messageIndex].timeSinceStart <= self._timeSeconds))
                 self._messageIndex++;
 
             // Steps back one because the playback loop increments before it reads, so that next
@@ -149,7 +150,7 @@ namespace OBDALIO.Unity.SDK.Playback {
             self._messageIndex--;
 
             // Math.Min keeps the lookup in range if the index is at or past the end.
-            self._timeSeconds = self._messasges[Math.Min(self._messasges.Length - 1, self._messageIndex)].timeSinceStart;
+            self._timeSeconds = self._messasges[Math.Min(self._messasges.Length - 1, self._messageIndex + 1)].timeSinceStart;
             if (self._isPaused)
             {
                 // While paused, the paused position is updated too, or the playback loop would
@@ -178,6 +179,7 @@ namespace OBDALIO.Unity.SDK.Playback {
             }
 
             // if reversed, decrement until next time is less than current time
+            if (self._isPaused) self._timeSeconds = self._pausedTimeSeconds;
             while (self._messageIndex >= 0 &&
                 self._messasges[self._messageIndex].timeSinceStart >= self._timeSeconds)
                 self._messageIndex--;
@@ -186,7 +188,6 @@ namespace OBDALIO.Unity.SDK.Playback {
             while (self._messageIndex >= 0 && 
                 self._messasges[self._messageIndex].timeSinceStart == self._timeSeconds)
                 self._messageIndex--;
-            self._timeSeconds = self._messasges[Math.Max(0, self._messageIndex)].timeSinceStart;
 
             if (self._isPaused)
             {
@@ -244,7 +245,7 @@ namespace OBDALIO.Unity.SDK.Playback {
                     {
                         int mid = (lo + hi) / 2;
                         // Check if x is present at mid
-                        if (self._messasges[mid].timeSinceStart < seekTime && seekTime <= self._messasges[mid + 1].timeSinceStart) 
+                        if (self._messasges[mid].timeSinceStart <= seekTime && seekTime < self._messasges[mid + 1].timeSinceStart) 
                         {
                             // One before mid so the playback loop's increment plays keyframe mid
                             // next.
@@ -263,7 +264,7 @@ namespace OBDALIO.Unity.SDK.Playback {
                 }
 
                 // reduce index so MoveNext lands on seektime
-                while (self._messageIndex > 0 && self._messasges[self._messageIndex].timeSinceStart == self._messasges[self._messageIndex - 1].timeSinceStart)
+                while (self._messageIndex >= 0 && self._messageIndex < self._messasges.Length - 1 && self._messasges[self._messageIndex].timeSinceStart == self._messasges[self._messageIndex + 1].timeSinceStart)
                 {
                     self._messageIndex--;
                 }
@@ -396,7 +397,6 @@ namespace OBDALIO.Unity.SDK.Playback {
                     if (sleepTime > 0)
                     {
                         yield return sleepTime;
-                        measured = (float)watch.Elapsed.TotalSeconds;
                     }
                     // if reversed, decrement until next message is less than elapsed timing
                     elapsed = ((float)watch.Elapsed.TotalSeconds - measured) * self.speed;
