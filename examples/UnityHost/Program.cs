@@ -9,11 +9,17 @@ namespace OBDALIO.UnityHost
     /// </summary>
     public static class Program
     {
-        public static void Main()
+        /// <summary>With a name, the scene's PlaybackManager plays that Resources text asset from the start.</summary>
+        public static void Main(string[] args)
         {
             using var stop = new CancellationTokenSource();
             Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Cancel(); };
             Scene.Build(runOms: true);
+            if (args.Length > 0)
+            {
+                OBDALIO.Unity.SDK.Playback.PlaybackManager.Instance.FileName = args[0];
+                OBDALIO.Unity.SDK.Playback.PlaybackManager.Instance.AutoStart = true;
+            }
             EngineLoop.Run(stop.Token, 60f);
         }
     }

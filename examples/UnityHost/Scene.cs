@@ -50,9 +50,10 @@ namespace OBDALIO.UnityHost
 
             var detections = new GameObject("ObjectDetection").AddComponent<ObjectDetectionConsumer>();
             detections.MarkerMaterial = material;
-            detections.Prefabs = new[] { Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "Bottle") };
+            var cart = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "cart");
+            detections.Prefabs = new[] { cart };
             detections.MarkerItems = new ObjectDetectionConsumer.MarkerItem[0];
-            new GameObject("ObjectTransforms").AddComponent<ObjectTransformConsumer>().Prefabs = new[] { Prefab(GameObject.CreatePrimitive(PrimitiveType.Cube), "Box") };
+            new GameObject("ObjectTransforms").AddComponent<ObjectTransformConsumer>().Prefabs = new[] { cart };
             var recording = new GameObject("Recording");
             recording.AddComponent<OBDALIO.Unity.SDK.Recorder.RecorderManager>();
             recording.AddComponent<OBDALIO.Unity.SDK.Playback.PlaybackManager>();

@@ -10,21 +10,108 @@ using unity::OBDALIO.Unity.SDK;
 using unity::OBDALIO.Unity.SDK.Playback;
 using unity::OBDALIO.Unity.SDK.Recorder;
 using Xunit;
+using AnyWrapper = unity::OBDALIO.Unity.SDK.Playback.AnyWrapper;
 using Animation = unity::OBDALIO.Unity.SDK.Recorder.Animation;
 using V3 = UnityEngine.Vector3;
 
 namespace OBDALIO.Tests
 {
+    /// <summary>The vision server stand-in as a process beside a test class's OMS.</summary>
+    public sealed class CvsServerFixture : IDisposable
+    {
+        public readonly CvsServerProcess Server = new CvsServerProcess();
+        public void Dispose() => Server.Dispose();
+    }
+
     /// <summary>
-    /// Object detection, object transforms, recording and playback in the scene of
-    /// examples/UnityHost under the engine stand-in. Runs inside sandbox-net.
+    /// Object detection and recording as a game has them: the scene of examples/UnityHost under
+    /// the engine stand-in, the vision server stand-in streaming its sample frames through the OMS
+    /// it finds. Runs inside sandbox-net.
+    /// </summary>
+    [Collection("OMS")]
+    public class DetectionRecordingTests : IClassFixture<UnityHostFixture>, IClassFixture<CvsServerFixture>
+    {
+        readonly CvsServerProcess _cvs;
+
+        public DetectionRecordingTests(UnityHostFixture host, CvsServerFixture cvs) => _cvs = cvs.Server;
+
+        static Task<T> OnMain<T>(Func<T> f) => UnityHostFixture.OnMain(f);
+        static Task OnMain(Action a) => UnityHostFixture.OnMain(() => { a(); return 0; });
+        static Task<bool> Shows(string id) => OnMain(() => ObjectDetectionConsumer.Instance.TrackedObjects.Any(o => o.Id == id && o.gameObject.activeSelf));
+
+        [Fact]
+        public async Task ObjectDetectionConsumer_shows_the_servers_markers_and_items_and_tracks_an_object_there()
+        {
+            await _cvs.WaitUntilRegistered();
+            await OmsTests.WaitFor(() => Shows("1").Result, 20000);
+            var (prefab, marker, camera) = await OnMain(() =>
+            {
+                var c = ObjectDetectionConsumer.Instance;
+                return (c.TrackedObjects.Single(o => o.Id == "1").Prefab?.name, c.TrackedMarkers.Single().Id, c.CameraIds.First());
+            });
+            Assert.Equal("cart", prefab);
+            Assert.Equal("m1", marker);
+            Assert.Equal("cam-1", camera);
+
+            // An object made of the green marker; the server finds it where the marker is.
+            await OnMain(() => ObjectDetectionConsumer.Instance.AddTrackedObject("crate", ObjectDetectionConsumer.Instance.TrackedMarkers.ToArray()));
+            await OmsTests.WaitFor(() => _cvs.Output.Contains("Tracking crate"));
+            await OmsTests.WaitFor(() => Shows("crate").Result);
+            Assert.Null(await OnMain(() => ObjectDetectionConsumer.Instance.TrackedObjects.Single(o => o.Id == "crate").Prefab));
+            await OnMain(() => ObjectDetectionConsumer.Instance.RemoveTrackedObject("crate"));
+            await OmsTests.WaitFor(() => _cvs.Output.Contains("No longer tracking crate"));
+            await OmsTests.WaitFor(() => OnMain(() => !ObjectDetectionConsumer.Instance.TrackedObjects.Any(o => o.Id == "crate")).Result, 5000);
+        }
+
+        [Fact]
+        public async Task RecorderManager_records_each_live_skeleton_and_detection_once()
+        {
+            await _cvs.WaitUntilRegistered();
+            await OmsTests.WaitFor(() => Shows("1").Result, 20000);
+            int detections = 0, skeletons = 0;
+            await OnMain(() =>
+            {
+                ObjectDetectionConsumer.Instance.OnObjectDetectionReceived += (_, _) => { if (RecorderManager.Instance.IsRecording) detections++; };
+                SkeletonConsumer.Instance.OnSkeletonReceived += (_, _) => { if (RecorderManager.Instance.IsRecording) skeletons++; };
+            });
+            try
+            {
+                for (int take = 0; take < 2; take++)
+                {
+                    await OnMain(() => { detections = skeletons = 0; RecorderManager.Instance.StartRecording($"take{take}"); });
+                    await Task.Delay(1000);
+                    var animation = await OnMain(() => { RecorderManager.Instance.StopRecording(); return RecorderManager.Instance.CurrentAnimation; });
+                    Assert.True(detections > 10 && skeletons > 10, $"{detections} detections, {skeletons} skeletons");
+                    Assert.Equal(detections, animation.ObjectDetections.Count);
+                    Assert.Equal(skeletons, animation.Skeletons.Count);
+
+                    // The cart moves along x; its curve holds the moves, and resamples at 30 fps.
+                    var cart = animation.AnimationCurvesByItemId["1"];
+                    Assert.True(cart.Positions.Last().Value.x != cart.Positions.First().Value.x);
+                    var interpolated = animation.Interpolate(30).AnimationCurves[cart.Transform];
+                    Assert.Equal(Math.Ceiling(cart.Positions.Last().Time * 30), interpolated.Positions.Count);
+                    var reduced = animation.Reduce().AnimationCurves[cart.Transform];
+                    Assert.Equal(cart.Positions.Last().Value, reduced.Positions.Last().Value);
+                    Assert.Single(reduced.LocalScale);
+                }
+                Assert.Equal(new[] { "take0", "take1" }, await OnMain(() => RecorderManager.Instance.Animations.Select(a => a.Name).ToArray()));
+            }
+            finally
+            {
+                // Recording keeps inactive persons; the other jobs here prune.
+                await OnMain(() => SkeletonConsumer.Instance.DestroyInactivePersons = true);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Object detection, object transforms and playback in the scene of examples/UnityHost under
+    /// the engine stand-in, fed as their callers feed them. Runs inside sandbox-net.
     /// </summary>
     [Collection("OMS")]
     public class DetectionPlaybackTests : IClassFixture<UnityHostFixture>
     {
-        readonly UnityHostFixture _host;
-
-        public DetectionPlaybackTests(UnityHostFixture host) => _host = host;
+        public DetectionPlaybackTests(UnityHostFixture host) { }
 
         static Task<T> OnMain<T>(Func<T> f) => UnityHostFixture.OnMain(f);
         static Task OnMain(Action a) => UnityHostFixture.OnMain(() => { a(); return 0; });
@@ -35,34 +122,39 @@ namespace OBDALIO.Tests
         {
             CaptureTime = time,
             Cameras = { "cam0" },
-            Markers = { new TrackedMarker { Id = "m1", Type = "red", Position = C(x, 1, 0), Radius = 0.02f } },
+            Markers = { new TrackedMarker { Id = "m1", Type = "red", Position = C(x, 1, 0), Radius = 0.02f, Rays = { C(0, 0, 1) } } },
             Items =
             {
-                new TrackedObject { Id = "7", Name = "Bottle", Position = C(x, 0, 1), Rotation = new Core.Quaternion { W = 1 } },
+                new TrackedObject { Id = "7", Name = "cart", Position = C(x, 0, 1), Rotation = new Core.Quaternion { W = 1 } },
                 new TrackedObject { Id = "8", Name = "Unknown", Position = C(0, 0, 2), Rotation = new Core.Quaternion { W = 1 } },
             },
         };
 
         [Fact]
-        public async Task ObjectDetectionConsumer_shows_markers_and_items_then_hides_and_removes_them()
+        public async Task ObjectDetectionConsumer_smooths_small_moves_snaps_large_ones_then_hides_and_removes()
         {
             await OnMain(() => ObjectDetectionConsumer.Instance.OnObjectDetected(Reply(10, 0.5f)));
-            var (markers, items, bottleMesh, cube, camera) = await OnMain(() =>
+            var (marker, ray, cart, cube) = await OnMain(() =>
             {
                 var c = ObjectDetectionConsumer.Instance;
-                return (c.TrackedMarkers.Select(m => (m.name, m.transform.position)).ToArray(),
-                        c.TrackedObjects.Select(m => (m.name, m.transform.position)).ToArray(),
-                        c.TrackedObjects.Single(o => o.Id == "7").Prefab?.name,
-                        c.TrackedObjects.Single(o => o.Id == "8").transform.localScale,
-                        c.CameraIds.Single());
+                var m = c.TrackedMarkers.Single();
+                return ((m.name, m.transform.position), m.Rays.Value.Single(), c.TrackedObjects.Single(o => o.Id == "7").Prefab?.name,
+                        c.TrackedObjects.Single(o => o.Id == "8").transform.localScale);
             });
-            Assert.Equal(("m1", new V3(0.5f, 1, 0)), markers.Single());
-            Assert.Equal(new[] { "7", "8" }, items.Select(i => i.name).OrderBy(n => n));
-            Assert.Equal("Bottle", bottleMesh);
+            Assert.Equal(("m1", new V3(0.5f, 1, 0)), marker);
+            Assert.Equal(V3.forward, ray);
+            Assert.Equal("cart", cart);
             Assert.Equal(0.1f * V3.one, cube);
-            Assert.Equal("cam0", camera);
+
+            // Within SmoothPositionalThreshold (0.03) an item closes 80% of the gap; beyond, it snaps.
+            Func<Task<float>> x = () => OnMain(() => ObjectDetectionConsumer.Instance.TrackedObjects.Single(o => o.Id == "7").transform.position.x);
+            await OnMain(() => ObjectDetectionConsumer.Instance.OnObjectDetected(Reply(10.1, 0.52f)));
+            Assert.Equal(0.516f, await x(), 4);
+            await OnMain(() => ObjectDetectionConsumer.Instance.OnObjectDetected(Reply(10.2, 1f)));
+            Assert.Equal(1f, await x(), 4);
 
             // Without updates they are hidden, and after InactivePersonMaxSeconds removed.
+            await OmsTests.WaitFor(() => OnMain(() => !ObjectDetectionConsumer.Instance.TrackedInstances.Any(i => i.gameObject.activeSelf)).Result, 500);
             await OmsTests.WaitFor(() => OnMain(() => !ObjectDetectionConsumer.Instance.TrackedInstances.Any()).Result, 5000);
         }
 
@@ -71,43 +163,83 @@ namespace OBDALIO.Tests
         {
             await OnMain(() =>
             {
-                ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("a", "Box", new V3(1, 2, 3)));
-                ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("b", "Crate", V3.zero));
+                ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("t1", "cart", new V3(1, 2, 3)));
+                ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("t2", "Crate", V3.zero));
             });
-            var objects = await OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.Values.Select(i => (i.GameObject.name, i.Transform.position)).OrderBy(i => i.name).ToArray());
-            Assert.Equal(new[] { ("Box: a", new V3(1, 2, 3)), ("Crate: b", V3.zero) }, objects);
+            var objects = await OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.Values.Where(i => i.Id[0] == 't').Select(i => (i.GameObject.name, i.Transform.position)).OrderBy(i => i.name, StringComparer.Ordinal).ToArray());
+            // An unknown type gets the first prefab.
+            Assert.Equal(new[] { ("Crate: t2", V3.zero), ("cart: t1", new V3(1, 2, 3)) }, objects);
             await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.Values.All(i => !i.IsVisible)).Result, 2000);
             await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.Count == 0).Result, 5000);
         }
 
         [Fact]
-        public async Task RecorderManager_records_each_detection_once_per_recording()
+        public async Task PlaybackManager_plays_a_keyframe_log_from_Resources_into_the_avatars_and_objects()
         {
-            for (int take = 0; take < 2; take++)
+            var skeletons = new System.Collections.Concurrent.ConcurrentDictionary<string, int>();
+            await OnMain(() =>
             {
-                await OnMain(() => RecorderManager.Instance.StartRecording($"take{take}"));
+                SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeletons[e.Skeleton.Id] = 0;
+                // The log that examples/UnityHost ships, made from the vision server's sample frames.
+                PlaybackManager.Instance.Play("walk");
+            });
+            await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("1", out var cart) && cart.GameObject.name == "cart: 1").Result);
+            await OmsTests.WaitFor(() => skeletons.ContainsKey("p1") && skeletons.ContainsKey("p2"));
+            Assert.Equal("walk", PlaybackManager.Instance.__file_name);
+            PlaybackManager.Instance.Stop();
+        }
+
+        [Theory]
+        [InlineData("grpc")]
+        [InlineData("recording")]
+        public async Task PlaybackManager_plays_a_grpc_dump_and_a_recording_into_the_detections(string source)
+        {
+            int detections = 0;
+            string skeleton = null;
+            if (source == "grpc")
+            {
+                // As the vision server records: each message in an AnyWrapper, after its length.
+                var dump = new MemoryStream();
+                var writer = new BinaryWriter(dump);
+                var positions = Pose(0).Split(", ").Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).SelectMany(BitConverter.GetBytes).ToArray();
+                var messages = Enumerable.Range(0, 10).Select(i => (IMessage)Reply(100 + i * 0.1, i * 0.1f))
+                    .Append(new SkeletonReply { Id = "p9", CaptureTime = 100.05, Positions = ByteString.CopyFrom(positions) });
+                foreach (var message in messages)
+                {
+                    var bytes = new AnyWrapper { Any = Any.Pack(message) }.ToByteArray();
+                    writer.Write(bytes.Length);
+                    writer.Write(bytes);
+                }
+                dump.Position = 0;
+                await OnMain(() =>
+                {
+                    SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeleton = e.Skeleton.Id;
+                    ObjectDetectionConsumer.Instance.OnObjectDetectionReceived += (_, _) => detections++;
+                    PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadGrpcBinary(new Stream[] { dump }));
+                });
+                await OmsTests.WaitFor(() => detections >= 10 && skeleton == "p9");
+                PlaybackManager.Instance.Stop();
+            }
+            else
+            {
+                await OnMain(() => RecorderManager.Instance.StartRecording("take"));
                 for (int i = 0; i < 5; i++)
                 {
                     var reply = Reply(20 + i * 0.1, i * 0.1f);
                     await OnMain(() => ObjectDetectionConsumer.Instance.OnObjectDetected(reply));
                     await Task.Delay(50);
                 }
-                await OnMain(() => RecorderManager.Instance.StopRecording());
-                var animation = await OnMain(() => RecorderManager.Instance.CurrentAnimation);
-                Assert.Equal(5, animation.ObjectDetections.Count);
-                var bottle = animation.AnimationCurvesByItemId["7"];
-                Assert.Contains(bottle.Positions, k => Math.Abs(k.Value.x - 0.2f) < 1e-4f);
-                Assert.Equal(0.4f, bottle.Positions.Last().Value.x, 3);
-
-                // Resampled at 10 fps over the recording, and reduced to changes only.
-                var interpolated = animation.Interpolate(10).AnimationCurves[bottle.Transform];
-                Assert.Equal(Math.Ceiling(bottle.Positions.Last().Time * 10), interpolated.Positions.Count);
-                var reduced = animation.Reduce().AnimationCurves[bottle.Transform];
-                Assert.Single(reduced.LocalScale);
+                await OnMain(() =>
+                {
+                    RecorderManager.Instance.StopRecording();
+                    SkeletonConsumer.Instance.DestroyInactivePersons = true;
+                    ObjectDetectionConsumer.Instance.OnObjectDetectionReceived += (_, _) => detections++;
+                    PlaybackManager.Instance.Play(RecorderManager.Instance.CurrentAnimation);
+                });
+                await OmsTests.WaitFor(() => !PlaybackManager.Instance._isPlaying);
+                Assert.Equal(5, detections);
+                Assert.Equal(0.4f, await OnMain(() => ObjectDetectionConsumer.Instance.TrackedObjects.Single(o => o.Id == "7").transform.position.x), 3);
             }
-            Assert.Equal(new[] { "take0", "take1" }, await OnMain(() => RecorderManager.Instance.Animations.Select(a => a.Name).ToArray()));
-            // Recording keeps inactive persons; the other jobs here prune.
-            await OnMain(() => SkeletonConsumer.Instance.DestroyInactivePersons = true);
         }
 
         /// <summary>A tab-separated keyframe log: one box "a" at x = t every 0.1 s for 2 s, and a skeleton.</summary>

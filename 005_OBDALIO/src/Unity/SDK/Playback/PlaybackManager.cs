@@ -695,9 +695,7 @@ namespace OBDALIO.Unity.SDK.Playback {
             self.ResetPlayback();
 
             // read all json messages from file
-            var request = Resources.LoadAsync<TextAsset>(this.FileName);
-            // Loads from Resources by the FileName field, not the file_name argument, which is
-            // only kept for logging.
+            var request = Resources.LoadAsync<TextAsset>(file_name);
             request.completed += (obj) => StartCoroutine(LoadKeyframes(request.asset as TextAsset));
         }
 
