@@ -238,20 +238,18 @@ namespace OBDALIO.Mocap.Filters
             }
             else
             {
-                // Cheaper, but less symmetry
+                // Cheaper, but less symmetry. Pvv reads Ppv before it is scaled.
                 _PppX = (1 - kpX) * _PppX;
-                // Pvv below reads Ppv after it has been scaled here, so reordering these lines
-                // changes the result.
-                _PpvX = (1 - kpX) * _PpvX;
                 _PvvX = _PvvX - kvX * _PpvX;
+                _PpvX = (1 - kpX) * _PpvX;
 
                 _PppY = (1 - kpY) * _PppY;
-                _PpvY = (1 - kpY) * _PpvY;
                 _PvvY = _PvvY - kvY * _PpvY;
+                _PpvY = (1 - kpY) * _PpvY;
 
                 _PppZ = (1 - kpZ) * _PppZ;
-                _PpvZ = (1 - kpZ) * _PpvZ;
                 _PvvZ = _PvvZ - kvZ * _PpvZ;
+                _PpvZ = (1 - kpZ) * _PpvZ;
             }
 
             // LastDt changes only when time advanced.
