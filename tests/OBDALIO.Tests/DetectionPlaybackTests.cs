@@ -95,6 +95,18 @@ namespace OBDALIO.Tests
                     Assert.Single(reduced.LocalScale);
                 }
                 Assert.Equal(new[] { "take0", "take1" }, await OnMain(() => RecorderManager.Instance.Animations.Select(a => a.Name).ToArray()));
+
+                // Played back, the take reaches the consumers in place of the live stream, each once.
+                var last = await OnMain(() => RecorderManager.Instance.CurrentAnimation);
+                var recorded = new System.Collections.Generic.HashSet<object>(last.Skeletons.Concat<object>(last.ObjectDetections));
+                int played = 0;
+                await OnMain(() =>
+                {
+                    ObjectDetectionConsumer.Instance.OnObjectDetectionReceived += (_, e) => { if (recorded.Contains(e)) played++; };
+                    SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => { if (recorded.Contains(e.Skeleton)) played++; };
+                    PlaybackManager.Instance.Play(last);
+                });
+                await OmsTests.WaitFor(() => played == recorded.Count, 5000);
             }
             finally
             {
@@ -299,6 +311,25 @@ namespace OBDALIO.Tests
             await OmsTests.WaitFor(() => BoxX().Result > 1.5f, 2000);
             pm.Stop();
             Assert.False(pm._isPlaying);
+        }
+
+        static MemoryStream Log(string id, params double[] times) => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(string.Concat(times.Select(t =>
+            FormattableString.Invariant($"{t}\t{t}\tcvs\t10.51.0.1\t{{\"objects\": [{{\"id\": \"{id}\", \"type\": \"cart\", \"position\": [{t}, 0, 0], \"rotation\": [0, 0, 0, 1]}}]}}\n")))));
+
+        [Fact]
+        public async Task PlaybackManager_Stop_ends_the_clip_so_the_next_plays_alone()
+        {
+            // The first clip waits 5 s for its second keyframe when it is stopped.
+            await OnMain(() => PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { Log("z", 0, 5) })));
+            await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.ContainsKey("z")).Result);
+            await OnMain(() =>
+            {
+                PlaybackManager.Instance.Stop();
+                PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { Log("y", 0, 0.5, 1) }));
+            });
+            await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("y", out var y) && y.Transform.position.x == 1).Result);
+            Assert.Equal(0, await OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("z", out var z) ? z.Transform.position.x : 0));
+            PlaybackManager.Instance.Stop();
         }
     }
 }

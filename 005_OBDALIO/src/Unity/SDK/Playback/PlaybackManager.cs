@@ -337,7 +337,7 @@ namespace OBDALIO.Unity.SDK.Playback {
                 // Check if finished
                 if (self._messageIndex >= self._messageCount ||
                     self._messageIndex < 0 ||
-                    this.MinRange > _timeSeconds || _timeSeconds > this.MaxRange)
+                    this.MinRange > self._messasges[self._messageIndex].timeSinceStart || self._messasges[self._messageIndex].timeSinceStart > this.MaxRange)
                 {
                     this.OnReachedEnd?.Invoke(this, EventArgs.Empty);
                     
@@ -403,6 +403,10 @@ namespace OBDALIO.Unity.SDK.Playback {
                     measured = (float)watch.Elapsed.TotalSeconds;
                     self._timeSeconds += elapsed;
 
+                    // Stop ends the loop here too, or it would wait out the rewound clock and
+                    // then run on beside the next playback.
+                    if (!self._isPlaying)
+                        yield break;
                     // break while loop if seek has changed playback index
                     if (self._isPlaying && messageIndex != self._messageIndex)
                         break;
@@ -432,8 +436,6 @@ namespace OBDALIO.Unity.SDK.Playback {
                 {
                     break;
                 }
-
-                yield return minSleepTimeMS;
             }
         }
 
