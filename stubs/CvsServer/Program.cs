@@ -25,6 +25,8 @@ var server = new Server
     {
         WireNames.Bind(b => SkeletonService.BindService(b, new SkeletonServiceImpl(frames, watchdog))),
         WireNames.Bind(b => ObjectDetectionService.BindService(b, new ObjectDetectionServiceImpl(frames, watchdog))),
+        WireNames.Bind(b => CameraFeedService.BindService(b, new CameraFeedServiceImpl(frames))),
+        WireNames.Bind(b => Calibration.BindService(b, new CalibrationServiceImpl(frames))),
         WireNames.Bind(b => WatchdogService.BindService(b, watchdog))
     }
 };
@@ -40,7 +42,7 @@ ComponentDescriptor Component(string id, ComponentType type, int port, params st
 };
 var components = new[]
     {
-        Component("cvs", ComponentType.Cvscomponent, ports[0], "SkeletonService", "ObjectDetectionService"),
+        Component("cvs", ComponentType.Cvscomponent, ports[0], "SkeletonService", "ObjectDetectionService", "CameraFeedService", "CalibrationService"),
         Component("watchdog", ComponentType.WatchdogComponent, ports[0], "WatchdogService")
     }
     .Concat(frames.Cameras.Select((c, i) => Component(c.Id, ComponentType.CvscameraComponent, ports[i + 1])))
@@ -48,8 +50,17 @@ var components = new[]
 
 var stop = new CancellationTokenSource();
 Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Cancel(); };
-AppDomain.CurrentDomain.ProcessExit += (_, _) => stop.Cancel();
+using var terminate = System.Runtime.InteropServices.PosixSignalRegistration.Create(System.Runtime.InteropServices.PosixSignal.SIGTERM, c =>
+{
+    c.Cancel = true;
+    stop.Cancel();
+});
 Console.WriteLine($"CvsServer on {host}:{ports[0]}: {frames.Items.Length} frames, {frames.Cameras.Length} cameras; looking for the OMS.");
 await Registration.KeepRegistered(GlobalConsts.DiscoveryPort, components, stop.Token);
-await server.ShutdownAsync();
+// Devices get a few seconds to end their streams once the components are gone; then they are cut.
+for (var waited = 0; frames.Listeners > 0 && waited < 5000; waited += 100)
+    await Task.Delay(100);
+if (frames.Listeners > 0) Console.WriteLine($"{frames.Listeners} streams still open after the components went; cutting them.");
+await server.KillAsync();
+Console.WriteLine("CvsServer stopped.");
 return 0;
