@@ -102,6 +102,7 @@ namespace OBDALIO.UnityHost
             }
             var renderer = root.AddComponent<SkinnedMeshRenderer>();
             renderer.rootBone = hips;
+            renderer.bones = hips.GetComponentsInChildren<Transform>();
             return root.AddComponent<AR51Character>();
         }
 

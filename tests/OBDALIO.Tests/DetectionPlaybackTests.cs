@@ -86,6 +86,9 @@ namespace OBDALIO.Tests
                     Assert.Equal(skeletons, animation.Skeletons.Count);
 
                     // The cart moves along x; its curve holds the moves, and resamples at 30 fps.
+                    // Each person the recording saw has its humanoid bones' curves; the walkers' hips move.
+                    var hips = Array.IndexOf(RecorderManager.AllHumanBodyBones, UnityEngine.HumanBodyBones.Hips);
+                    Assert.All(animation.AnimationCurvesByPersonId.Values, bones => Assert.NotEqual(bones[hips].Positions.First().Value, bones[hips].Positions.Last().Value));
                     var cart = animation.AnimationCurvesByItemId["1"];
                     Assert.True(cart.Positions.Last().Value.x != cart.Positions.First().Value.x);
                     var interpolated = animation.Interpolate(30).AnimationCurves[cart.Transform];
@@ -327,7 +330,8 @@ namespace OBDALIO.Tests
                 PlaybackManager.Instance.Stop();
                 PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { Log("y", 0, 0.5, 1) }));
             });
-            await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("y", out var y) && y.Transform.position.x == 1).Result);
+            // The next clip loops; its middle keyframe holds for half a second.
+            await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("y", out var y) && y.Transform.position.x == 0.5f).Result);
             Assert.Equal(0, await OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("z", out var z) ? z.Transform.position.x : 0));
             PlaybackManager.Instance.Stop();
         }
