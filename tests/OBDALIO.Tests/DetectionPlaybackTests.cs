@@ -191,16 +191,21 @@ namespace OBDALIO.Tests
         [Fact]
         public async Task PlaybackManager_plays_a_keyframe_log_from_Resources_into_the_avatars_and_objects()
         {
-            var skeletons = new System.Collections.Concurrent.ConcurrentDictionary<string, int>();
+            var skeletons = new System.Collections.Concurrent.ConcurrentDictionary<string, V3>();
             await OnMain(() =>
             {
-                SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeletons[e.Skeleton.Id] = 0;
+                SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeletons[e.Skeleton.Id] = e.Skeleton.GetPositions<V3>()[0];
                 // The log that examples/UnityHost ships, made from the vision server's sample frames.
                 PlaybackManager.Instance.Play("walk");
             });
             await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("1", out var cart) && cart.GameObject.name == "cart: 1").Result);
             await OmsTests.WaitFor(() => skeletons.ContainsKey("p1") && skeletons.ContainsKey("p2"));
             Assert.Equal("walk", PlaybackManager.Instance.__file_name);
+            // The keypoints are the log's: p1's nose is at one of its nose positions.
+            var noses = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "Resources", "walk.txt")).Where(l => l.Contains("\"p1\""))
+                .Select(l => l.Substring(l.IndexOf("\"positions\": [") + 14).Split(',').Take(3).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray())
+                .Select(v => new V3(v[0], v[1], v[2]));
+            Assert.Contains(skeletons["p1"], noses);
             PlaybackManager.Instance.Stop();
         }
 
