@@ -11,7 +11,6 @@ using unity::OBDALIO.Unity.SDK.Playback;
 using unity::OBDALIO.Unity.SDK.Recorder;
 using Xunit;
 using AnyWrapper = unity::OBDALIO.Unity.SDK.Playback.AnyWrapper;
-using Animation = unity::OBDALIO.Unity.SDK.Recorder.Animation;
 using V3 = UnityEngine.Vector3;
 
 namespace OBDALIO.Tests
