@@ -50,6 +50,9 @@ namespace OBDALIO.UnityHost
             skeletons.JointPrefab = Prefab(GameObject.CreatePrimitive(PrimitiveType.Sphere), "Joint");
             skeletons.LineMaterial = material;
 
+            // The placeholder's skinned mesh lists its bones, as a rig's does; RecorderManager records them.
+            var rig = skeletons.CharacterPrefabs[0].GetComponent<SkinnedMeshRenderer>();
+            rig.bones = rig.rootBone.GetComponentsInChildren<Transform>();
             var detections = new GameObject("ObjectDetection").AddComponent<ObjectDetectionConsumer>();
             detections.MarkerMaterial = material;
             var cart = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "cart");
@@ -102,7 +105,6 @@ namespace OBDALIO.UnityHost
             }
             var renderer = root.AddComponent<SkinnedMeshRenderer>();
             renderer.rootBone = hips;
-            renderer.bones = hips.GetComponentsInChildren<Transform>();
             return root.AddComponent<AR51Character>();
         }
 
