@@ -50,6 +50,19 @@ namespace OBDALIO.UnityHost
             skeletons.JointPrefab = Prefab(GameObject.CreatePrimitive(PrimitiveType.Sphere), "Joint");
             skeletons.LineMaterial = material;
 
+            // The placeholder's skinned mesh lists its bones, as a rig's does; RecorderManager records them.
+            var rig = skeletons.CharacterPrefabs[0].GetComponent<SkinnedMeshRenderer>();
+            rig.bones = rig.rootBone.GetComponentsInChildren<Transform>();
+            var detections = new GameObject("ObjectDetection").AddComponent<ObjectDetectionConsumer>();
+            detections.MarkerMaterial = material;
+            var cart = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "cart");
+            detections.Prefabs = new[] { cart };
+            detections.MarkerItems = new ObjectDetectionConsumer.MarkerItem[0];
+            new GameObject("ObjectTransforms").AddComponent<ObjectTransformConsumer>().Prefabs = new[] { cart };
+            var recording = new GameObject("Recording");
+            recording.AddComponent<OBDALIO.Unity.SDK.Recorder.RecorderManager>();
+            recording.AddComponent<OBDALIO.Unity.SDK.Playback.PlaybackManager>();
+
             var manager = new GameObject("ServiceManager").AddComponent<ServiceManager>();
             manager.RunOMS = runOms;
             manager.Platform = OBDALIO.Core.PlatformType.Desktop;
