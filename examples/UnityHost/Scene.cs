@@ -23,6 +23,8 @@ namespace OBDALIO.UnityHost
             var anchors = services.AddComponent<AnchorService>();
             anchors.AnchorVisualization = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cube), "AnchorVisualization");
             anchors.BoundaryVisualizationPrefab = Prefab(new GameObject("BoundaryVisualization", typeof(LineRenderer)), null).AddComponent<BoundaryVisualization>();
+            anchors.BoundaryVisualizationPrefab.GetComponent<MeshRenderer>().sharedMaterial = material;
+            anchors.BoundaryVisualizationPrefab.GetComponent<LineRenderer>().sharedMaterial = material;
             anchors.DefaultBoundary = new GameObject("DefaultBoundary").transform;
             foreach (var (x, z) in new[] { (-1f, -1f), (1f, -1f), (1f, 1f), (-1f, 1f), (-1f, -1f) })
                 Bone(anchors.DefaultBoundary, "Point", x, 0, z);
@@ -48,8 +50,22 @@ namespace OBDALIO.UnityHost
             skeletons.JointPrefab = Prefab(GameObject.CreatePrimitive(PrimitiveType.Sphere), "Joint");
             skeletons.LineMaterial = material;
 
+            // The placeholder's skinned mesh lists its bones, as a rig's does; RecorderManager records them.
+            var rig = skeletons.CharacterPrefabs[0].GetComponent<SkinnedMeshRenderer>();
+            rig.bones = rig.rootBone.GetComponentsInChildren<Transform>();
+            var detections = new GameObject("ObjectDetection").AddComponent<ObjectDetectionConsumer>();
+            detections.MarkerMaterial = material;
+            var cart = Prefab(GameObject.CreatePrimitive(PrimitiveType.Cylinder), "cart");
+            detections.Prefabs = new[] { cart };
+            detections.MarkerItems = new ObjectDetectionConsumer.MarkerItem[0];
+            new GameObject("ObjectTransforms").AddComponent<ObjectTransformConsumer>().Prefabs = new[] { cart };
+            var recording = new GameObject("Recording");
+            recording.AddComponent<OBDALIO.Unity.SDK.Recorder.RecorderManager>();
+            recording.AddComponent<OBDALIO.Unity.SDK.Playback.PlaybackManager>();
+
             var manager = new GameObject("ServiceManager").AddComponent<ServiceManager>();
             manager.RunOMS = runOms;
+            manager.Platform = OBDALIO.Core.PlatformType.Desktop;
             return manager;
         }
 
