@@ -61,7 +61,7 @@ namespace OBDALIO.UnityHost
 
         /// <summary>
         /// A blank humanoid: bones named as the engine's humanoid bones, in their usual hierarchy,
-        /// with no mesh. Toes and finger tips get an end bone, as rigs have.
+        /// with no mesh. Toes and finger tips get an end bone, and each foot the sole's bounds, as rigs have.
         /// </summary>
         static AR51Character Character()
         {
@@ -71,6 +71,7 @@ namespace OBDALIO.UnityHost
             var chest = Bone(HumanBodyBones.Chest, spine, 0, 0.15f, 0);
             var upperChest = Bone(HumanBodyBones.UpperChest, chest, 0, 0.15f, 0);
             var neck = Bone(HumanBodyBones.Neck, upperChest, 0, 0.1f, 0);
+            var footBounds = new Transform[2];
             Bone(HumanBodyBones.Head, neck, 0, 0.1f, 0);
             foreach (var left in new[] { true, false })
             {
@@ -86,10 +87,13 @@ namespace OBDALIO.UnityHost
                 }
                 var foot = Bone(B("Foot"), Bone(B("LowerLeg"), Bone(B("UpperLeg"), hips, s * 0.1f, -0.05f, 0), 0, -0.42f, 0), 0, -0.42f, 0);
                 Bone(Bone(B("Toes"), foot, 0, -0.08f, 0.12f), "End", 0, 0, 0.05f);
+                footBounds[left ? 0 : 1] = Bone(foot, side + "FootBounds", 0, -0.11f, 0.06f);
             }
             var renderer = root.AddComponent<SkinnedMeshRenderer>();
             renderer.rootBone = hips;
-            return root.AddComponent<AR51Character>();
+            var character = root.AddComponent<AR51Character>();
+            (character.LeftFootBounds, character.RightFootBounds) = (footBounds[0], footBounds[1]);
+            return character;
         }
 
         static Transform Bone(HumanBodyBones bone, Transform parent, float x, float y, float z) => Bone(parent, bone.ToString(), x, y, z);

@@ -37,7 +37,7 @@ namespace OBDALIO.Unity.SDK
         private Dictionary<int, FingerJointInfo> _fingerInfoByJointIndex;
         private Quaternion _leftWristRotation;
         private Quaternion _rightWristRotation;
-        private bool _isFirstFingerUpdate;
+        private bool _isFirstFingerUpdate = true;
         private Vector3[] _momentum;
         private static HandJoints _hand;
         private static Transform[] _handJoints;
@@ -154,6 +154,10 @@ namespace OBDALIO.Unity.SDK
                     break;
                 case AutoScaleMode.Uniform:
                     ApplyUniformScale();
+                    IsAutoScaled = true;
+                    break;
+                case AutoScaleMode.AdvancedNonUniform:
+                    _ar51Char.ApplyAutoScale();
                     IsAutoScaled = true;
                     break;
             }
@@ -589,22 +593,25 @@ namespace OBDALIO.Unity.SDK
             CharacterBones b = _ar51Char.Bones;
 
             Vector3 hipPosition = 0.5f * (b.RightHip.position + b.LeftHip.position);
-            // Entries 2 and 5 measure from the hip midpoint to each shoulder, matching the
-            // pelvis-rooted torso chains in Update.
+            // Entries 2, 5, 9 and 12 measure from the hip midpoint, matching the pelvis-rooted
+            // torso and leg chains in Update.
             jointLengths[2] = GetLength(hipPosition, b.RightShoulder.position);
             jointLengths[3] = GetLength(b.RightShoulder, b.RightElbow);
             jointLengths[4] = GetLength(b.RightElbow, b.RightWrist);
             jointLengths[5] = GetLength(hipPosition, b.LeftShoulder.position);
             jointLengths[6] = GetLength(b.LeftShoulder, b.LeftElbow);
             jointLengths[7] = GetLength(b.LeftElbow, b.LeftWrist);
-            jointLengths[9] = GetLength(b.RightHip, b.Hips);
+            // The hand wrists 25 and 46 hang from the elbows by the same forearms.
+            jointLengths[25] = jointLengths[4];
+            jointLengths[46] = jointLengths[7];
+            jointLengths[9] = GetLength(hipPosition, b.RightHip.position);
 
             jointLengths[10] = GetLength(b.RightHip, b.RightKnee);
             // This reads the first child of each foot transform, so both foot bones need at least
             // one child.
             jointLengths[11] = GetLength(b.RightKnee, b.rightFoot);
             jointLengths[22] = GetLength(b.rightFoot, b.rightFoot.GetChild(0));
-            jointLengths[12] = GetLength(b.LeftHip, b.Hips);
+            jointLengths[12] = GetLength(hipPosition, b.LeftHip.position);
 
             jointLengths[13] = GetLength(b.LeftHip, b.LeftKnee);
             jointLengths[14] = GetLength(b.LeftKnee, b.leftFoot);

@@ -133,6 +133,11 @@ namespace OBDALIO.Unity.SDK
             Keypoints.LHeel, Keypoints.RHeel, Keypoints.LBigToe, Keypoints.RBigToe, Keypoints.LSmallToe, Keypoints.RSmallToe
         };
 
+        private static readonly Keypoints[] ArmKeypoints =
+        {
+            Keypoints.LShoulder, Keypoints.LElbow, Keypoints.LWrist, Keypoints.RShoulder, Keypoints.RElbow, Keypoints.RWrist
+        };
+
         private readonly WristTrackingFusion _wristTrackingFusion = new WristTrackingFusion();
         private bool _isInitialized;
 
@@ -152,17 +157,101 @@ namespace OBDALIO.Unity.SDK
         }
 
         /// <summary>
-        /// Poses the character's bones from the person's current keypoints. Does nothing until
-        /// Initialize has built the skeleton info.
+        /// Poses the character's bones from the person's current keypoints. Before Initialize has
+        /// built the skeleton info, the keypoints are only kept, and Initialize solves them.
+        /// Each frame: the body wrists are fused with the hand wrists, feet in contact are pinned,
+        /// the character is scaled to the person, the limbs are rebuilt with the character's bone
+        /// lengths from the ankles and wrists (so the feet land where they are pinned), the bones
+        /// are solved from that, and the device controllers are put where the person holds them.
         /// </summary>
         public void Solve(Person person)
         {
+            var consumer = SkeletonConsumer.Instance;
+
+            // Last frame's keypoints stay in _fabrikSkeletonData until it is rebuilt below; the
+            // wrist fusion blends from them.
+            _skeletonData.CopyTo(_fabrikSkeletonData);
+            new SkeletonData(person.TimeSinceCreation, person.Positions, person.Confidence).CopyTo(_skeletonData);
+
             if (!_isInitialized)
             {
                 return;
             }
 
-            _skeletonInfo.Solve(new SkeletonData(person.TimeSinceCreation, person.Positions, person.Confidence));
+            var fuseWrists = consumer.EnableAdvanceHandPosition && !_fabrikSkeletonData.IsEmpty;
+            if (fuseWrists)
+            {
+                _wristTrackingFusion.Fuse(_fabrikSkeletonData, _skeletonData, consumer.AdvancedHandBlendDuration);
+            }
+
+            // Untracked foot points sit at zero, which the predictor would take for ground contact.
+            var hasFeet = _skeletonData.IsValid(ContactKeypoints);
+            var plantFeet = hasFeet && consumer.FootContactParameters.EnableFootContactPrediction;
+            if (plantFeet)
+            {
+                UpdateFootContactSticky();
+                _footContactSticky.SolveTo(_skeletonData.Positions, _skeletonData.Timestamp, _skeletonData.Positions);
+            }
+
+            // The ankles are fitted to the heel and toes; a foot in contact takes its fitted ankle.
+            if (hasFeet)
+            {
+                _footPlaneFitter.Solve(_skeletonData);
+            }
+            if (plantFeet)
+            {
+                PlantAnkle(Keypoints.LAnkle, _footPlaneFitter.LeftFootInfo, 0);
+                PlantAnkle(Keypoints.RAnkle, _footPlaneFitter.RightFootInfo, 3);
+            }
+
+            // The person's segment lengths are learnt from the tracked keypoints, not from the
+            // rebuilt ones, which carry the character's lengths.
+            _autoScaleSolver.Solve(_skeletonData);
+            person.ApplyAutoScale();
+
+            // Limbs whose ends were moved above are rebuilt from them with the character's bone
+            // lengths: the hips follow planted feet, the shoulders fused wrists.
+            _skeletonData.CopyTo(_fabrikSkeletonData);
+            if (plantFeet && consumer.EnableFootHipCompensate &&
+                IsAnkleValid(_skeletonData, Keypoints.LHip, Keypoints.LKnee, Keypoints.LAnkle) &&
+                IsAnkleValid(_skeletonData, Keypoints.RHip, Keypoints.RKnee, Keypoints.RAnkle))
+            {
+                _skeletonInfo.ApplyLegFabrik(_skeletonData, _fabrikSkeletonData);
+            }
+            if (fuseWrists && _skeletonData.IsValid(ArmKeypoints))
+            {
+                _skeletonInfo.ApplyArmFabrik(_fabrikSkeletonData);
+            }
+
+            _skeletonInfo.Solve(_fabrikSkeletonData);
+
+            PlaceDeviceController(LeftDeviceController, MultiControllerInfo?.LeftController);
+            PlaceDeviceController(RightDeviceController, MultiControllerInfo?.RightController);
+        }
+
+        /// <summary>
+        /// Scales the character to the height and segment lengths learnt so far, from CharacterHeight.
+        /// </summary>
+        internal void ApplyAutoScale() => _autoScaleSolver.ApplyScale(CharacterHeight, _skeletonInfo);
+
+        /// <summary>
+        /// The foot's contact slots are 0..2 (left) or 3..5 (right) of Joints.FootJointIndices.
+        /// </summary>
+        private void PlantAnkle(Keypoints ankle, FootContactSolver.FootInfo foot, int firstSlot)
+        {
+            var inContact = _footContactSticky.IsContact.Skip(firstSlot).Take(3).Any(c => c);
+            if (inContact && Vector3.Distance(foot.OutAnkleWorldPosition, _skeletonData[ankle]) <= SkeletonConsumer.Instance.MaxFootToAnkleDistance)
+            {
+                _skeletonData.Positions[(int)ankle] = foot.OutAnkleWorldPosition;
+            }
+        }
+
+        private static void PlaceDeviceController(Transform deviceController, ControllerInfoRequest controller)
+        {
+            if (deviceController && controller != null && controller.IsDetected)
+            {
+                deviceController.SetLocalToWorld(controller.LocalToWorldLH.ToByteArray().ConvertToArray<float>().ToMatrix4x4());
+            }
         }
 
         private void OnValidate()
