@@ -40,6 +40,7 @@ namespace OBDALIO.Unity.SDK
     /// Contains all persons detected.
     /// </summary>
     private Dictionary<string, int> _updatesByPersonId = new Dictionary<string, int>();
+    private float _lastBirthDecayTime;
 
     /// <summary>
     /// Contains all persons detected keyed by their Id
@@ -889,9 +890,9 @@ namespace OBDALIO.Unity.SDK
       Log("Creating new character id: " + skeleton?.Id, nameof(CreateNewPerson));
 
       // Birth gate. Each skeleton for an unknown id adds 1 to its counter, and LegacyUnityUpdate
-      // takes 1 off every frame. The net count must reach MinSkeletonUpdateBeforeBirth before a
-      // person is built. With the default of 5 and a faster skeleton stream, the fifth net update
-      // creates the person. A stream at or below the frame rate never gets past 1.
+      // takes MinSkeletonUpdateBeforeBirth off it a second. The net count must reach
+      // MinSkeletonUpdateBeforeBirth before a person is built, so with the default of 5 an id
+      // streamed at 30 a second is born after about 0.2 s, and one at 5 a second or less never.
       var updates = !_updatesByPersonId.ContainsKey(skeleton.Id) ? 1 : _updatesByPersonId[skeleton.Id] + 1;
       _updatesByPersonId[skeleton.Id] = updates;
 
@@ -1206,15 +1207,20 @@ namespace OBDALIO.Unity.SDK
           person.SetSkeletonVisible(ShowSkeleton);
       }
 
-      // Keys are copied first because writing through the indexer during enumeration of the live
-      // key collection would invalidate the enumerator.
-      foreach (var key in _updatesByPersonId.Keys.ToArray())
+      // The birth counts decay by MinSkeletonUpdateBeforeBirth a second, whatever the frame rate.
+      if (Time.time - _lastBirthDecayTime >= 1f / MinSkeletonUpdateBeforeBirth)
       {
-        // Post-decrement: the value is tested before it drops. An entry at 0 is removed on the
-        // next frame, and any higher count loses 1 per frame.
-        if (_updatesByPersonId[key]-- <= 0)
+        _lastBirthDecayTime = Time.time;
+        // Keys are copied first because writing through the indexer during enumeration of the live
+        // key collection would invalidate the enumerator.
+        foreach (var key in _updatesByPersonId.Keys.ToArray())
         {
-          _updatesByPersonId.Remove(key);
+          // Post-decrement: the value is tested before it drops. An entry at 0 is removed at the
+          // next decay, and any higher count loses 1 per decay.
+          if (_updatesByPersonId[key]-- <= 0)
+          {
+            _updatesByPersonId.Remove(key);
+          }
         }
       }
 

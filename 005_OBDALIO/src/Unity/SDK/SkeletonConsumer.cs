@@ -178,7 +178,9 @@ namespace OBDALIO.Unity.SDK
                 return;
             }
 
-            var fuseWrists = consumer.EnableAdvanceHandPosition && !_fabrikSkeletonData.IsEmpty;
+            // Only skeletons with both hands (67 points, as Person reads them) have the hand wrists
+            // 25 and 46; in a body skeleton of the 29 keypoints, 25 is the upper chest.
+            var fuseWrists = consumer.EnableAdvanceHandPosition && !_fabrikSkeletonData.IsEmpty && _skeletonData.Positions.Length >= 67;
             if (fuseWrists)
             {
                 _wristTrackingFusion.Fuse(_fabrikSkeletonData, _skeletonData, consumer.AdvancedHandBlendDuration);
