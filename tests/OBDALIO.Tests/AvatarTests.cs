@@ -78,6 +78,10 @@ namespace OBDALIO.Tests
         [Fact]
         public async Task Each_frame_the_bones_follow_the_streamed_keypoints()
         {
+            var contact = await Main(() => Consumer.FootContactParameters);
+            // Contact as the sample's walk has it: its stance feet slide at up to about 0.4 m/s.
+            await Main(() => (contact.EnableFootContactPrediction, contact.InThresholdFootY, contact.InFootVelocity, contact.OutFootVelocity, Consumer.FootSolver, Consumer.FootUpBias) = (true, 0.03f, 0.5f, 0.8f, SkeletonConsumer.FootSolvers.Advanced, 0f));
+            try
             {
                 using var cvs = new CvsServerProcess();
                 await cvs.WaitUntilRegistered();
@@ -90,9 +94,10 @@ namespace OBDALIO.Tests
                     (HumanBodyBones.RightUpperLeg, HumanBodyBones.RightLowerLeg, 9, 10), (HumanBodyBones.RightLowerLeg, HumanBodyBones.RightFoot, 10, 11),
                 };
                 var limbAngles = new List<float>();
+                var feet = new List<(bool Contact, V Foot, V Raw)>();
                 for (var i = 0; i < 100; i++)
                 {
-                    var (hips, limb, head, arm) = await Solved("p1", p =>
+                    var (hips, limb, head, arm, left) = await Solved("p1", p =>
                     {
                         var raw = p.RawPositions;
                         var legs = 0.5f * (Bone(p, HumanBodyBones.LeftUpperLeg) + Bone(p, HumanBodyBones.RightUpperLeg));
@@ -101,11 +106,14 @@ namespace OBDALIO.Tests
                         var headForward = p.HeadJoint.forward;
                         var headAngle = Angle(new V(face.x, 0, face.z), new V(headForward.x, 0, headForward.z));
                         var armRatio = (Bone(p, HumanBodyBones.LeftLowerArm) - Bone(p, HumanBodyBones.LeftUpperArm)).magnitude / (raw[6] - raw[5]).magnitude;
-                        return ((legs - raw[8]).magnitude, limbAngle, headAngle, armRatio);
+                        var inContact = p.Character.FootContactSticky?.IsContact.Take(3).All(c => c) == true;
+                        return ((legs - raw[8]).magnitude, limbAngle, headAngle, armRatio, (inContact, Bone(p, HumanBodyBones.LeftToes), raw[19]));
                     });
+                    feet.Add(left);
                     // The first frames come before the character's Start has built its solver.
                     if (i < 5) continue;
-                    Assert.True(hips < 0.06f, $"hips {hips}");
+                    // Hips follow planted feet by up to MaxFootToAnkleDistance (0.15 m).
+                    Assert.True(hips < 0.16f, $"hips {hips}");
                     limbAngles.Add(limb);
                     Assert.True(head < 20f, $"head {head}");
                     // The placeholder's upper arm is 0.28 m, the walker's 0.33 m.
@@ -113,6 +121,16 @@ namespace OBDALIO.Tests
                 }
                 // Limbs lag the keypoints by the knee smoothing and jump when the walk starts over.
                 Assert.True(limbAngles.Count(a => a < 20f) >= 0.8 * limbAngles.Count, string.Join(" ", limbAngles));
+                // The left foot stays where it touched down while the tracked ankle slides on.
+                var held = feet.Zip(feet.Skip(1), (a, b) => (a.Contact && b.Contact, (b.Foot - a.Foot).magnitude, (b.Raw - a.Raw).magnitude)).Where(h => h.Item1).ToArray();
+                // (A pair may also span one stance ending and the next one starting.)
+                var still = held.Where(h => h.Item2 < 0.01f).ToArray();
+                Assert.True(held.Length >= 3 && still.Length >= 0.8 * held.Length, string.Join(" ", held));
+                Assert.True(still.Sum(h => h.Item3) > 0.05f, "the tracked toes slid " + still.Sum(h => h.Item3));
+            }
+            finally
+            {
+                await Main(() => (contact.EnableFootContactPrediction, contact.InThresholdFootY, contact.InFootVelocity, contact.OutFootVelocity, Consumer.FootSolver, Consumer.FootUpBias) = (false, 0.02f, 0.1f, 0.2f, SkeletonConsumer.FootSolvers.Default, 1f));
             }
             await NoPersons();
         }

@@ -186,12 +186,17 @@ namespace OBDALIO.Unity.SDK
                 _wristTrackingFusion.Fuse(_fabrikSkeletonData, _skeletonData, consumer.AdvancedHandBlendDuration);
             }
 
-            // Untracked foot points sit at zero, which the predictor would take for ground contact.
+            // The person retargets only the joints with bones; the heels and toes of the contact
+            // are the tracked ones. Untracked foot points sit at zero, which the predictor would
+            // take for ground contact.
+            foreach (var keypoint in ContactKeypoints)
+            {
+                _skeletonData.Positions[(int)keypoint] = person.RawPositions[(int)keypoint];
+            }
             var hasFeet = _skeletonData.IsValid(ContactKeypoints);
             var plantFeet = hasFeet && consumer.FootContactParameters.EnableFootContactPrediction;
             if (plantFeet)
             {
-                UpdateFootContactSticky();
                 _footContactSticky.SolveTo(_skeletonData.Positions, _skeletonData.Timestamp, _skeletonData.Positions);
             }
 
@@ -200,11 +205,8 @@ namespace OBDALIO.Unity.SDK
             {
                 _footPlaneFitter.Solve(_skeletonData);
             }
-            if (plantFeet)
-            {
-                PlantAnkle(Keypoints.LAnkle, _footPlaneFitter.LeftFootInfo, 0);
-                PlantAnkle(Keypoints.RAnkle, _footPlaneFitter.RightFootInfo, 3);
-            }
+            var planted = plantFeet &&
+                (PlantAnkle(Keypoints.LAnkle, _footPlaneFitter.LeftFootInfo, 0) | PlantAnkle(Keypoints.RAnkle, _footPlaneFitter.RightFootInfo, 3));
 
             // The person's segment lengths are learnt from the tracked keypoints, not from the
             // rebuilt ones, which carry the character's lengths.
@@ -214,7 +216,7 @@ namespace OBDALIO.Unity.SDK
             // Limbs whose ends were moved above are rebuilt from them with the character's bone
             // lengths: the hips follow planted feet, the shoulders fused wrists.
             _skeletonData.CopyTo(_fabrikSkeletonData);
-            if (plantFeet && consumer.EnableFootHipCompensate &&
+            if (planted && consumer.EnableFootHipCompensate &&
                 IsAnkleValid(_skeletonData, Keypoints.LHip, Keypoints.LKnee, Keypoints.LAnkle) &&
                 IsAnkleValid(_skeletonData, Keypoints.RHip, Keypoints.RKnee, Keypoints.RAnkle))
             {
@@ -239,13 +241,15 @@ namespace OBDALIO.Unity.SDK
         /// <summary>
         /// The foot's contact slots are 0..2 (left) or 3..5 (right) of Joints.FootJointIndices.
         /// </summary>
-        private void PlantAnkle(Keypoints ankle, FootContactSolver.FootInfo foot, int firstSlot)
+        private bool PlantAnkle(Keypoints ankle, FootContactSolver.FootInfo foot, int firstSlot)
         {
             var inContact = _footContactSticky.IsContact.Skip(firstSlot).Take(3).Any(c => c);
             if (inContact && Vector3.Distance(foot.OutAnkleWorldPosition, _skeletonData[ankle]) <= SkeletonConsumer.Instance.MaxFootToAnkleDistance)
             {
                 _skeletonData.Positions[(int)ankle] = foot.OutAnkleWorldPosition;
+                return true;
             }
+            return false;
         }
 
         private static void PlaceDeviceController(Transform deviceController, ControllerInfoRequest controller)
