@@ -53,6 +53,54 @@ namespace OBDALIO.Tests
             }
         }
 
+
+        /// <summary>A person of height 1.75 * s standing at x, z facing +z, in the order of the 29 keypoints.</summary>
+        static V[] Pose(float x, float z, float s = 1f, float feetY = 0.01f)
+        {
+            var p = new V[29];
+            void P(int i, float px, float py, float pz) => p[i] = new V(x + s * px, s * py, z + s * pz);
+            P(0, 0, 1.62f, 0.08f); P(1, 0, 1.45f, 0);
+            P(2, 0.18f, 1.42f, 0); P(3, 0.22f, 1.14f, 0.02f); P(4, 0.23f, 0.88f, 0.06f);
+            P(5, -0.18f, 1.42f, 0); P(6, -0.22f, 1.14f, 0.02f); P(7, -0.23f, 0.88f, 0.06f);
+            P(8, 0, 0.95f, 0); P(9, 0.1f, 0.95f, 0); P(10, 0.1f, 0.52f, 0.03f); P(11, 0.1f, 0.1f, 0);
+            P(12, -0.1f, 0.95f, 0); P(13, -0.1f, 0.52f, 0.03f); P(14, -0.1f, 0.1f, 0);
+            P(15, 0.03f, 1.66f, 0.07f); P(16, -0.03f, 1.66f, 0.07f); P(17, 0.07f, 1.64f, 0); P(18, -0.07f, 1.64f, 0);
+            P(19, -0.1f, 0, 0.17f); P(20, -0.14f, 0, 0.15f); P(21, -0.1f, 0, -0.05f);
+            P(22, 0.1f, 0, 0.17f); P(23, 0.14f, 0, 0.15f); P(24, 0.1f, 0, -0.05f);
+            P(25, 0, 1.29f, 0); P(26, 0, 1.11f, 0); P(27, 0.06f, 1.47f, 0); P(28, -0.06f, 1.47f, 0);
+            for (var i = 19; i <= 24; i++) p[i].y = feetY;
+            return p;
+        }
+
+        static ByteString Bytes(V[] v) => ByteString.CopyFrom(v.SelectMany(p => new[] { p.x, p.y, p.z }).SelectMany(BitConverter.GetBytes).ToArray());
+
+        static Skeleton Skeleton(string id, V[] positions, V[] leftHand = null, V[] rightHand = null)
+        {
+            var reply = new SkeletonReply
+            {
+                Id = id,
+                CaptureTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0,
+                Positions = Bytes(positions),
+                Confidence = ByteString.CopyFrom(positions.SelectMany(_ => BitConverter.GetBytes(0.9f)).ToArray()),
+            };
+            if (leftHand != null) (reply.LeftHandPositions, reply.RightHandPositions) = (Bytes(leftHand), Bytes(rightHand));
+            return new Skeleton(reply);
+        }
+
+        /// <summary>Hands the skeletons to SkeletonConsumer as SkeletonClient does, one every intervalMs.</summary>
+        static async Task Feed(string id, Func<int, V[]> pose, int count, int intervalMs = 20, Func<int, (V[], V[])> hands = null)
+        {
+            for (var i = 0; i < count; i++)
+            {
+                var (left, right) = hands?.Invoke(i) ?? (null, null);
+                var skeleton = Skeleton(id, pose(i), left, right);
+                await Main(() => { ((ISkeletonListener)Consumer).OnSkeleton(null, new SkeletonEventArgs(skeleton)); return 0; });
+                await Task.Delay(intervalMs);
+            }
+        }
+
+        async Task Reset() => await Main(() => { Consumer.ResetCharacters(); return 0; });
+
         async Task NoPersons() => await WaitFor(() => Main(() => !Consumer.Persons.Any()));
 
         [Fact]
@@ -206,6 +254,158 @@ namespace OBDALIO.Tests
                 });
             }
             await NoPersons();
+        }
+        /// <summary>A hand hanging from the wrist, in HandJointType order: the knuckles in a row, each finger going down and curling forward.</summary>
+        static V[] Hand(V wrist, float side)
+        {
+            var hand = new V[23];
+            hand[0] = wrist;
+            var starts = new[] { 1, 6, 10, 14, 18 };
+            for (var f = 0; f < 5; f++)
+            {
+                var last = f == 0 || f == 4 ? 5 : 4;
+                var knuckle = wrist + new V(side * (0.03f - 0.015f * f), -0.06f, 0.01f);
+                // The little finger's first joint is its metacarpal, above the knuckle line.
+                for (int k = 0, j = f == 4 ? -1 : 0; k < last; k++, j++)
+                    hand[starts[f] + k] = knuckle + new V(0, -0.025f * j, 0.02f * j * j);
+            }
+            return hand;
+        }
+
+        [Fact]
+        public async Task The_wrists_and_fingers_follow_the_hand_data_that_comes_with_a_skeleton()
+        {
+            var pose = Pose(0, 3);
+            var (left, right) = (Hand(pose[7], -1), Hand(pose[4], 1));
+            await Feed("hands", _ => pose, 10, hands: _ => (left, right));
+            var (index, across, up) = await Solved("hands", p =>
+            {
+                V B(string bone) => Bone(p, Enum.Parse<HumanBodyBones>("Left" + bone));
+                return (Angle(B("IndexIntermediate") - B("IndexProximal"), left[7] - left[6]),
+                        Angle(B("IndexProximal") - B("LittleProximal"), left[6] - left[19]),
+                        Angle(0.5f * (B("IndexProximal") + B("LittleProximal")) - B("Hand"), 0.5f * (left[6] + left[19]) - left[0]));
+            });
+            Assert.True(index < 3f, $"index {index}");
+            Assert.True(across < 5f, $"across {across}");
+            Assert.True(up < 10f, $"up {up}");
+            await Reset();
+        }
+
+        [Theory]
+        [InlineData(20, 10, true)]    // 50 a second: born after MinSkeletonUpdateBeforeBirth (5) net skeletons
+        [InlineData(400, 6, false)]   // 2.5 a second, below 5 a second: never born
+        public async Task A_person_is_born_once_its_id_arrives_faster_than_MinSkeletonUpdateBeforeBirth_a_second(int intervalMs, int count, bool born)
+        {
+            await Feed("birth", _ => Pose(0, 3), count, intervalMs);
+            Assert.Equal(born, await Main(() => Find("birth") != null));
+            if (born)
+            {
+                // Once born, a slower stream keeps it.
+                await Feed("birth", _ => Pose(0, 3), 4, 400);
+                Assert.NotNull(await Main(() => Find("birth")));
+            }
+            await Reset();
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task A_person_without_skeletons_is_hidden_then_removed_unless_DestroyInactivePersons_is_off(bool destroy)
+        {
+            await Main(() => Consumer.DestroyInactivePersons = destroy);
+            try
+            {
+                await Feed("gone", _ => Pose(0, 3), 8);
+                // HidePersonMaxSeconds is 1/60 s.
+                await Task.Delay(200);
+                Assert.False(await Main(() => Find("gone").IsModelGameObjectActive));
+                await Task.Delay(1200);
+                Assert.Equal(destroy, await Main(() => Find("gone") == null));
+            }
+            finally
+            {
+                await Main(() => Consumer.DestroyInactivePersons = true);
+            }
+            await Reset();
+        }
+
+        [Theory]
+        [InlineData(0.2f, "near")]
+        [InlineData(0.5f, null)]
+        public async Task The_active_person_is_the_one_whose_head_is_nearest_the_main_camera_within_MaxCameraDistanceThreshold(float distance, string active)
+        {
+            var both = Feed("near", _ => Pose(0, 3), 10);
+            await Feed("far", _ => Pose(0.6f, 3), 10);
+            await both;
+            await Main(() => UnityEngine.Camera.main.transform.position = Find("near").HeadJoint.position + new V(-distance, 0, 0));
+            await Feed("near", _ => Pose(0, 3), 3);
+            Assert.Equal(active, await Main(() => Consumer.ActivePerson?.Id));
+            await Main(() => UnityEngine.Camera.main.transform.position = V.zero);
+            await Reset();
+        }
+
+        [Theory]
+        [InlineData(0.01f, 0f, true)]     // on the ground and still
+        [InlineData(0.1f, 0f, false)]     // lifted above InThresholdFootY
+        [InlineData(0.01f, 0.05f, false)] // sliding at 2.5 m/s, above InFootVelocity
+        public async Task Feet_are_in_contact_when_low_and_slow(float feetY, float stepPerSkeleton, bool contact)
+        {
+            var parameters = await Main(() => Consumer.FootContactParameters);
+            await Main(() => parameters.EnableFootContactPrediction = true);
+            try
+            {
+                await Feed("feet", i => Pose(0, 3 + i * stepPerSkeleton, 1, feetY), 30);
+                var slots = await Solved("feet", p => p.Character.FootContactSticky.IsContact.ToArray());
+                Assert.All(slots, c => Assert.Equal(contact, c));
+            }
+            finally
+            {
+                await Main(() => parameters.EnableFootContactPrediction = false);
+            }
+            await Reset();
+        }
+
+        [Theory]
+        [InlineData(AutoScaleMode.NonUniform, 1.2f)]
+        [InlineData(AutoScaleMode.Uniform, 1f)]   // samples past MaxAutoScale (1.17) are dropped
+        [InlineData(AutoScaleMode.AdvancedNonUniform, 1.2f)]
+        [InlineData(AutoScaleMode.Disabled, 1.2f)]
+        public async Task The_character_is_scaled_to_the_person_as_the_auto_scale_mode_says(AutoScaleMode mode, float size)
+        {
+            await Main(() => Consumer.AutoScaleMode = mode);
+            try
+            {
+                // At 1.2 the person's upper arm is 0.336 m, the placeholder's 0.28 m.
+                await Feed("tall", _ => Pose(0, 3, size), 10);
+                // The placeholder is about 1.7 m tall.
+                await Main(() => Find("tall").Character.CharacterHeight = 1.7f);
+                await Feed("tall", _ => Pose(0, 3, size), 40);
+                var (arm, hips) = await Solved("tall", p => ((Bone(p, HumanBodyBones.LeftLowerArm) - Bone(p, HumanBodyBones.LeftUpperArm)).magnitude,
+                    p.Character.Animator.GetBoneTransform(HumanBodyBones.Hips).localScale.x));
+                _out.WriteLine($"{mode} arm {arm} hips {hips}");
+                switch (mode)
+                {
+                    case AutoScaleMode.NonUniform:
+                        Assert.InRange(arm, 0.32f, 0.35f);
+                        break;
+                    case AutoScaleMode.Uniform:
+                        Assert.InRange(hips, 1.01f, 1.1f);
+                        break;
+                    case AutoScaleMode.AdvancedNonUniform:
+                        Assert.InRange(arm, 0.32f, 0.35f);
+                        Assert.InRange(hips, 1.05f, 1.3f);
+                        break;
+                    default:
+                        Assert.Equal(0.28f, arm, 0.005f);
+                        Assert.Equal(1f, hips);
+                        break;
+                }
+            }
+            finally
+            {
+                await Main(() => Consumer.AutoScaleMode = AutoScaleMode.NonUniform);
+            }
+            await Reset();
         }
     }
 }

@@ -17,7 +17,7 @@ namespace OBDALIO.Unity.SDK
         private NonUniformScale _noneUniformScale;
         private List<float> _uniformScaleSamples = new List<float>();
         private float _lastScaleTimestamp;
-        private float _uniformScale;
+        private float _uniformScale = 1f;
         private AR51Character _ar51Char;
         private float[] _originalJointLengths;
         private float _originalShouldersSpan;
@@ -220,8 +220,8 @@ namespace OBDALIO.Unity.SDK
             // Median of the sorted samples, for example 1.05 from {0.9, 1.05, 1.3}. Using the
             // median keeps single outliers from driving the scale.
             float median = _uniformScaleSamples[_uniformScaleSamples.Count / 2];
-            // Eases a quarter of the way toward the median on each update. _uniformScale starts at
-            // 0, so the first update gives 0.25 × median.
+            // Eases a quarter of the way toward the median on each update, from the rig's own
+            // scale of 1.
             _uniformScale = Mathf.Lerp(_uniformScale, median, 0.25f);
             _rootBone.localScale = _rootBoneInitialScale * _uniformScale;
 

@@ -209,8 +209,8 @@ namespace OBDALIO.Unity.SDK
                 (PlantAnkle(Keypoints.LAnkle, _footPlaneFitter.LeftFootInfo, 0) | PlantAnkle(Keypoints.RAnkle, _footPlaneFitter.RightFootInfo, 3));
 
             // The person's segment lengths are learnt from the tracked keypoints, not from the
-            // rebuilt ones, which carry the character's lengths.
-            _autoScaleSolver.Solve(_skeletonData);
+            // person's retargeted ones, which carry the character's lengths.
+            _autoScaleSolver.Solve(new SkeletonData(_skeletonData.Timestamp, person.RawPositions, person.Confidence));
             person.ApplyAutoScale();
 
             // Limbs whose ends were moved above are rebuilt from them with the character's bone
