@@ -10,6 +10,7 @@ using unity::OBDALIO.Unity.SDK;
 using Xunit;
 using Xunit.Abstractions;
 using HumanBodyBones = UnityEngine.HumanBodyBones;
+using Mathf = UnityEngine.Mathf;
 using V = UnityEngine.Vector3;
 
 namespace OBDALIO.Tests
@@ -127,8 +128,6 @@ namespace OBDALIO.Tests
         public async Task Each_frame_the_bones_follow_the_streamed_keypoints()
         {
             var contact = await Main(() => Consumer.FootContactParameters);
-            // Contact as the sample's walk has it: its stance feet slide at up to about 0.4 m/s.
-            await Main(() => (contact.EnableFootContactPrediction, contact.InThresholdFootY, contact.InFootVelocity, contact.OutFootVelocity, Consumer.FootSolver, Consumer.FootUpBias) = (true, 0.03f, 0.5f, 0.8f, SkeletonConsumer.FootSolvers.Advanced, 0f));
             try
             {
                 using var cvs = new CvsServerProcess();
@@ -143,9 +142,13 @@ namespace OBDALIO.Tests
                 };
                 var limbAngles = new List<float>();
                 var feet = new List<(bool Contact, V Foot, V Raw)>();
-                for (var i = 0; i < 100; i++)
+                for (var i = 0; i < 150; i++)
                 {
-                    var (hips, limb, head, arm, left) = await Solved("p1", p =>
+                    // The pose as the scene has it first, then with foot contact on, as the
+                    // sample's walk has it: its stance feet slide at up to about 0.4 m/s.
+                    if (i == 50)
+                        await Main(() => (contact.EnableFootContactPrediction, contact.InThresholdFootY, contact.InFootVelocity, contact.OutFootVelocity, Consumer.FootSolver, Consumer.FootUpBias) = (true, 0.03f, 0.5f, 0.8f, SkeletonConsumer.FootSolvers.Advanced, 0f));
+                    var (hips, limb, head, arm, wrists, left) = await Solved("p1", p =>
                     {
                         var raw = p.RawPositions;
                         var legs = 0.5f * (Bone(p, HumanBodyBones.LeftUpperLeg) + Bone(p, HumanBodyBones.RightUpperLeg));
@@ -155,17 +158,19 @@ namespace OBDALIO.Tests
                         var headAngle = Angle(new V(face.x, 0, face.z), new V(headForward.x, 0, headForward.z));
                         var armRatio = (Bone(p, HumanBodyBones.LeftLowerArm) - Bone(p, HumanBodyBones.LeftUpperArm)).magnitude / (raw[6] - raw[5]).magnitude;
                         var inContact = p.Character.FootContactSticky?.IsContact.Take(3).All(c => c) == true;
-                        return ((legs - raw[8]).magnitude, limbAngle, headAngle, armRatio, (inContact, Bone(p, HumanBodyBones.LeftToes), raw[19]));
+                        var wrists = Mathf.Max((Bone(p, HumanBodyBones.RightHand) - raw[4]).magnitude, (Bone(p, HumanBodyBones.LeftHand) - raw[7]).magnitude);
+                        return ((legs - raw[8]).magnitude, limbAngle, headAngle, armRatio, wrists, (inContact, Bone(p, HumanBodyBones.LeftToes), raw[19]));
                     });
-                    feet.Add(left);
+                    if (i > 50) feet.Add(left);
                     // The first frames come before the character's Start has built its solver.
-                    if (i < 5) continue;
-                    // Hips follow planted feet by up to MaxFootToAnkleDistance (0.15 m).
-                    Assert.True(hips < 0.16f, $"hips {hips}");
+                    if (i < 5 || i >= 50) continue;
+                    Assert.True(hips < 0.06f, $"hips {hips}");
                     limbAngles.Add(limb);
                     Assert.True(head < 20f, $"head {head}");
                     // The placeholder's upper arm is 0.28 m, the walker's 0.33 m.
                     Assert.InRange(arm, 0.95f, 1.05f);
+                    // The shoulders sit where the character's torso puts them, the arms hang from there.
+                    Assert.True(wrists < 0.12f, $"wrists {wrists}");
                 }
                 // Limbs lag the keypoints by the knee smoothing and jump when the walk starts over.
                 Assert.True(limbAngles.Count(a => a < 20f) >= 0.8 * limbAngles.Count, string.Join(" ", limbAngles));

@@ -92,7 +92,17 @@ namespace OBDALIO.Unity.SDK
         public Transform RightWristJoint => _handTransformByJointIndex[25];
 
         public Transform[] RightWristJointDFS { get; private set; }
-        public Skeleton LastSkeleton { get => _lastSkeleton; set => _lastSkeleton = value; }
+        public Skeleton LastSkeleton
+        {
+            get => _lastSkeleton;
+            set
+            {
+                _lastSkeleton = value;
+                // The vision server's confidence, one a keypoint, comes with its skeletons.
+                if (value?.skeletonReply?.Confidence.Length > 0)
+                    Confidence = value.skeletonReply.Confidence.ToByteArray().ConvertToArray<float>();
+            }
+        }
 
         public float[] Confidence { get; private set; } = new float[67];
 
