@@ -163,14 +163,16 @@ namespace OBDALIO.Tests
                     });
                     if (i > 50) feet.Add(left);
                     // The first frames come before the character's Start has built its solver.
-                    if (i < 5 || i >= 50) continue;
-                    Assert.True(hips < 0.06f, $"hips {hips}");
+                    if (i < 5) continue;
+                    // With contact on, the hips (and so the arms) follow planted feet by up to
+                    // MaxFootToAnkleDistance (0.15 m).
+                    Assert.True(hips < (i < 50 ? 0.06f : 0.16f), $"hips {hips}");
                     limbAngles.Add(limb);
                     Assert.True(head < 20f, $"head {head}");
                     // The placeholder's upper arm is 0.28 m, the walker's 0.33 m.
                     Assert.InRange(arm, 0.95f, 1.05f);
                     // The shoulders sit where the character's torso puts them, the arms hang from there.
-                    Assert.True(wrists < 0.12f, $"wrists {wrists}");
+                    Assert.True(wrists < (i < 50 ? 0.12f : 0.2f), $"wrists {wrists}");
                 }
                 // Limbs lag the keypoints by the knee smoothing and jump when the walk starts over.
                 Assert.True(limbAngles.Count(a => a < 20f) >= 0.8 * limbAngles.Count, string.Join(" ", limbAngles));

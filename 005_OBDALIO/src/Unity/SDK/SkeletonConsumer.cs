@@ -140,6 +140,7 @@ namespace OBDALIO.Unity.SDK
 
         private readonly WristTrackingFusion _wristTrackingFusion = new WristTrackingFusion();
         private bool _isInitialized;
+        private bool _hipsFollowedFeet;
 
         /// <summary>
         /// Reads false and ignores writes until Initialize has built the skeleton info.
@@ -210,8 +211,14 @@ namespace OBDALIO.Unity.SDK
 
             // The person's segment lengths are learnt from the tracked keypoints, not from the
             // person's retargeted ones, which carry the character's lengths.
+            // The person re-measures the character's lengths on its posed bones, which hold the
+            // person's own pose only when the last solve did not move the hips to planted feet.
             _autoScaleSolver.Solve(new SkeletonData(_skeletonData.Timestamp, person.RawPositions, person.Confidence));
-            person.ApplyAutoScale();
+            if (!_hipsFollowedFeet)
+            {
+                person.ApplyAutoScale();
+            }
+            _hipsFollowedFeet = false;
 
             // Limbs whose ends were moved above are rebuilt from them with the character's bone
             // lengths: the hips follow planted feet, the shoulders fused wrists.
@@ -221,6 +228,7 @@ namespace OBDALIO.Unity.SDK
                 IsAnkleValid(_skeletonData, Keypoints.RHip, Keypoints.RKnee, Keypoints.RAnkle))
             {
                 _skeletonInfo.ApplyLegFabrik(_skeletonData, _fabrikSkeletonData);
+                _hipsFollowedFeet = true;
             }
             if (fuseWrists && _skeletonData.IsValid(ArmKeypoints))
             {
