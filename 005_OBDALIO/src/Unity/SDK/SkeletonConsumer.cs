@@ -210,9 +210,9 @@ namespace OBDALIO.Unity.SDK
                 (PlantAnkle(Keypoints.LAnkle, _footPlaneFitter.LeftFootInfo, 0) | PlantAnkle(Keypoints.RAnkle, _footPlaneFitter.RightFootInfo, 3));
 
             // The person's segment lengths are learnt from the tracked keypoints, not from the
-            // person's retargeted ones, which carry the character's lengths.
-            // The person re-measures the character's lengths on its posed bones, which hold the
-            // person's own pose only when the last solve did not move the hips to planted feet.
+            // person's retargeted ones, which carry the character's lengths. The person's own
+            // auto-scale re-measures the character on its posed bones, which hold the person's
+            // pose only when the last solve did not move the hips to planted feet.
             _autoScaleSolver.Solve(new SkeletonData(_skeletonData.Timestamp, person.RawPositions, person.Confidence));
             if (!_hipsFollowedFeet)
             {
