@@ -298,6 +298,22 @@ namespace OBDALIO.Tests
             await Reset();
         }
 
+        [Fact]
+        public async Task Skeletons_without_a_vision_server_reply_as_playback_gives_them_are_solved_too()
+        {
+            var pose = Pose(0.5f, 3);
+            var bytes = Bytes(pose).ToByteArray();
+            for (var i = 0; i < 10; i++)
+            {
+                var skeleton = new Skeleton(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0, "played", null, bytes);
+                await Main(() => { Consumer.OnSkeleton(skeleton); return 0; });
+                await Task.Delay(20);
+            }
+            var legs = await Solved("played", p => 0.5f * (Bone(p, HumanBodyBones.LeftUpperLeg) + Bone(p, HumanBodyBones.RightUpperLeg)));
+            Assert.True((legs - pose[8]).magnitude < 0.02f, $"legs {legs}");
+            await Reset();
+        }
+
         [Theory]
         [InlineData(20, 10, true)]    // 50 a second: born after MinSkeletonUpdateBeforeBirth (5) net skeletons
         [InlineData(400, 6, false)]   // 2.5 a second, below 5 a second: never born

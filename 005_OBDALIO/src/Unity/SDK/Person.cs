@@ -112,7 +112,7 @@ namespace OBDALIO.Unity.SDK
             get
             {
                 if (_lastSkeleton != null)
-                    return _lastSkeleton.skeletonReply.CaptureTime - CreationTime;
+                    return _lastSkeleton.CaptureTimestamp - CreationTime;
                 return 0;
             }
         }
