@@ -61,12 +61,10 @@ namespace OBDALIO.Tests
                 await OmsTests.WaitFor(() => camera.GetIsStreaming(new Empty()).Value);
                 await Task.Delay(200);
                 var (frame, texture, worldCamera) = await UnityHostFixture.OnMain(() => (CameraService.Instance.Frame, ui.Background.texture, ui.Background.canvas.worldCamera));
-                Assert.Equal(frame != null, shown(ui.Background));
-                if (frame != null)
-                {
-                    Assert.Same(frame, texture);
-                    Assert.Same(ui.BackgroundCamera, worldCamera);
-                }
+                Assert.NotNull(frame);
+                Assert.True(shown(ui.Background));
+                Assert.Same(frame, texture);
+                Assert.Same(ui.BackgroundCamera, worldCamera);
                 await UnityHostFixture.OnMain(() => { CameraService.Instance.StopStreaming(); return 0; });
             }
             await OmsTests.WaitFor(() => !shown(ui.Background));
