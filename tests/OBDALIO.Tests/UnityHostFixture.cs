@@ -25,6 +25,9 @@ namespace OBDALIO.Tests
 
         public UnityHostFixture()
         {
+            // The frame loop is the main thread from here on; a dispatcher beside it would run
+            // the main thread's work on a second thread, at once with the frame.
+            Dispatcher.Stop();
             Manager = Scene.Build(runOms: true);
             Manager.UseRandomServicePort = false;
             Manager.ServicePort = NetworkUtils.GetFreeTcpPort();
@@ -47,7 +50,52 @@ namespace OBDALIO.Tests
             // the engine gone, the console goes back and 002's own dispatcher takes over, as a
             // ServiceContainer outside the engine has it.
             Console.SetOut(_stdout);
-            Activator.CreateInstance(typeof(UnityThread).GetNestedType("UnityThreadImpl", System.Reflection.BindingFlags.NonPublic), nonPublic: true);
+            Dispatcher.Start();
+        }
+
+        /// <summary>
+        /// 002's dispatcher as ServiceContainer starts it outside the engine (UnityThreadImpl),
+        /// here from the start and after each scene, but one that stops when the next scene's frame
+        /// loop takes the main thread (002's own runs for good, and would run beside that loop).
+        /// </summary>
+        internal sealed class Dispatcher : UnityThread
+        {
+            static Dispatcher s_current;
+            readonly CancellationTokenSource _stop = new CancellationTokenSource();
+            readonly Thread _thread;
+
+            Dispatcher()
+            {
+                Log = new ConsoleLog();
+                _thread = new Thread(() =>
+                {
+                    while (!_stop.IsCancellationRequested)
+                    {
+                        FixedUpdate();
+                        LateUpdate();
+                        Update();
+                        _stop.Token.WaitHandle.WaitOne(16);
+                    }
+                }) { IsBackground = true };
+                _thread.Start();
+            }
+
+            [System.Runtime.CompilerServices.ModuleInitializer]
+            internal static void Start() => s_current = new Dispatcher();
+
+            internal static void Stop()
+            {
+                s_current?._stop.Cancel();
+                s_current?._thread.Join();
+                s_current = null;
+            }
+
+            sealed class ConsoleLog : ILog
+            {
+                public void Info(string s) => Console.WriteLine(s);
+                public void Warning(string s) => Console.WriteLine(s);
+                public void Error(string s) => Console.Error.WriteLine(s);
+            }
         }
     }
 }
