@@ -292,32 +292,44 @@ namespace OBDALIO.Tests
             await OnMain(() =>
             {
                 SkeletonConsumer.Instance.OnSkeletonReceived += (_, e) => skeletons.Add(e.Skeleton.Id);
+                // A held keyframe is not played again, so the box ages while paused; it is not to
+                // be removed (after 1 s) before the checks that follow have read it.
+                ObjectTransformConsumer.Instance.InactiveObjectMaxSeconds = 10;
                 PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { KeyframeLog() }));
             });
-            await OmsTests.WaitFor(() => BoxX().Result > 0.25f);
-            Assert.Contains("p1", skeletons);
-            var pm = PlaybackManager.Instance;
-            Assert.Equal(42, pm.FrameCount);
+            try
+            {
+                await OmsTests.WaitFor(() => BoxX().Result > 0.25f);
+                Assert.Contains("p1", skeletons);
+                var pm = PlaybackManager.Instance;
+                Assert.Equal(42, pm.FrameCount);
 
-            pm.Pause();
-            await Task.Delay(300);
-            var paused = await BoxX();
-            await Task.Delay(300);
-            Assert.Equal(paused, await BoxX());
+                pm.Pause();
+                await Task.Delay(300);
+                var paused = await BoxX();
+                await Task.Delay(300);
+                Assert.Equal(paused, await BoxX());
 
-            pm.Seek(1.0);
-            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.0f) < 1e-4f, 2000);
-            pm.NextFrame();
-            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
-            pm.NextFrame();
-            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.2f) < 1e-4f, 2000);
-            pm.PrevFrame();
-            await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
+                pm.Seek(1.0);
+                await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.0f) < 1e-4f, 2000);
+                pm.NextFrame();
+                await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
+                pm.NextFrame();
+                await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.2f) < 1e-4f, 2000);
+                pm.PrevFrame();
+                await OmsTests.WaitFor(() => Math.Abs(BoxX().Result - 1.1f) < 1e-4f, 2000);
 
-            pm.Resume();
-            await OmsTests.WaitFor(() => BoxX().Result > 1.5f, 2000);
-            pm.Stop();
-            Assert.False(pm._isPlaying);
+                pm.Resume();
+                await OmsTests.WaitFor(() => BoxX().Result > 1.5f, 2000);
+                pm.Stop();
+                Assert.False(pm._isPlaying);
+            }
+            finally
+            {
+                // A failed check leaves no clip playing under the next test.
+                if (PlaybackManager.Instance._isPlaying) PlaybackManager.Instance.Stop();
+                await OnMain(() => ObjectTransformConsumer.Instance.InactiveObjectMaxSeconds = 1);
+            }
         }
 
         static MemoryStream Log(string id, params double[] times) => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(string.Concat(times.Select(t =>
