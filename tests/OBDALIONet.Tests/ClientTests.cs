@@ -15,9 +15,9 @@ namespace OBDALIONet.Tests;
 [Collection("OMS")]
 public class ClientTests
 {
-    static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
+    internal static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
 
-    static async Task WaitFor(Func<bool> condition)
+    internal static async Task WaitFor(Func<bool> condition)
     {
         for (var waited = TimeSpan.Zero; !condition(); waited += TimeSpan.FromMilliseconds(50))
         {

@@ -21,16 +21,8 @@ namespace OBDALIONet.Tests;
 [Collection("OMS")]
 public class VisionServerTests
 {
-    static readonly TimeSpan Patience = TimeSpan.FromSeconds(20);
-
-    static async Task WaitFor(Func<bool> condition)
-    {
-        for (var waited = TimeSpan.Zero; !condition(); waited += TimeSpan.FromMilliseconds(50))
-        {
-            Assert.True(waited < Patience, "condition not met in time");
-            await Task.Delay(50);
-        }
-    }
+    static TimeSpan Patience => ClientTests.Patience;
+    static Task WaitFor(Func<bool> condition) => ClientTests.WaitFor(condition);
 
     /// <summary>An OMS, the vision server registered with it, and a connected client.</summary>
     sealed class VisionSystem : IAsyncDisposable
