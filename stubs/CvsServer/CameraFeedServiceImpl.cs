@@ -49,7 +49,7 @@ sealed class CameraFeedServiceImpl : CameraFeedService.CameraFeedServiceBase
 
     /// <summary>
     /// Flat grey frames of the asked size (the camera's own where none is asked) at the asked
-    /// rate, each camera a grey of its own, until the caller stops.
+    /// rate, each camera a grey of its own, until the caller stops; the end is logged.
     /// </summary>
     public override async Task GetCameraFeed(CvsCameraFeedRequest request, IServerStreamWriter<CvsCameraFeedResponse> responseStream, ServerCallContext context)
     {
@@ -59,12 +59,16 @@ sealed class CameraFeedServiceImpl : CameraFeedService.CameraFeedServiceBase
         var rate = request.FrameRate > 0 ? request.FrameRate : camera.Fps;
         var jpg = Google.Protobuf.ByteString.CopyFrom(Jpeg.Flat(width, height, (byte)(64 + 128 * Array.IndexOf(_frames.Cameras, camera) / Math.Max(1, _frames.Cameras.Length - 1))));
         var clock = Stopwatch.StartNew();
-        for (long sent = 0; !context.CancellationToken.IsCancellationRequested; sent++)
+        try
         {
-            await responseStream.WriteAsync(new CvsCameraFeedResponse { Jpg = jpg, ActualFPS = sent == 0 ? rate : (float)(sent / clock.Elapsed.TotalSeconds) });
-            var next = TimeSpan.FromSeconds((sent + 1.0) / rate) - clock.Elapsed;
-            if (next > TimeSpan.Zero) await Task.Delay(next, context.CancellationToken).ContinueWith(_ => { });
+            for (long sent = 0; !context.CancellationToken.IsCancellationRequested; sent++)
+            {
+                await responseStream.WriteAsync(new CvsCameraFeedResponse { Jpg = jpg, ActualFPS = sent == 0 ? rate : (float)(sent / clock.Elapsed.TotalSeconds) });
+                var next = TimeSpan.FromSeconds((sent + 1.0) / rate) - clock.Elapsed;
+                if (next > TimeSpan.Zero) await Task.Delay(next, context.CancellationToken).ContinueWith(_ => { });
+            }
         }
+        finally { Console.WriteLine($"Camera {request.CameraId} feed ended"); }
     }
 
     public override Task<Float64Message> GetFieldValue(GetCvsCameraField request, ServerCallContext context)

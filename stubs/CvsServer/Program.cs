@@ -1,7 +1,8 @@
 // Stands in for the vision server (CVS) and its Watchdog, which can't be had here: serves 006's
 // contract (proto/ of 006_OBDALIONet) under the wire names OBDALIO.<Service>, playing a frames
 // file, and registers with the OMS that discovery finds: a CVS component listing its services, a
-// camera component per camera of the file (each on a port of its own) and a Watchdog component.
+// calibration component, a camera component per camera of the file (each on a port of its own)
+// and a Watchdog component.
 // Usage: CvsServer FRAMES_FILE
 using Grpc.Core;
 using OBDALIO;
@@ -43,6 +44,7 @@ ComponentDescriptor Component(string id, ComponentType type, int port, params st
 var components = new[]
     {
         Component("cvs", ComponentType.Cvscomponent, ports[0], "SkeletonService", "ObjectDetectionService", "CameraFeedService", "CalibrationService"),
+        Component("calibration", ComponentType.CvscalibrationComponent, ports[0], "CalibrationService"),
         Component("watchdog", ComponentType.WatchdogComponent, ports[0], "WatchdogService")
     }
     .Concat(frames.Cameras.Select((c, i) => Component(c.Id, ComponentType.CvscameraComponent, ports[i + 1])))

@@ -261,6 +261,27 @@ namespace OBDALIO.Tests
             }
         }
 
+        [Fact]
+        public async Task RecorderManager_records_each_frame_once_as_it_ends()
+        {
+            await OnMain(() => ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("r", "cart", V3.zero)));
+            // Moved in the frame that the recording starts in; that frame is recorded as it ends.
+            await OnMain(() =>
+            {
+                RecorderManager.Instance.StartRecording("frames");
+                ObjectTransformConsumer.Instance.OnObject(new ObjectTransform("r", "cart", V3.right));
+            });
+            await Task.Delay(100);
+            var keys = await OnMain(() =>
+            {
+                RecorderManager.Instance.StopRecording();
+                SkeletonConsumer.Instance.DestroyInactivePersons = true;
+                return RecorderManager.Instance.CurrentAnimation.AnimationCurves[ObjectTransformConsumer.Instance.ObjectInfoById["r"].Transform].Positions.ToArray();
+            });
+            Assert.Equal((0f, V3.right), (keys[0].Time, keys[0].Value));
+            Assert.Single(keys, k => k.Time == 0);
+        }
+
         /// <summary>A tab-separated keyframe log: one box "a" at x = t every 0.1 s for 2 s, and a skeleton.</summary>
         static MemoryStream KeyframeLog()
         {
@@ -344,12 +365,63 @@ namespace OBDALIO.Tests
             await OnMain(() =>
             {
                 PlaybackManager.Instance.Stop();
+                // A frame step with nothing playing is refused and holds up no later clip.
+                Assert.False(PlaybackManager.Instance.NextFrame());
                 PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { Log("y", 0, 0.5, 1) }));
             });
             // The next clip loops; its middle keyframe holds for half a second.
             await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("y", out var y) && y.Transform.position.x == 0.5f).Result);
             Assert.Equal(0, await OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("z", out var z) ? z.Transform.position.x : 0));
             PlaybackManager.Instance.Stop();
+        }
+
+        [Fact]
+        public async Task PlaybackManager_starts_a_clip_at_its_offset()
+        {
+            // Its keyframes at 0 and 1 s; the third, 30 s on, keeps it from looping under the check.
+            await OnMain(() =>
+            {
+                PlaybackManager.Instance.offset = 1;
+                PlaybackManager.Instance.StartCoroutine(PlaybackManager.Instance.LoadJsonText(new Stream[] { Log("o", 0, 1, 30) }));
+            });
+            try
+            {
+                var x = -1f;
+                await OmsTests.WaitFor(() => OnMain(() => ObjectTransformConsumer.Instance.ObjectInfoById.TryGetValue("o", out var o) && (x = o.Transform.position.x) >= 0).Result);
+                Assert.Equal(1f, x);
+            }
+            finally
+            {
+                PlaybackManager.Instance.offset = 0;
+                PlaybackManager.Instance.Stop();
+            }
+        }
+
+        [Theory]
+        [InlineData(true, true)]
+        [InlineData(false, false)]
+        public async Task ObjectDetectionConsumer_filtering_shows_a_moving_item_ahead_of_its_noisy_measurements(bool acceleration, bool discreteWhiteNoise)
+        {
+            // The item moves 1 m/s along x, measured 10 times a second with ±2 cm of noise.
+            var shown = new float[30];
+            await OnMain(() =>
+            {
+                var c = ObjectDetectionConsumer.Instance;
+                (c.EnabledFiltering, c.UseAcceleration, c.UseDiscreteWhiteNoise, c.FutureDeltaTime) = (true, acceleration, discreteWhiteNoise, 0.1);
+                for (int i = 0; i < shown.Length; i++)
+                {
+                    var reply = Reply(50 + i * 0.1, i * 0.1f + (i % 2 == 0 ? 0.02f : -0.02f));
+                    reply.Items[0].Id = $"filtered{acceleration}";
+                    c.OnObjectDetected(reply);
+                    shown[i] = c.TrackedObjects.Single(o => o.Id == $"filtered{acceleration}").transform.position.x;
+                }
+                c.EnabledFiltering = false;
+            });
+            // Settled, it is shown where the item is 0.1 s after each measurement, within the
+            // noise (unfiltered, it would lag 0.1 m behind that).
+            for (int i = 10; i < shown.Length; i++)
+                Assert.InRange(shown[i] - (i * 0.1f + 0.1f), -0.02f, 0.02f);
+            await OmsTests.WaitFor(() => OnMain(() => !ObjectDetectionConsumer.Instance.TrackedInstances.Any()).Result, 5000);
         }
     }
 }

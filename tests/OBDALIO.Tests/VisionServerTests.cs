@@ -199,8 +199,21 @@ namespace OBDALIO.Tests
                 var position = await UnityHostFixture.OnMain(() => UnityEngine.GameObject.Find("CameraRenderer: cam-1").transform.position);
                 Assert.Equal((-3.5f, 2.6f, -3.2f), (MathF.Round(position.x, 2), MathF.Round(position.y, 2), MathF.Round(position.z, 2)));
             }
-            // The caller's end of the stream stops the rendering.
+            // The caller's end of the stream stops the rendering, and with it the camera's feed.
             await OmsTests.WaitFor(() => Renderer().Result == null);
+            await OmsTests.WaitFor(() => cvs.Output.Contains("Camera cam-1 feed ended"));
+        }
+
+        [Fact]
+        public async Task ServiceManager_IsCalibrationConnected_follows_the_vision_server_coming_and_going()
+        {
+            using (var cvs = new CvsServerProcess())
+            {
+                await cvs.WaitUntilRegistered();
+                await OmsTests.WaitFor(() => unity::OBDALIO.Unity.SDK.ServiceManager.IsCalibrationConnected);
+                Assert.True(cvs.Stop());
+            }
+            await OmsTests.WaitFor(() => !unity::OBDALIO.Unity.SDK.ServiceManager.IsCalibrationConnected);
         }
     }
 }

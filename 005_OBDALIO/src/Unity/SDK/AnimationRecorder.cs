@@ -113,6 +113,10 @@ namespace OBDALIO.Unity.SDK
                 }
             }
             Debug.Log("Saving animation to: " + _animPath);
+#if UNITY_EDITOR
+            UnityEditor.AssetDatabase.CreateAsset(_clip, _animPath);
+            UnityEditor.AssetDatabase.SaveAssets();
+#endif
         }
         /// <summary>
         /// The relative path starts with a separator, and dropping the first character gives the

@@ -469,7 +469,7 @@ namespace OBDALIO.Unity.SDK
             }
 
             // Runs after positions are written, so the filter measures the already smoothed
-            // positions. Its output is not written back to the transforms.
+            // positions; each instance is then shown where the filter puts it FutureDeltaTime ahead.
             if (EnabledFiltering)
             {
                 foreach (var m in e.Markers)
@@ -698,8 +698,8 @@ namespace OBDALIO.Unity.SDK
             public GameObject MarkerItem;
 
             /// <summary>
-            /// Created lazily on the first ApplyFilter. Its time step is fixed at 1/120 s, and
-            /// useAcceleration is read only at that moment.
+            /// Created lazily on the first ApplyFilter, with a first time step of 1/120 s; later
+            /// steps are the capture time deltas. useAcceleration is read only at that moment.
             /// </summary>
             KalmanWrapper _filter;
 
@@ -740,6 +740,7 @@ namespace OBDALIO.Unity.SDK
                 double timeDelta = _captureTime - _prevCaptureTime;
                 _filter.Predict(timeDelta);
                 _filter.Update(Position);
+                transform.position = _filter.Extrapolate(futureDeltaTime);
             }
 
             public override string ToString()

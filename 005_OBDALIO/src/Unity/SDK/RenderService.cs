@@ -34,6 +34,7 @@ namespace OBDALIO.Unity.SDK
       private readonly ConcurrentQueue<byte[]> _jpgFrames = new ConcurrentQueue<byte[]>();
 
       private Camera _camera;
+      private CameraFeedClient _feedClient;
       private RawImage _backgroundImage;
       private float _lastFrame;
 
@@ -81,6 +82,7 @@ namespace OBDALIO.Unity.SDK
         FrameRate = 30;
         JpgQuality = 30;
         feedClient.Register(CameraId, this);
+        _feedClient = feedClient;
 
         // A 1x1 placeholder; LoadImage resizes it to the JPEG's own size.
         _backgroundJpgTexture = new Texture2D(1, 1);
@@ -144,6 +146,11 @@ namespace OBDALIO.Unity.SDK
           RenderFeed.Add(_screenTexture.EncodeToJPG(JpgQuality));
         }
       }
+
+      /// <summary>
+      /// Destroyed by StopRendering: the feed registration ends with the renderer.
+      /// </summary>
+      public void OnDestroy() => _feedClient?.Unregister(CameraId, this);
 
       public void OnCameraFeedReceived(object sender, CameraFeedEventArgs e)
       {

@@ -119,9 +119,9 @@ namespace OBDALIO.Unity.SDK.Playback {
                 self._timeSeconds = this.MaxRange;
             }
 
-            // The seek runs only when offset is negative or NaN; a non-negative offset is left
-            // unused.
-            if (!(self.offset >= 0))
+            // A loaded clip starts at its positive offset; at 0 it starts where the lines above
+            // put it.
+            if (self.offset > 0 && self._messasges?.Length > 0)
                 self.Seek(self.offset);
         }
 
@@ -136,6 +136,7 @@ namespace OBDALIO.Unity.SDK.Playback {
             {
                 this.LogError(
                     "Cannot seek while not playing. Start playback before calling seek.", nameof(NextFrame));
+                _isSeeking = false;
                 return false;
             }
 
@@ -175,6 +176,7 @@ namespace OBDALIO.Unity.SDK.Playback {
                 this.LogError(
                     "Cannot seek while not playing. Start playback before calling seek.",
                     nameof(PrevFrame));
+                _isSeeking = false;
                 return false;
             }
 
@@ -282,7 +284,15 @@ namespace OBDALIO.Unity.SDK.Playback {
         }
 
 
-        private void StartPlaybackLoop() => Task.Factory.StartNew(PlaybackTask);
+        /// <summary>
+        /// The loaders reset before they load; the loaded clip is reset again here, so it starts
+        /// at its own first keyframe or offset.
+        /// </summary>
+        private void StartPlaybackLoop()
+        {
+            self.ResetPlayback();
+            Task.Factory.StartNew(PlaybackTask);
+        }
 
         private IEnumerator PlaybackCoroutine()
         {

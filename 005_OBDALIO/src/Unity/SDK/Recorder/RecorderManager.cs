@@ -229,6 +229,9 @@ namespace OBDALIO.Unity.SDK.Recorder
             double serverStartTime = GetServerTime();
             while (IsRecording)
             {
+                // Started inside a frame, the loop records at that frame's end and once at the
+                // end of each frame after.
+                yield return new WaitForEndOfFrame();
                 // Unity time drives keyframe timestamps; server time is only logged for comparison
                 // once a first server timestamp has been obtained.
                 float time = Time.time - startTime;
@@ -243,7 +246,6 @@ namespace OBDALIO.Unity.SDK.Recorder
                 }
                 
                 RecordFrame(animation, time);
-                yield return new WaitForEndOfFrame();
             }
 
             Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
