@@ -16,9 +16,9 @@ namespace OBDALIO
             // truncated; 10 bytes into 4-byte ints gives 2 elements. The offset is not subtracted
             // here.
             var array = new T[(byteCount ?? buffer.Length) / Marshal.SizeOf<T>()];
-            // Copies byteCount bytes (or buffer.Length when null) starting at offset, so a
-            // trailing partial element is still written past the array's element count.
-            array.CopyFrom(buffer, offset, byteCount);
+            // Copies only the bytes that fill whole elements, starting at offset; a trailing
+            // partial element is dropped.
+            array.CopyFrom(buffer, offset, array.Length * Marshal.SizeOf<T>());
             return array;
         }
 
@@ -43,8 +43,8 @@ namespace OBDALIO
             {
                 Type t = type.GetElementType();
                 int typeSize = Marshal.SizeOf(t);
-                // Trailing bytes that do not fill a whole element are dropped from the count, but
-                // the copy below still uses the full buffer length.
+                // Trailing bytes that do not fill a whole element are dropped from the count and
+                // from the copy below.
                 int count = buffer.Length / typeSize;
                 object result = Activator.CreateInstance(type, count);
 
@@ -53,7 +53,7 @@ namespace OBDALIO
                 var handle = GCHandle.Alloc(result, GCHandleType.Pinned);
                 try
                 {
-                    Marshal.Copy(buffer, 0, handle.AddrOfPinnedObject(), buffer.Length);
+                    Marshal.Copy(buffer, 0, handle.AddrOfPinnedObject(), count * typeSize);
                 }
                 finally
                 {
@@ -87,9 +87,9 @@ namespace OBDALIO
                 var handle = GCHandle.Alloc(result, GCHandleType.Pinned);
                 try
                 {
-                    // Copies the whole buffer, so the buffer length must not exceed the struct's
-                    // unmanaged size.
-                    Marshal.Copy(buffer, 0, handle.AddrOfPinnedObject(), buffer.Length);
+                    // Copies the buffer up to the struct's unmanaged size; extra bytes are
+                    // ignored.
+                    Marshal.Copy(buffer, 0, handle.AddrOfPinnedObject(), Math.Min(buffer.Length, Marshal.SizeOf(type)));
                 }
                 finally
                 {
