@@ -174,9 +174,9 @@ namespace OBDALIO.Unity.SDK
 
         public async Task<CvsCameraInfo[]> TryGetRealCameraInfosAsync()
         {
-            var cams = await GetAvailableCamerasAsync();
             try
             {
+                var cams = await GetAvailableCamerasAsync();
                 return cams.Where(i => !i.Id.Contains("_")).ToArray();
             }
             catch
@@ -205,7 +205,6 @@ namespace OBDALIO.Unity.SDK
             {
                 try
                 {
-                    IsConsuming = true;
                     UnityThread.Log.Info("CameraFeedConsumer is starting to consume camera feed for id: " + CameraId);
 #pragma warning disable CS0618 // Type or member is obsolete
                     // Every stream asks for 320x240 frames at 30 fps with JPEG quality 20.
@@ -228,7 +227,7 @@ namespace OBDALIO.Unity.SDK
                             if (FrameReceived != null)
                             {
                                 CameraFeedEventArgs e = new CameraFeedEventArgs(CameraId, stream.ResponseStream.Current.Jpg.ToByteArray());
-                                UnityThread.Invoke(() => FrameReceived.Invoke(this, e));
+                                UnityThread.Invoke(() => FrameReceived?.Invoke(this, e));
                             }
                         }
                         catch (Exception eventCallEx)
@@ -248,9 +247,10 @@ namespace OBDALIO.Unity.SDK
                 }
                 finally
                 {
-                    // Cleared on every exit path so that EnsureSConsumption can start the stream
-                    // again later.
-                    IsConsuming = false;
+                    // Cleared on every exit path of the current stream so that EnsureSConsumption
+                    // can start the stream again later.
+                    if (_tokenSource?.Token == token)
+                        IsConsuming = false;
                 }
             }
 
@@ -259,13 +259,16 @@ namespace OBDALIO.Unity.SDK
                 UnityThread.Log.Info($"{GetType().Name} Starting camera: {CameraId} consumption...");
                 // A cancelled token source cannot be reset, so each start gets a new one.
                 _tokenSource = new CancellationTokenSource();
-                var task = Task.Factory.StartNew(() => Consume(_tokenSource.Token), _tokenSource.Token);
+                var token = _tokenSource.Token;
+                IsConsuming = true;
+                var task = Task.Factory.StartNew(() => Consume(token), token);
             }
 
             public void StopConsumption()
             {
                 UnityThread.Log.Info($"{GetType().Name} Stopping camera: {CameraId} consumption...");
                 _tokenSource?.Cancel();
+                IsConsuming = false;
             }
 
             public void EnsureSConsumption()
