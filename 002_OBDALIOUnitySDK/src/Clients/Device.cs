@@ -79,6 +79,8 @@ namespace OBDALIO.Unity.SDK.Clients
             var idMessage = UnityClient.GetMainCamera(new Empty());
             var mainCamGoId = idMessage.Id;
             var anchorIdMessage = AnchorClient.GetAnchorIds(new Empty());
+            if (anchorIdMessage.AnchorIds.Count == 0)
+                return UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = mainCamGoId, Type = TransformTypes.LocalToWorldMatrix}).Value.ToByteArray();
             var anchorId = anchorIdMessage.AnchorIds[0];
             var anchorGoId = UnityClient.FindAnchorGameObject(new AnchorRequest() {AnchorId = anchorId}).Id;
             var objMatrix = UnityClient.GetTransform(new GetTransformRequest() {GameObjectId = mainCamGoId, Type = TransformTypes.LocalToWorldMatrix});
