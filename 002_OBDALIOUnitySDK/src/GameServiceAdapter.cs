@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using OBDALIO.Core;
 using OBDALIO.GRPC.DGS;
@@ -129,6 +130,7 @@ namespace OBDALIO.Unity.SDK
 			private readonly GameServiceAdapter GameAdapter;
 			private readonly IServerStreamWriter<GameStateReply> Stream;
 			private readonly TaskCompletionSource<bool> TaskCompletion;
+			private readonly SemaphoreSlim WriteLock = new SemaphoreSlim( 1, 1 );
 
 			public Task Task => TaskCompletion.Task;
 
@@ -154,12 +156,20 @@ namespace OBDALIO.Unity.SDK
 			private void OnGameStateChanged( object sender, GameStateEventArgs e )
 			{
 				// Each write runs on its own task so the event raiser never waits on the network;
-				// overlapping writes to the same stream are not ordered.
+				// writes to the same stream run one at a time but are not ordered.
 				Task.Factory.StartNew( async () =>
 				{
 					try
 					{
-						await Stream.WriteAsync( e.ToGameStateReply() );
+						await WriteLock.WaitAsync();
+						try
+						{
+							await Stream.WriteAsync( e.ToGameStateReply() );
+						}
+						finally
+						{
+							WriteLock.Release();
+						}
 					}
 					catch ( InvalidOperationException )
 					{

@@ -1,5 +1,6 @@
 extern alias unity;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Google.Protobuf;
@@ -50,6 +51,12 @@ namespace OBDALIO.Tests
             var game = new Dgs.GameService.GameServiceClient(Channel);
             using var events = game.ListenToEvents(new Empty());
             await Task.Delay(300);
+
+            // Two changes in one frame both reach the stream, in either order.
+            await UnityHostFixture.OnMain(() => { GameService.Instance.EnterLobby(); ((IGameService)GameService.Instance).Stop(); return 0; });
+            var both = new List<GameState>();
+            for (int i = 0; i < 2 && await events.ResponseStream.MoveNext(); i++) both.Add(events.ResponseStream.Current.State);
+            Assert.Equal(new[] { GameState.Lobby, GameState.Stopped }, both.OrderBy(state => state));
 
             foreach (var (call, state) in new (Func<Task>, GameState)[]
             {
