@@ -50,8 +50,8 @@ namespace OBDALIO.Unity.SDK
         /// <summary>
         /// Reads the server stream until it ends or the token is cancelled, and raises each reply
         /// as an event on the Unity main thread. Errors never escape: they are logged, and the
-        /// consuming flag is cleared on every exit so a later EnsureSkeletonConsumption can start
-        /// again.
+        /// consuming flag is cleared on exit, unless a newer loop has started, so a later
+        /// EnsureSkeletonConsumption can start again.
         /// </summary>
         private async Task ConsumeSkeleton(CancellationToken token)
         {
@@ -89,7 +89,7 @@ namespace OBDALIO.Unity.SDK
                             {
                                 // The event field is read again when the queued callback runs on
                                 // the main thread, not when it is queued.
-                                UnityThread.Invoke(() => SkeletonChanged.Invoke(this, e));
+                                UnityThread.Invoke(() => SkeletonChanged?.Invoke(this, e));
                             }
                         }
                     }
@@ -125,7 +125,8 @@ namespace OBDALIO.Unity.SDK
             }
             finally
             {
-                _isConsumingSkeletons = false;
+                if (_tokenSource == null || _tokenSource.Token == token)
+                    _isConsumingSkeletons = false;
             }
         }
 
@@ -162,7 +163,9 @@ namespace OBDALIO.Unity.SDK
             // Each start gets a fresh token source, so an earlier cancelled source cannot stop the
             // new loop.
             _tokenSource = new CancellationTokenSource();
-            Task.Factory.StartNew(() => ConsumeSkeleton(_tokenSource.Token), _tokenSource.Token);
+            _isConsumingSkeletons = true;
+            var token = _tokenSource.Token;
+            Task.Factory.StartNew(() => ConsumeSkeleton(token), token);
         }
 
         private void StopSkeletonConsumption()
@@ -188,7 +191,7 @@ namespace OBDALIO.Unity.SDK
 
             // The flag check keeps a second listener from opening a second stream. Stopping does
             // not depend on IsConnected.
-            if (IsConnected && shouldBeConsuming && _isConsumingSkeletons == false)
+            if (IsConnected && shouldBeConsuming && (_isConsumingSkeletons == false || _tokenSource?.IsCancellationRequested == true))
                 StartSkeletonConsumption();
             else if (shouldBeConsuming == false && _isConsumingSkeletons)
                 StopSkeletonConsumption();

@@ -69,6 +69,12 @@ namespace OBDALIO.Tests
             Assert.False(listener.OffMainThread);
             // The 29 keypoints of 005's Keypoints enum, three floats each.
             Assert.Equal(29 * 3, listener.Latest["p2"].GetPositions<float>().Length);
+            // Left and joined again at once, the listener still gets the stream.
+            container.SkeletonProvider.Unregister(listener);
+            container.SkeletonProvider.Register(listener);
+            await Task.Delay(500);
+            listener.Latest.Clear();
+            await OmsTests.WaitFor(() => listener.Latest.ContainsKey("p1"));
             Assert.Equal("p1", container.SkeletonClient.GetSkeleton().Id);
             container.SkeletonClient.StartRecording("take1");
             Assert.True(container.SkeletonClient.IsRecording);
