@@ -14,9 +14,16 @@ namespace OBDALIO.Unity.SDK
 
         readonly Dictionary<object, long> _idByObj = new Dictionary<object, long>();
         readonly Dictionary<long, object> _objById = new Dictionary<long, object>();  
+        readonly object _mapLock = new object();
         
         public UnityServiceAdapter(IUnityService unityService) => UnityService = unityService;
-        object GetObjectById(long id) => _objById.TryGetValue(id, out var obj) ? obj : null;
+        object GetObjectById(long id)
+        {
+            lock (_mapLock)
+            {
+                return _objById.TryGetValue(id, out var obj) ? obj : null;
+            }
+        }
 
         object GetParent(long id)
         {
@@ -43,26 +50,37 @@ namespace OBDALIO.Unity.SDK
                 return -1;
             }
 
-            if (!_idByObj.TryGetValue(obj, out var id))
+            lock (_mapLock)
             {
-                while (_objById.ContainsKey(id))
+                if (!_idByObj.TryGetValue(obj, out var id))
                 {
-                    id++;
+                    while (_objById.ContainsKey(id))
+                    {
+                        id++;
+                    }
+
+                    _idByObj[obj] = id;
+                    _objById[id] = obj;
                 }
 
-                _idByObj[obj] = id;
-                _objById[id] = obj;
+                return id;
             }
-
-            return id;
         }
 
         void RemoveObject(object obj)
         {
-            if (_idByObj.TryGetValue(obj, out var id))
+            if (obj == null)
             {
-                _idByObj.Remove(obj);
-                _objById.Remove(id);
+                return;
+            }
+
+            lock (_mapLock)
+            {
+                if (_idByObj.TryGetValue(obj, out var id))
+                {
+                    _idByObj.Remove(obj);
+                    _objById.Remove(id);
+                }
             }
         }
 
@@ -221,7 +239,7 @@ namespace OBDALIO.Unity.SDK
             this.Log(request);
 
             var name = await UnityThreadEnsureInvoke(request.Id, go => UnityService.GetName(go));
-            return new NameRequest { Name = name };
+            return new NameRequest { Name = name ?? string.Empty };
         }
 
         public override async Task<Empty> SetName(SetNameRequest request, ServerCallContext context)
