@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using OBDALIO.GRPC.OMS;
 using Grpc.Core;
 using OBDALIO.Core;
@@ -17,6 +18,7 @@ namespace OBDALIO.Discovery
 
         private IServerStreamWriter<ComponentsChanged> _responseStream;
         private bool _isDisposed = false;
+        private Task _pendingWrite = Task.CompletedTask;
 
         public ComponentListener(IComponentContainer componentContainer, IServerStreamWriter<ComponentsChanged> responseStream)
         {
@@ -43,9 +45,14 @@ namespace OBDALIO.Discovery
             message.Components.AddRange(components);
             try
             {
-                // Fire and forget.
-                _responseStream?.WriteAsync(message)
-                                .ContinueWith(this.PostStreamTaskCheck);
+                // Fire and forget. Writes are chained so that only one is pending on the stream at a time.
+                lock (_lock)
+                {
+                    var stream = _responseStream;
+                    if (stream == null) return;
+                    _pendingWrite = _pendingWrite.ContinueWith(_ => _isDisposed ? Task.CompletedTask : stream.WriteAsync(message)).Unwrap();
+                    _pendingWrite.ContinueWith(this.PostStreamTaskCheck);
+                }
                 // Accessing WriteAsync(message).IsFaulted can result in .NET falling over on 
                 // an unobserved exception in a task that did fail
                 // despite us having a catch clause in our call to WriteAsync.
