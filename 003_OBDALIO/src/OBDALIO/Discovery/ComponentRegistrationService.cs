@@ -91,13 +91,14 @@ using System.Threading;
     public override async Task Register(IAsyncStreamReader<ComponentList> requestStream, IServerStreamWriter<IsAliveQuery> responseStream, ServerCallContext context)
     {
         ComponentList componentList = null;
+        CancellationTokenSource outterCTS = null, timeoutCTS = null, cts = null;
         try
         {
             await responseStream.WriteAsync(new());
 
-            CancellationTokenSource outterCTS = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, context.CancellationToken);
-            CancellationTokenSource timeoutCTS = new(100);
-            CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(outterCTS.Token, timeoutCTS.Token);
+            outterCTS = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, context.CancellationToken);
+            timeoutCTS = new(100);
+            cts = CancellationTokenSource.CreateLinkedTokenSource(outterCTS.Token, timeoutCTS.Token);
 
             while (await requestStream.MoveNext(cts.Token))
             {
@@ -108,6 +109,8 @@ using System.Threading;
 
                 await responseStream.WriteAsync(new());
 
+                cts.Dispose();
+                timeoutCTS.Dispose();
                 timeoutCTS = new(100);
                 cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationTokenSource.Token, timeoutCTS.Token, context.CancellationToken);
             }
@@ -131,6 +134,9 @@ using System.Threading;
         finally
         {
             if (componentList != null) this.Remove(componentList);
+            cts?.Dispose();
+            timeoutCTS?.Dispose();
+            outterCTS?.Dispose();
         }
     }
 
