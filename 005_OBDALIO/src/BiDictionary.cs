@@ -14,6 +14,8 @@ public class BiDictionary<T1, T2> : IDictionary<T1, T2>
 	{
 		get => _forward[key];
 		set {
+			if ( _forward.TryGetValue( key, out var old ) )
+				_reverse.Remove( old );
 			_forward[key] = value;
 			_reverse[value] = key;
 		}
@@ -27,6 +29,8 @@ public class BiDictionary<T1, T2> : IDictionary<T1, T2>
 	{
 		get => _reverse[key];
 		set {
+			if ( _reverse.TryGetValue( key, out var old ) )
+				_forward.Remove( old );
 			_reverse[key] = value;
 			_forward[value] = key;
 		}
