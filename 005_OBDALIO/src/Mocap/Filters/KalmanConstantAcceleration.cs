@@ -246,9 +246,10 @@ namespace OBDALIO.Mocap.Filters
         /// </summary>
         public void Update(float x, float y, float z, double timeSeconds, float confidence = 1.0f)
         {
-            // A first sample, or a timestamp earlier than LastTime, restarts the filter at the
-            // measurement. An equal timestamp updates without a prediction step.
-            if (double.IsNaN(_lastTime) || timeSeconds < _lastTime)
+            // A first sample, or a timestamp earlier than LastTime that does not round to it as a
+            // float, restarts the filter at the measurement. An equal timestamp updates without a
+            // prediction step.
+            if (double.IsNaN(_lastTime) || (timeSeconds < _lastTime && (float)timeSeconds != _lastTime))
             {
                 Reset(x, y, z, timeSeconds);
                 return;

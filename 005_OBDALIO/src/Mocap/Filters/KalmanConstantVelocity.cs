@@ -157,8 +157,9 @@ namespace OBDALIO.Mocap.Filters
         /// </summary>
         public void Update(float x, float y, float z, double timeSeconds, float confidence = 1.0f)
         {
-            // Empty start -> Reset to raw position
-            if (double.IsNaN(_lastTime) || timeSeconds < _lastTime)
+            // Empty start, or a timestamp earlier than LastTime that does not round to it as a
+            // float -> Reset to raw position
+            if (double.IsNaN(_lastTime) || (timeSeconds < _lastTime && (float)timeSeconds != _lastTime))
             {
                 Reset(x, y, z, timeSeconds);
                 return;
