@@ -113,6 +113,9 @@ namespace OBDALIO.Tests
             while (await download.ResponseStream.MoveNext())
                 received.AddRange(download.ResponseStream.Current.Bytes);
             Assert.Equal(payload, received.ToArray());
+            // An id never saved ends its download at once, with nothing.
+            using var missing = anchors.DownloadAnchor(new Core.AnchorRequest { AnchorId = "none" }, deadline: DateTime.UtcNow.AddSeconds(5));
+            Assert.False(await missing.ResponseStream.MoveNext());
 
             var points = new float[] { 0, 0, 0, 2, 0, 0, 2, 0, 2, 0, 0, 2 };
             await anchors.CreateGuardianAsync(new Dgs.CreateGuardianRequest { GuardianId = "g1", Points = ByteString.CopyFrom(points.SelectMany(BitConverter.GetBytes).ToArray()), Height = 2 });

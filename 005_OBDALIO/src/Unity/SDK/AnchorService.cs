@@ -26,7 +26,7 @@ namespace OBDALIO.Unity.SDK
         private GameObject _root;
         
         /// <summary>
-        /// Simulated anchor payloads keyed by id; StartFakeDownload throws KeyNotFoundException for
+        /// Simulated anchor payloads keyed by id; StartFakeDownload completes the stream at once for
         /// an id that was never saved or uploaded.
         /// </summary>
         private readonly Dictionary<string, byte[]> _fakeAnchorBytes = new Dictionary<string, byte[]>();
@@ -54,7 +54,13 @@ namespace OBDALIO.Unity.SDK
         private System.Collections.IEnumerator StartFakeDownload(BlockingCollection<byte[]> stream, string id)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            byte[] bytes = _fakeAnchorBytes[id];
+            if (!_fakeAnchorBytes.TryGetValue(id, out byte[] bytes))
+            {
+                stream.CompleteAdding();
+                SpatialMappingStatus.Restore();
+                Debug.LogError($"{GetType().Name}: FAKE Anchor id: {id} has no stored bytes.");
+                yield break;
+            }
             int packetSize = 1024*1024;
             // A trailing partial packet counts as one; 16 MiB gives exactly 16.
             int packets = (bytes.Length + packetSize - 1) / packetSize;
@@ -170,9 +176,9 @@ namespace OBDALIO.Unity.SDK
         public string[] AnchorIds => _anchorVisById.Keys.ToArray();
         public string[] VisibleAnchorIds => _visibleAnchorIds.ToArray();
         /// <summary>
-        /// Counts _anchorBytesById, not the visualizations in _anchorVisById.
+        /// Counts the visualizations in _anchorVisById.
         /// </summary>
-        public int AnchorCount => _anchorBytesById.Count;
+        public int AnchorCount => _anchorVisById.Count;
         public bool IsVisible(string id)
             => _visibleAnchorIds.Contains(id);
         public bool IsAnchor(GameObject go)
