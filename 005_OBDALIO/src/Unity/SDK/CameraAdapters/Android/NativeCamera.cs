@@ -24,15 +24,14 @@ namespace OBDALIO.Unity.SDK.CameraAdapters.Android
             this.LensFacing = lensFacing;
             Settings = settings;
 
-            // Keeps a setting when either its frame rate or its pixel count beats the current
-            // best, and then takes both values from it. The result depends on list order. For
-            // example, 1920x1080@30 followed by 1280x720@120 picks the 720p entry, and a later
-            // 3840x2160@30 then replaces it.
+            // Keeps the setting with the highest frame rate, and among equal frame rates the one
+            // with the most pixels, whatever the list order. For example, 1920x1080@30,
+            // 1280x720@120 and 3840x2160@30 pick the 720p entry.
             var maxFps = 0;
             var maxPixels = 0;
             for (var i = 0; i < Settings.Length; ++i)
             {
-                if ((settings[i].FPS <= maxFps) && (settings[i].PixelCount <= maxPixels)) continue;
+                if ((settings[i].FPS < maxFps) || ((settings[i].FPS == maxFps) && (settings[i].PixelCount <= maxPixels))) continue;
                 maxPixels = settings[i].PixelCount;
                 maxFps = settings[i].FPS;
                 BestSlowMotionSetting = settings[i];
