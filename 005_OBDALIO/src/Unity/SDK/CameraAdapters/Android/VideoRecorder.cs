@@ -120,6 +120,7 @@ namespace OBDALIO.Unity.SDK.CameraAdapters.Android
         }
 
         BlockingCollection<byte[]> _recorderStream;
+        bool _recorderStreamReading;
         public BlockingCollection<byte[]> GetRecorderStream()
         {
             _recorderStream = new BlockingCollection<byte[]>();
@@ -137,23 +138,37 @@ namespace OBDALIO.Unity.SDK.CameraAdapters.Android
                 int bufferSize = (int)Math.Ceiling(((float)nativeCamera.VideoEncodingBitRate / CurrentSetting.FrameRate) / 8f);
                 bufferSize = Math.Max(1024, bufferSize);//packet size, rporxy limitation if too small
 
+                var stream = _recorderStream;
+                _recorderStreamReading = true;
                 System.Threading.Tasks.Task.Run(() =>
                 {
-                    using (var ms2 = File.OpenRead(nativeCamera.LastFileName))
+                    try
                     {
-                        var buffer = new byte[bufferSize];
-                        while (_recorderStream != null)
+                        using (var ms2 = File.OpenRead(nativeCamera.LastFileName))
                         {
-                            var read = ms2.Read(buffer, 0, bufferSize);
-                            if (read > 0)
+                            var buffer = new byte[bufferSize];
+                            while (true)
                             {
-                                _recorderStream?.Add(buffer.GetRange(0, read));
-                            }
-                            else
-                            {                                
-                                System.Threading.Thread.Sleep(5);//sync with recorder write
+                                bool stopping = _recorderStream != stream;
+                                var read = ms2.Read(buffer, 0, bufferSize);
+                                if (read > 0)
+                                {
+                                    stream.Add(buffer.GetRange(0, read));
+                                }
+                                else if (stopping)
+                                {
+                                    break;
+                                }
+                                else
+                                {                                
+                                    System.Threading.Thread.Sleep(5);//sync with recorder write
+                                }
                             }
                         }
+                    }
+                    finally
+                    {
+                        stream.CompleteAdding();
                     }
                 });
             }
@@ -167,7 +182,9 @@ namespace OBDALIO.Unity.SDK.CameraAdapters.Android
                 nativeCamera.StopRecording();
                 Log("Camera recording stopped.");
 
-                _recorderStream?.CompleteAdding();
+                if (!_recorderStreamReading)
+                    _recorderStream?.CompleteAdding();
+                _recorderStreamReading = false;
                 _recorderStream = null;
 
                 // Resume stopped pipeline
