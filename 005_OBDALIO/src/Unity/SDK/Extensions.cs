@@ -463,8 +463,8 @@ namespace OBDALIO.Unity.SDK
         /// <returns></returns>
         public static UnityEngine.Matrix4x4 ToMatrix4x4(this float[] array, int startIndex = 0)
         {
-            if (array?.Length != 16)
-                throw new Exception("Array size must be 16");
+            if (array == null || startIndex < 0 || array.Length - startIndex < 16)
+                throw new Exception("Array must hold 16 values from startIndex");
 
             return new UnityEngine.Matrix4x4
             {
