@@ -163,7 +163,7 @@ namespace OBDALIO.Unity.SDK {
             // Element 0 is taken as the wrist, matching HandJointType.Wrist.
             _initWristRotationLeft = Quaternion.Inverse(wristRotationLeft) * _jointsLeft[0].rotation;
             _initAdvancedWristRotationLeft = Quaternion.Inverse(advancedWristRotationLeft) * _jointsLeft[0].rotation;
-            _prevWristRotationLeft = _initWristRotationLeft;
+            _prevWristRotationLeft = _jointsLeft[0].localRotation;
 
             _jointsRight = animator.GetQuestRightFingerJoints();
             _jointsRightInitRotation = _jointsRight.Select(j => j.localRotation).ToArray();
@@ -183,7 +183,7 @@ namespace OBDALIO.Unity.SDK {
             _originalIndexPinkyDistanceRight = (GetRightJoint(HandJointType.LittleProximal).position - GetRightJoint(HandJointType.IndexProximal).position).magnitude;
             _initWristRotationRight = Quaternion.Inverse(wristRotationRight) * _jointsRight[0].rotation;
             _initAdvancedWristRotationRight = Quaternion.Inverse(advancedWristRotationRight) * _jointsRight[0].rotation;
-            _prevWristRotationRight = _initWristRotationRight;
+            _prevWristRotationRight = _jointsRight[0].localRotation;
 
             InitializeTwistInfo();
 
