@@ -170,6 +170,7 @@ namespace OBDALIO.Unity.SDK
                 // The name kept for a shared number follows the order GetFields returns, which
                 // reflection does not promise to be declaration order. Which alias GetJointName
                 // reports may therefore differ between runtimes.
+                if (pair.Key == nameof(CountWithoutHands) || pair.Key == nameof(CountWithHands)) continue;
                 if (!ret.ContainsKey(pair.Value)) ret[pair.Value] = pair.Key;
             }
             return ret;
