@@ -34,15 +34,20 @@ namespace OBDALIO.Unity.SDK.Playback
             // Each Slice length is the distance to the next tab within the remaining span, so
             // fields must appear in the order shown.
             var time = line.Slice(startIndex, startIndex = line.IndexOf('\t')).ToString();
-            var timeSinceStart = line.Slice(startIndex + 1, startIndex = line.Slice(startIndex + 1).IndexOf('\t')).ToString();
-            device_name = line.Slice(startIndex + 1, startIndex = line.Slice(startIndex + 1).IndexOf('\t')).ToString();
-            device_ip = line.Slice(startIndex + 1, startIndex = line.Slice(startIndex + 1).IndexOf('\t')).ToString();
-            json = line.Slice(startIndex + 1, line.Slice(startIndex + 1).IndexOf('\t')).ToString();
+            line = line.Slice(startIndex + 1);
+            var timeSinceStart = line.Slice(0, startIndex = line.IndexOf('\t')).ToString();
+            line = line.Slice(startIndex + 1);
+            device_name = line.Slice(0, startIndex = line.IndexOf('\t')).ToString();
+            line = line.Slice(startIndex + 1);
+            device_ip = line.Slice(0, startIndex = line.IndexOf('\t')).ToString();
+            line = line.Slice(startIndex + 1);
+            startIndex = line.IndexOf('\t');
+            json = (startIndex < 0 ? line : line.Slice(0, startIndex)).ToString();
 
-            // This span-based overload parses times as float, losing precision compared with the
+            // This span-based overload parses times as double, matching the precision of the
             // string overload.
-            this.time = float.Parse(time);
-            this.timeSinceStart = float.Parse(timeSinceStart);
+            this.time = double.Parse(time);
+            this.timeSinceStart = double.Parse(timeSinceStart);
         }
 
         public KeyframeCache(string line)
