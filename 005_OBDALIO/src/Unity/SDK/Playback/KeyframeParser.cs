@@ -66,10 +66,19 @@ namespace OBDALIO.Unity.SDK.Playback
                         // timeout elapses; a cancelled token throws and is logged.
                         while (lines.TryTake(out line, millisecondsTimeout: 1000000, cancellationToken: cancelToken))
                         {
-                            var kf = new KeyframeCache(line.Item1)
+                            KeyframeCache kf;
+                            try
                             {
-                                Source = line.Item2
-                            };
+                                kf = new KeyframeCache(line.Item1)
+                                {
+                                    Source = line.Item2
+                                };
+                            }
+                            catch (Exception e)
+                            {
+                                log?.Invoke("Skipping unparsable line. Error: " + e.Message);
+                                continue;
+                            }
                             cachedKeyframes.Add(kf);
                         }
 
