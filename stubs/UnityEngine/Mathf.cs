@@ -45,6 +45,7 @@ namespace UnityEngine
         /// <summary>Halves round to the even neighbour.</summary>
         public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
         public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
+        public static int FloorToInt(float f) => (int)MathF.Floor(f);
     }
 
     [StructLayout(LayoutKind.Sequential)]

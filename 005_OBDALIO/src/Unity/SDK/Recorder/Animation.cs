@@ -288,10 +288,10 @@ namespace OBDALIO.Unity.SDK.Recorder
             if (input.Count == 0) { return; }
 
             // One sample per 1/frameRate seconds, starting at 0. Example: a last key at 2.05 s at
-            // 30 fps gives ceil(61.5) = 62 samples, the last at 61/30 ≈ 2.033 s. A last key at 0
-            // gives 0 samples and an empty output. A negative frameRate gives a negative count,
-            // and setting Capacity throws.
-            int parts = Mathf.CeilToInt(input.Last().Time * frameRate);
+            // 30 fps gives floor(61.5) + 1 = 62 samples, the last at 61/30 ≈ 2.033 s. A last key
+            // at 0 gives 1 sample. A negative frameRate can give a negative count, and setting
+            // Capacity then throws.
+            int parts = Mathf.FloorToInt(input.Last().Time * frameRate) + 1;
             output.Capacity = parts;
 
             var leftKeyframe = input[0];
@@ -345,7 +345,7 @@ namespace OBDALIO.Unity.SDK.Recorder
             if (input.Count == 0) { return; }
 
             // Create parts based on the framerate.
-            int parts = Mathf.CeilToInt(input.Last().Time * frameRate);
+            int parts = Mathf.FloorToInt(input.Last().Time * frameRate) + 1;
             output.Capacity = parts;
 
             var leftKeyframe = input[0];
