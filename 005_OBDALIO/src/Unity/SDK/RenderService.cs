@@ -26,7 +26,7 @@ namespace OBDALIO.Unity.SDK
     private class CameraRenderer : MonoBehaviour, ICameraFeedListener
     {
       /// <summary>
-      /// Consumers block on this; it is never completed here, so a consumer's Take does not end
+      /// Consumers block on this; it is completed when rendering stops, so a consumer's Take ends
       /// when the renderer is destroyed.
       /// </summary>
       public readonly BlockingCollection<byte[]> RenderFeed = new BlockingCollection<byte[]>();
@@ -143,7 +143,10 @@ namespace OBDALIO.Unity.SDK
           RenderTexture.active = tempActive;
           RenderTexture.ReleaseTemporary(tempTarget);
 
-          RenderFeed.Add(_screenTexture.EncodeToJPG(JpgQuality));
+          if (!RenderFeed.IsAddingCompleted)
+          {
+            RenderFeed.Add(_screenTexture.EncodeToJPG(JpgQuality));
+          }
         }
       }
 
@@ -217,6 +220,7 @@ namespace OBDALIO.Unity.SDK
 
       // An unknown key first creates a renderer, and it is then destroyed straight away.
       CameraRenderer renderer = GetCameraRenderer(cameraId, address, port);
+      renderer.RenderFeed.CompleteAdding();
       Destroy(renderer.gameObject);
       _rendererByCamId.Remove(key);
 
