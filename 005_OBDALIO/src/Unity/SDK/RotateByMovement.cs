@@ -16,7 +16,7 @@ namespace OBDALIO.Unity.SDK
         Vector3 _prevPos;
         float _prevRotation;
         [Range(0f,1f)]
-        public float SmoothRotation;
+        public float SmoothRotation = 1f;
 
         void Update()
         {
