@@ -46,6 +46,15 @@ namespace OBDALIO.Tests
         }
 
         [Fact]
+        public async Task ServiceManager_serves_again_after_a_pause_and_a_resume_at_once()
+        {
+            await UnityHostFixture.OnMain(() => { _host.Manager.Disconnect(); _host.Manager.Reconnect(); return 0; });
+            await Task.Delay(2000);
+            var game = new Dgs.GameService.GameServiceClient(Channel);
+            await OmsTests.WaitFor(() => game.GetPlayerNameAsync(new Empty(), deadline: DateTime.UtcNow.AddSeconds(1)).ResponseAsync.ContinueWith(t => t.IsCompletedSuccessfully).Result);
+        }
+
+        [Fact]
         public async Task GameService_moves_the_state_streams_it_and_places_through_anchors()
         {
             var game = new Dgs.GameService.GameServiceClient(Channel);

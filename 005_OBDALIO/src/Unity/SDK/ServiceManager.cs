@@ -110,14 +110,21 @@ namespace OBDALIO.Unity.SDK
             while (true)
             {
                 // Standby while 'OverrideTimeSeconds' is unchanged
-                while (_delayedMessagesQueue.TryPeek(out m) == false || m.Timestamp > OverrideTimeSeconds)
+                while (_delayedMessagesQueue.TryPeek(out m) == false || (OverrideTimeSeconds >= 0.0 && m.Timestamp > OverrideTimeSeconds))
                     yield return null;
 
                 // Checks the dequeue result again after peeking rather than trusting the earlier
                 // peek.
                 if (_delayedMessagesQueue.TryDequeue(out m))
                 {
-                    m.Action.Invoke();
+                    try
+                    {
+                        m.Action.Invoke();
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogError($"Delayed message from {m.Caller} failed. Error: {e.Message}");
+                    }
                 }
             }
         }
@@ -359,9 +366,9 @@ namespace OBDALIO.Unity.SDK
                 if (isPause)
                 {
                     Debug.Log("OnApplicationPause Pause");
-                    // ContinueWith on a Task<Task> yields Task<Task> here; the awaited outer task
-                    // finishes once the shutdown task is created, not when it ends.
-                    _disconnectTask = _disconnectTask.ContinueWith(t => Server?.Shutdown() ?? Task.CompletedTask);
+                    // The shutdown task is unwrapped, so the outer task finishes only when
+                    // shutdown ends.
+                    _disconnectTask = _disconnectTask.ContinueWith(t => Server?.Shutdown() ?? Task.CompletedTask).Unwrap().ContinueWith(t => t);
                 }
                 else
                 {
