@@ -34,6 +34,8 @@ namespace OBDALIO.Unity.SDK {
         }
         
         public void Update() {
+            if (!Target)
+                return;
             if (!_initialized && !TryInitialize())
                 return;
 
@@ -59,7 +61,7 @@ namespace OBDALIO.Unity.SDK {
 
         void OnDrawGizmos() {
 
-            if (!_initialized)
+            if (!_initialized || !Target)
                 return;
 
             Gizmos.color = Color.green;
