@@ -1597,7 +1597,11 @@ namespace OBDALIO.Unity.SDK
       if (!ShowSkeleton)
       {
         if (_jointRootGO && _jointRootGO.transform.childCount > 0)
+        {
+          for (var i = 0; i < _jointRootGO.transform.childCount; i++)
+            DestroyJointMaterial(_jointRootGO.transform.GetChild(i));
           _jointRootGO.transform.DestroyChildren();
+        }
         return;
       }
 
@@ -1670,8 +1674,16 @@ namespace OBDALIO.Unity.SDK
       for (var i = jointInstanceCount; i < _jointRootGO.transform.childCount; i++)
       {
         // Destroy is deferred to the end of the frame, so childCount stays fixed during this loop.
+        DestroyJointMaterial(_jointRootGO.transform.GetChild(i));
         Destroy(_jointRootGO.transform.GetChild(i).gameObject);
       }
+    }
+
+    private void DestroyJointMaterial(Transform jointInstance)
+    {
+      var renderer = jointInstance.GetComponentInChildren<Renderer>();
+      if (renderer && renderer.sharedMaterial)
+        Destroy(renderer.sharedMaterial);
     }
 
     private void DrawSkeletonGizmos()
