@@ -411,6 +411,10 @@ namespace OBDALIO.Unity.SDK
             {
                 return;
             }
+            if (_animator == null)
+            {
+                _animator = GetComponent<Animator>();
+            }
             if (!_animator.isHuman)
             {
                 this.LogError("Could not start, character is not human!");
