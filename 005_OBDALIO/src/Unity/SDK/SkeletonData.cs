@@ -149,7 +149,7 @@ namespace OBDALIO.Unity.SDK
             Vector3 up = (shoulders - hips).normalized;
             Vector3 right = (rightHip - leftHip).normalized;
             forward = Vector3.Cross(right, up).normalized;
-            right = Vector3.Cross(forward, up).normalized;
+            right = Vector3.Cross(up, forward).normalized;
 
             return GetRotation(right, up, out forward);
         }
