@@ -102,7 +102,7 @@ namespace OBDALIO.Unity.SDK {
 	    var chestRotation = skeletonData.GetUpperChestRotation() * _chestInfo.BindPoseInverseRotation;
 	    // Subtracts the rotated chest-centre offset so the FABRIK target is the chest bone itself,
 	    // not the shoulder midpoint.
-	    var chestCenter = 0.5f * (skeletonData[Keypoints.LShoulder] + skeletonData[Keypoints.RShoulder]) - chestRotation * Quaternion.Inverse(_chestInfo.Rotation) * _chestCenterLocalPosition;
+	    var chestCenter = 0.5f * (skeletonData[Keypoints.LShoulder] + skeletonData[Keypoints.RShoulder]) - chestRotation * _chestCenterLocalPosition;
 
 	    var rayBindPoseRight = (skeletonData[Keypoints.RHip] - skeletonData[Keypoints.LHip]).normalized;
 	    var rayBindPoseLeft = (skeletonData[Keypoints.RShoulder] - skeletonData[Keypoints.LShoulder]).normalized;
