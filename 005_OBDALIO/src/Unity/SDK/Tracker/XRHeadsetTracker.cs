@@ -125,10 +125,11 @@ namespace OBDALIO.Unity.SDK.Tracker
 
         private readonly Dictionary<Device, Tracker> _trackerByDevice = new Dictionary<Device, Tracker>();
         private DateTime _startTime;
+        private object _hookedServer;
 
         /// <summary>
-        /// The handler unsubscribes itself so that registration hooks are attached only once per
-        /// enable.
+        /// The handler unsubscribes itself so that it runs only once per enable; the registration
+        /// hook is attached only once per server.
         /// </summary>
         private void OnServiceManager_Started(object sender, EventArgs e)
         {
@@ -136,12 +137,17 @@ namespace OBDALIO.Unity.SDK.Tracker
             
             // Registration changes are marshalled onto the Unity update thread before the
             // dictionary is touched.
-            ServiceManager.Server.OnRegistrationChanged += (ss,ee) => UnityThread.InvokeOnUpdate(OnRegistrationChanged);
+            if (!ReferenceEquals(_hookedServer, ServiceManager.Server))
+            {
+                _hookedServer = ServiceManager.Server;
+                ServiceManager.Server.OnRegistrationChanged += (ss,ee) => UnityThread.InvokeOnUpdate(OnRegistrationChanged);
+            }
             OnRegistrationChanged();
         }
 
         private void OnRegistrationChanged()
         {
+            if (!this || !isActiveAndEnabled) return;
             Device[] xrDevices = ServiceManager.Server.Devices.Where( d => d.IsXRDevice ).ToArray();
             foreach (var device in xrDevices)
             {
