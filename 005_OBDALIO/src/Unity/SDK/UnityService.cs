@@ -32,6 +32,28 @@ namespace OBDALIO.Unity.SDK
           _instances.RemoveAt(i);
         }
       }
+
+      // Instanced materials of destroyed renderers are released and dropped from the cache.
+      List<Renderer> deadRenderers = null;
+      foreach (KeyValuePair<Renderer, Material> pair in _materialByRenderer)
+      {
+        if (!pair.Key)
+        {
+          Destroy(pair.Value);
+          if (deadRenderers == null)
+          {
+            deadRenderers = new List<Renderer>();
+          }
+          deadRenderers.Add(pair.Key);
+        }
+      }
+      if (deadRenderers != null)
+      {
+        foreach (Renderer deadRenderer in deadRenderers)
+        {
+          _materialByRenderer.Remove(deadRenderer);
+        }
+      }
     }
 
     public object MainCamera => Camera.main.gameObject;
