@@ -16,7 +16,8 @@ namespace OBDALIO.Unity.SDK.WebServers
 
         private void OnDestroy()
         {
-            StopServer();
+            _server?.Stop();
+            _server = null;
         }
 
         public void StartServer()
@@ -35,6 +36,7 @@ namespace OBDALIO.Unity.SDK.WebServers
         private void OnApplicationQuit()
         {
             _server.Stop();
+            _server = null;
         }
     }
 }
