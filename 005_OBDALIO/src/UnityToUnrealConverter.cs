@@ -42,7 +42,7 @@ public class UnityToUnrealConverter : MonoBehaviour
 
 		// Convert to Unreal Left-Hand with scaling 100 for Local To Parent
 
-		Matrix4x4 relativeToParentMatrix = Matrix4x4.identity;
+		Matrix4x4 relativeToParentMatrix = worldMatrix;
 		if ( transform.parent )
 		{
 			relativeToParentMatrix = ( transform.parent.worldToLocalMatrix * transform.localToWorldMatrix );
