@@ -426,7 +426,8 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
             }
         }
         catch (RpcException ex)
-            when (ex.StatusCode == StatusCode.Cancelled && !cancellationToken.IsCancellationRequested)
+            when (ex.StatusCode == StatusCode.Cancelled && !cancellationToken.IsCancellationRequested
+                  && !timeout.IsCancellationRequested)
         {
             // A cancelled toggle call is the server's confirmation of the stop.
             _logger.LogDebug("The server confirmed the calibration stop.");
@@ -435,6 +436,11 @@ internal sealed class CalibrationClient : ICalibrationClient, IComponentObserver
         {
             throw new OperationCanceledException(
                 "Stopping the calibration was cancelled.", ex, cancellationToken);
+        }
+        catch (RpcException ex) when (timeout.IsCancellationRequested)
+        {
+            throw new AR51Exception(
+                AR51ErrorCode.Timeout, "The calibration service did not confirm the stop in time.", ex);
         }
         catch (RpcException ex)
         {
