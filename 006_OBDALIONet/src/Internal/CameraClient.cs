@@ -247,6 +247,21 @@ internal sealed class CameraClient : ICameraClient, IComponentObserver, IFeedAre
 
         await Task.WhenAll(servers.Select(
             server => CancelAutoTuneOnAsync(server, cancellationToken))).ConfigureAwait(false);
+
+        // A cancelled run is no longer estimated; the reported status falls back to the merge,
+        // and the run ends as cancelled.
+        lock (_gate)
+        {
+            if (_estimate is not null)
+            {
+                StopEstimateUnderLock();
+                _autoTuneStatus = MergeParticipantsUnderLock();
+
+                _events.Raise(AutoTuneEnded, this,
+                    new AutoTuneEndedEventArgs(AutoTuneOutcome.Cancelled, _autoTuneStatus),
+                    nameof(AutoTuneEnded));
+            }
+        }
     }
 
     // IComponentObserver --------------------------------------------------------
