@@ -9,6 +9,9 @@ namespace OBDALIO.Unity.SDK.FootContact
         Learned,            // Learned model
     }
 
+    /// <summary>
+    /// Predicts foot contact from an array of positions taken at a timestamp given in seconds.
+    /// </summary>
     public interface IFootContactPredictor
     {
         FootContactPredictionModel Model { get; }
