@@ -57,7 +57,6 @@ namespace OBDALIO.Unity.SDK
         {
             try
             {
-                _isConsumingSkeletons = true;
                 UnityThread.Log.Info("SkeletonClient is starting to consume skeletons.");
                 // Each consume loop opens its own server stream.
                 var stream = _skeletonServiceClient.Register(new Empty());
