@@ -126,6 +126,15 @@ namespace OBDALIO.Tests
             using var missing = anchors.DownloadAnchor(new Core.AnchorRequest { AnchorId = "none" }, deadline: DateTime.UtcNow.AddSeconds(5));
             Assert.False(await missing.ResponseStream.MoveNext());
 
+            // A primitive coloured and destroyed through UnityService first, as a client does: its
+            // instanced material is released a frame later, and the guardian's outline still draws.
+            var unity = new Dgs.UnityService.UnityServiceClient(Channel);
+            var cube = (await unity.CreatePrimitiveAsync(new Dgs.CreatePrimitiveRequest { PritmiveType = PrimitiveType.Cube, Instance = new Dgs.InstantiateRequest { Name = "Painted", Position = new Core.Vector3(), Rotation = new Core.Quaternion { W = 1 }, Scale = new Core.Vector3 { X = 1, Y = 1, Z = 1 }, Color = new Core.Color { R = 1, A = 1 } } })).Id;
+            await unity.SetMaterialColorAsync(new Dgs.SetMaterialColorRequest { GameObjectId = cube, Name = "_Color", Color = new Core.Color { B = 1, A = 1 } });
+            await unity.DestroyAsync(new Dgs.ObjectIdMessage { Id = cube });
+            await UnityHostFixture.OnMain(() => 0);
+            await UnityHostFixture.OnMain(() => 0);
+
             var points = new float[] { 0, 0, 0, 2, 0, 0, 2, 0, 2, 0, 0, 2 };
             await anchors.CreateGuardianAsync(new Dgs.CreateGuardianRequest { GuardianId = "g1", Points = ByteString.CopyFrom(points.SelectMany(BitConverter.GetBytes).ToArray()), Height = 2 });
             Assert.Contains("g1", (await anchors.GetGuardianIdsAsync(new Empty())).GuardianIds);
