@@ -116,6 +116,8 @@ namespace OBDALIO.Tests
         [Fact]
         public Task Camera_feed_client_lists_the_cameras_streams_frames_and_records() => WithVisionServer(async (container, server, cvs, listener) =>
         {
+            // The container lists the server before it makes the server's camera feed client.
+            await OmsTests.WaitFor(() => container.GetCameraFeedClient(server.Ip, server.Port) != null);
             var feed = container.GetCameraFeedClient(server.Ip, server.Port);
             var cameras = feed.GetAvailableCameras();
             Assert.Equal(new[] { ("cam-1", 1280, 720, 30), ("cam-2", 1280, 720, 30) }, cameras.Select(c => (c.Id, c.Width, c.Height, c.FrameRate)));
