@@ -78,12 +78,15 @@ namespace OBDALIO.Tests
 
             var keepAlive = client.Register(Descriptor("device"));
             await WaitFor(() => service.Components.Any(c => c.Id == "device"));
+            // A second registration through the same client keeps a stream of its own.
+            var second = client.Register(Descriptor("second", 7001));
             // Two keep-alive rounds of 3 s each.
             await Task.Delay(7000);
-            Assert.Contains(service.Components, c => c.Id == "device");
+            Assert.Equal(new[] { "device", "second" }, service.Components.Select(c => c.Id).OrderBy(id => id));
 
             client.Shutdown();
             await keepAlive;
+            await second;
             await WaitFor(() => !service.Components.Any());
         });
 

@@ -104,7 +104,8 @@ namespace OMS.Core
         }
 
         /// <summary>
-        /// The finalizer runs the same shutdown as Dispose: it cancels both loops.
+        /// The finalizer runs the same shutdown as Dispose: it cancels both loops and shuts the
+        /// channel down.
         /// </summary>
         ~RegistrationClient()
         {
@@ -116,40 +117,42 @@ namespace OMS.Core
         private void WriteLine(string s) => (OverrideWriteLine ?? Console.WriteLine).Invoke(s);
 
         // ReSharper disable once AsyncConverter.AsyncWait
-        private async Task SendKeepAliveResponse(IEnumerable<ComponentDescriptor> components)
+        private async Task SendKeepAliveResponse(AsyncDuplexStreamingCall<ComponentList, IsAliveQuery> duplex, IEnumerable<ComponentDescriptor> components)
         {
             // Every reply carries the complete list, not a bare heartbeat.
             var componentList = new ComponentList();
 
             componentList.Components.AddRange(components);
 
-            await _duplex.RequestStream.WriteAsync(componentList);
+            await duplex.RequestStream.WriteAsync(componentList);
         }
 
         private async Task KeepAliveLoop(IEnumerable<ComponentDescriptor> components)
         {
-            // Each call replaces _keepAliveTokenSource and _duplex, so after two Register calls
-            // Shutdown cancels only the later loop.
+            // Each call keeps its own stream and token. The fields hold the latest; cancelling
+            // that token cancels the earlier ones too, so Shutdown ends every loop.
             try
             {
-                _keepAliveTokenSource = new CancellationTokenSource();
-                _duplex = _client.Register();
-                var isAliveRequests = _duplex.ResponseStream;
+                var previous = _keepAliveTokenSource;
+                var keepAliveTokenSource = _keepAliveTokenSource = new CancellationTokenSource();
+                if (previous != null) keepAliveTokenSource.Token.Register(previous.Cancel);
+                var duplex = _duplex = _client.Register();
+                var isAliveRequests = duplex.ResponseStream;
 
                 // The first list goes out at once, before any query arrives. It is awaited: a call
                 // takes one write at a time, and the server's first query comes straight away.
-                await SendKeepAliveResponse(components);
+                await SendKeepAliveResponse(duplex, components);
 
                 // Ends normally when the server closes the stream. Cancellation surfaces as an
                 // exception and lands in the catch below.
-                while (await isAliveRequests.MoveNext(_keepAliveTokenSource.Token))
+                while (await isAliveRequests.MoveNext(keepAliveTokenSource.Token))
                 {
-                    await SendKeepAliveResponse(components);
+                    await SendKeepAliveResponse(duplex, components);
                 }
 
                 WriteLine("RegistrationClient KeepAliveLoop ended succesfully.");
 
-                if (_keepAliveTokenSource?.IsCancellationRequested == true)
+                if (keepAliveTokenSource.IsCancellationRequested)
                     WriteLine("RegistrationClient KeepAliveLoop canceled.");
             }
             catch (Exception ex)
@@ -236,7 +239,9 @@ namespace OMS.Core
         {
             // Opens a fresh listen stream on each call and takes no token. If no match ever
             // arrives it waits until the server ends the stream, then returns null.
-            var stream = _client.ListenToComponents(new Empty()).ResponseStream;
+            // The call is disposed on return, which cancels the stream a match leaves open.
+            using var call = _client.ListenToComponents(new Empty());
+            var stream = call.ResponseStream;
             while (await stream.MoveNext())
             {
                 var listChanged = stream.Current;
@@ -260,11 +265,16 @@ namespace OMS.Core
         /// <returns></returns>
         public async Task<ComponentDescriptor> GetComponentDescriptor(string name)
         {
-            var stream = _client.ListenToComponents(new Empty()).ResponseStream;
+            using var call = _client.ListenToComponents(new Empty());
+            var stream = call.ResponseStream;
 
             while (await stream.MoveNext())
             {
                 var list = stream.Current;
+                // Removal messages list components that are gone, so they can't be returned.
+                if (list.Type == ComponentChangedType.ComponentRemoved)
+                    continue;
+
                 var component = list.Components.FirstOrDefault(c => c.Name == name);
                 if (component != null)
                     return component;
@@ -304,9 +314,11 @@ namespace OMS.Core
 
         public void Shutdown()
         {
-            // The keep-alive stream is cancelled first, then the listen stream.
+            // The keep-alive stream is cancelled first, then the listen stream, then the channel
+            // is shut down.
             StopKeepAliveLoop();
             StopListening();
+            _channel.ShutdownAsync();
         }
     }
 }
