@@ -279,6 +279,9 @@ namespace OBDALIO.Tests
             await draw.Line2DAsync(new Dgs.DrawLine2DRequest { Settings = Settings("l2"), From = V2(0.1f, 0.1f), To = V2(0.9f, 0.9f) });
             await draw.Line3DAsync(new Dgs.DrawLine3DRequest { Settings = Settings("l3"), From = V3(0, 0, 1), To = V3(1, 0, 1) });
             await draw.RectAsync(new Dgs.DrawRectRequest { Settings = Settings("area"), Center = V2(0.5f, 0.5f), Size = V2(0.2f, 0.1f) });
+            var filled = Settings("");
+            filled.FillColor = new Core.Color { G = 1, A = 1 };
+            await draw.RectAsync(new Dgs.DrawRectRequest { Settings = filled, Center = V2(0.3f, 0.6f), Size = V2(0.2f, 0.1f) });
             await draw.CircleAsync(new Dgs.DrawCircleRequest { Settings = Settings("ring"), Center = V2(0.5f, 0.5f), Radius = 0.1f, Segments = 12 });
             await draw.CubeAsync(new Dgs.DrawCubeRequest { Settings = Settings(""), Center = V3(0, 0, 2), Size = V3(1, 1, 1) });
             await draw.SphereAsync(new Dgs.DrawSphereRequest { Settings = Settings(""), Center = V3(0, 1, 2), Radius = 0.5f });
@@ -290,9 +293,19 @@ namespace OBDALIO.Tests
                         root.GetComponentsInChildren<UnityEngine.TextMesh>().Select(t => t.text).ToArray());
             });
             var (drawn, labels) = await scene();
-            Assert.Equal(new[] { "l2", "l3", "rect", "circle", "Cube", "Sphere" }, drawn);
+            Assert.Equal(new[] { "l2", "l3", "rect", "rect", "rect_fill", "circle", "Cube", "Sphere" }, drawn);
             Assert.Equal(new[] { "area", "ring" }, labels);
             Assert.Equal(12, await UnityHostFixture.OnMain(() => DrawService.Instance.transform.Find("DrawRoot/circle").GetComponent<UnityEngine.LineRenderer>().positionCount));
+            // The fill runs through the rectangle's middle from its left edge to its right, as wide as it is high.
+            var (fill, ends, width) = await UnityHostFixture.OnMain(() =>
+            {
+                var line = DrawService.Instance.transform.Find("DrawRoot/rect_fill").GetComponent<UnityEngine.LineRenderer>();
+                return (new[] { line.GetPosition(0), line.GetPosition(1) }, new[] { DrawHelper.ViewToWorldPoint(0.2f, 0.6f), DrawHelper.ViewToWorldPoint(0.4f, 0.6f) }, line.widthMultiplier);
+            });
+            Assert.All(fill.Zip(ends), p => Assert.True((p.First - p.Second).magnitude < 1e-5f, $"{p.First} is not {p.Second}"));
+            Assert.Equal(0.1f, width, 5);
+            // A sphere is as wide as twice its radius.
+            Assert.Equal(UnityEngine.Vector3.one, await UnityHostFixture.OnMain(() => DrawService.Instance.transform.Find("DrawRoot/Sphere").localScale));
 
             await draw.ClearAsync(new Empty());
             await OmsTests.WaitFor(() => scene().Result.Drawn.Length == 0);

@@ -72,20 +72,22 @@ namespace OBDALIO.Unity.SDK
             };
             // loop is true, so the outline closes back to the first corner.
             var line = DrawHelper.DrawLine(_root, "rect", LineMaterial, color, width, points, loop: true);
-            // If text, draw it
+            // If text, draw it, on a child: the line's object already has a renderer.
             if (!string.IsNullOrEmpty(text))
             {
-                DrawHelper.DrawText(line, x, y, text, color);
+                var label = new GameObject("text");
+                label.transform.parent = line.transform;
+                DrawHelper.DrawText(label, x, y, text, color);
             }
             // If fill, make the rectangle area solid
             if (fillColor != Color.black && fillColor.a != 0)
             {
                 // The fill is one thick line whose width equals the rectangle's height. Its
-                // endpoints run from x to x+w at the top edge's y, not from corner to corner.
+                // endpoints run from the left edge to the right edge through the centre.
                 Vector2[] fillPoints = new Vector2[]
                 {
-                    new Vector2(x, y + h / 2),
-                    new Vector2(x+w, y + h / 2),
+                    new Vector2(x - w / 2, y),
+                    new Vector2(x + w / 2, y),
                 };
                 // Equals the height h, since corners 0 and 3 share x; for example, size (4,2)
                 // gives a width of 2.
@@ -139,10 +141,12 @@ namespace OBDALIO.Unity.SDK
             var mat = LineMaterial;
             Vector2[] points = GetCirclePoints(center, radius, segments);
             GameObject circle = DrawHelper.DrawLine(_root, "circle", mat, color, width, points, true);
-            // If text, draw it
+            // If text, draw it, on a child as for the rectangle
             if (!string.IsNullOrEmpty(text))
             {
-                DrawHelper.DrawText(circle, center.x, center.y, text, color);
+                var label = new GameObject("text");
+                label.transform.parent = circle.transform;
+                DrawHelper.DrawText(label, center.x, center.y, text, color);
             }
             if (fillColor != Color.black && fillColor.a != 0)
             {
@@ -166,9 +170,9 @@ namespace OBDALIO.Unity.SDK
             var go = GameObject.CreatePrimitive(UnityEngine.PrimitiveType.Sphere);
             go.transform.parent = _root;
             go.transform.position = center;
-            // The primitive sphere has diameter 1, so scaling it by radius gives it a diameter
-            // equal to radius.
-            go.transform.localScale = radius * (Vector3.one);
+            // The primitive sphere has diameter 1, so it is scaled by the diameter, twice the
+            // radius.
+            go.transform.localScale = 2 * radius * (Vector3.one);
 
             Material material = new Material(mat);
             material.color = color;
