@@ -38,6 +38,11 @@ namespace OBDALIO.Tests
             joseph.Update(4f, 0, 0, 1 + 1 / 120.0);
             Assert.Equal(2 + 2 / 120.0, joseph.Position.X, 2);
             Assert.Equal(1 + 1 / 120.0, joseph.LastTime, 9);
+
+            // Far from zero, a prediction to a time 0.1 ms on lands there.
+            joseph.Predict(5000);
+            joseph.PredictTo(joseph.LastTime + 0.0001);
+            Assert.Equal(5001 + 1 / 120.0 + 0.0001, joseph.LastTime, 9);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace OBDALIO.Mocap.Filters
         double LastTime { get; }
 
         void Predict(double dt, double qInflation = 1.0);
-        void PredictTo(float timeSeconds, double qInflation = 1.0);
+        void PredictTo(double timeSeconds, double qInflation = 1.0);
         Double3 Extrapolate(double dt);
         /// <summary>
         /// A confidence of 1 is the default weight for a measurement.

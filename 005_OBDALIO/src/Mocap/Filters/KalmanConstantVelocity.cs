@@ -133,7 +133,7 @@ namespace OBDALIO.Mocap.Filters
         /// <summary>
         /// No effect before the first Update, or when the target time is not later than LastTime.
         /// </summary>
-        public void PredictTo(float timeSeconds, double qInflation = 1.0)
+        public void PredictTo(double timeSeconds, double qInflation = 1.0)
         {
             if (double.IsNaN(_lastTime)) return;
             double dt = timeSeconds - _lastTime;
