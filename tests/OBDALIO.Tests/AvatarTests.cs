@@ -280,6 +280,16 @@ namespace OBDALIO.Tests
         }
 
         [Fact]
+        public void The_hand_plane_of_a_wrist_and_knuckles_in_a_row_is_theirs_and_a_line_has_none()
+        {
+            var hand = Hand(V.zero, 1);
+            // The knuckles lie in a row 6 cm below and 1 cm before the wrist.
+            var normal = Utils.ComputeBestFitPlaneNormal(new[] { hand[0], hand[6], hand[10], hand[14], hand[19] });
+            Assert.Equal(1, V.Dot(normal, new V(0, 1, 6).normalized), 4);
+            Assert.Equal(V.up, Utils.ComputeBestFitPlaneNormal(Enumerable.Range(0, 4).Select(t => t * new V(0.1f, 0.7f, 0.3f)).ToArray()));
+        }
+
+        [Fact]
         public async Task The_wrists_and_fingers_follow_the_hand_data_that_comes_with_a_skeleton()
         {
             var pose = Pose(0, 3);

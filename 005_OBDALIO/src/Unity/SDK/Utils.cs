@@ -59,11 +59,18 @@ namespace OBDALIO.Unity.SDK
 
             var mPlaneNormal = Vector3.up;
             // The threshold is absolute, and det grows with the sixth power of the point spread.
-            // Collinear, coincident, exactly coplanar or very tightly clustered points therefore
-            // all return up.
+            // Exactly coplanar or tightly clustered points give a normal from the rows below;
+            // collinear or coincident points return up.
             if (Mathf.Abs(det) < 1e-8f)
             {
                 //close to singular, it means that the rows of the matrix are almost linearly dependent.
+                // Rows spanning a plane cross to its normal; the longest cross is the most exact.
+                var rows = new[] { new Vector3(xx[0, 0], xx[0, 1], xx[0, 2]), new Vector3(xx[1, 0], xx[1, 1], xx[1, 2]), new Vector3(xx[2, 0], xx[2, 1], xx[2, 2]) };
+                var cross = new[] { Vector3.Cross(rows[0], rows[1]), Vector3.Cross(rows[1], rows[2]), Vector3.Cross(rows[2], rows[0]) }.OrderByDescending(c => c.sqrMagnitude).First();
+                var trace = xx[0, 0] + xx[1, 1] + xx[2, 2];
+                // Signed as the iteration below would leave it, toward the seed. A line's crosses
+                // are only rounding.
+                if (cross.magnitude > 1e-4f * trace * trace) mPlaneNormal = cross / (cross.magnitude * Mathf.Sign(Vector3.Dot(cross, previousGuess ?? Vector3.one)));
                 return mPlaneNormal;
             }
 
