@@ -229,6 +229,8 @@ namespace OBDALIO.Tests
                     writer.Write(bytes.Length);
                     writer.Write(bytes);
                 }
+                // The dump was cut off in the middle of the next length; what came before plays.
+                writer.Write((short)7);
                 dump.Position = 0;
                 await OnMain(() =>
                 {

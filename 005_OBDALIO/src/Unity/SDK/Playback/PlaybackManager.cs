@@ -100,7 +100,8 @@ namespace OBDALIO.Unity.SDK.Playback {
         /// </summary>
         public void ResetPlayback()
         {
-            _keyframeTasks.Clear();
+            // The playback thread enqueues under this lock.
+            lock (_keyframeTasks) _keyframeTasks.Clear();
             self._isPlaying = true;
             // begin playback
             // if playing reverse, set index and time to last message
@@ -131,7 +132,7 @@ namespace OBDALIO.Unity.SDK.Playback {
         public bool NextFrame()
         {
             _isSeeking = true;
-            _keyframeTasks.Clear();
+            lock (_keyframeTasks) _keyframeTasks.Clear();
             if (!self._isPlaying)
             {
                 this.LogError(
@@ -170,7 +171,7 @@ namespace OBDALIO.Unity.SDK.Playback {
         public bool PrevFrame()
         {
             _isSeeking = true;
-            _keyframeTasks.Clear();
+            lock (_keyframeTasks) _keyframeTasks.Clear();
             if (!self._isPlaying)
             {
                 this.LogError(
@@ -210,7 +211,7 @@ namespace OBDALIO.Unity.SDK.Playback {
             _isSeeking = true;
             try
             {
-                _keyframeTasks.Clear();
+                lock (_keyframeTasks) _keyframeTasks.Clear();
                 if (!self._isPlaying)
                 {
                     this.LogError(
@@ -581,9 +582,10 @@ namespace OBDALIO.Unity.SDK.Playback {
                         readProgress = ((float)stream.Position + 1) / stream.Length;
                     }
                 });
-                // Marking the collection complete lets the parser loops end once it is drained.
+                // Marking the collection complete lets the parser loops end once it is drained;
+                // the continuation marks it too when a file cut short makes the reader throw.
                 readBytes.CompleteAdding();
-            });
+            }).ContinueWith(_ => readBytes.CompleteAdding());
 
             // One long-running parser per processor; each polls TryTake without blocking until the
             // reader finishes and the queue is empty.
@@ -856,8 +858,9 @@ namespace OBDALIO.Unity.SDK.Playback {
             {
                 this.Log($"{GetType().Name}.PlaybackLoop(): Skipping keyframes because of backlog larger than {MaxKeyframePerUpdate} requests",
                     nameof(Update));
-                while (_keyframeTasks.Count > MaxKeyframePerUpdate)
-                    _keyframeTasks.Dequeue();
+                lock (_keyframeTasks)
+                    while (_keyframeTasks.Count > MaxKeyframePerUpdate)
+                        _keyframeTasks.Dequeue();
             }
             
             // execute all actions in the update loop
