@@ -174,6 +174,7 @@ namespace OBDALIO.Unity.SDK.Recorder
             }
             
             // caching person animation bone curves
+            if (_skeletons == null) return;
             foreach (var person in _skeletons.Persons)
             {
                 // Curves are indexed by position in AllHumanBodyBones, so slot i is the curve of
@@ -224,8 +225,9 @@ namespace OBDALIO.Unity.SDK.Recorder
         {
             var startTime = Time.time;
 
-            Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived += OnSkeletonReceived;
-            Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived += OnObjectDetectionReceived;
+            // Either consumer may be missing from the scene.
+            if (Singleton<SkeletonConsumer>.Instance) Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived += OnSkeletonReceived;
+            if (Singleton<ObjectDetectionConsumer>.Instance) Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived += OnObjectDetectionReceived;
             double serverStartTime = GetServerTime();
             while (IsRecording)
             {
@@ -248,8 +250,8 @@ namespace OBDALIO.Unity.SDK.Recorder
                 RecordFrame(animation, time);
             }
 
-            Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
-            Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived -= OnObjectDetectionReceived;
+            if (Singleton<SkeletonConsumer>.Instance) Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
+            if (Singleton<ObjectDetectionConsumer>.Instance) Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived -= OnObjectDetectionReceived;
         }
 
         public void StartRecording(string name = null)
@@ -300,8 +302,8 @@ namespace OBDALIO.Unity.SDK.Recorder
             // then.
             IsRecording = false;
             // StopAllCoroutines ends RecordingLoop before it unsubscribes, so that is done here.
-            Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
-            Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived -= OnObjectDetectionReceived;
+            if (Singleton<SkeletonConsumer>.Instance) Singleton<SkeletonConsumer>.Instance.OnSkeletonReceived -= OnSkeletonReceived;
+            if (Singleton<ObjectDetectionConsumer>.Instance) Singleton<ObjectDetectionConsumer>.Instance.OnObjectDetectionReceived -= OnObjectDetectionReceived;
             // stop coroutine only if manager is active and enabled
             if (this && isActiveAndEnabled) StopAllCoroutines();
         }
