@@ -19,6 +19,9 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
     private TcpClient _tcpClient;
     private float[] _floatArray;
     private byte[] _buffer;
+    // A copy of the last serialized buffer, which the sender reads while the main thread writes
+    // the next frame into _buffer.
+    private byte[] _frame;
 
     private NetworkStream _networkStream;
     private CancellationTokenSource _cts;
@@ -157,6 +160,7 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
         while (!_cts.IsCancellationRequested)
         {
             SerializeTransforms();
+            _frame = (byte[])_buffer.Clone();
 
             // Wakes the waiting sender; the AutoResetEvent resets itself after releasing one
             // waiter.
@@ -181,17 +185,19 @@ public class SkeletonWebStreamer : Singleton<SkeletonWebStreamer>
             {
                 try
                 {
-                    // Blocks a pool thread until the next frame has been serialized.
-                    _resetEvent.WaitOne();
+                    // Blocks a pool thread until the next frame has been serialized, or until a
+                    // disable, which stops the serialization loop, cancels this loop.
+                    WaitHandle.WaitAny( new[] { _resetEvent, cts.Token.WaitHandle } );
                     if ( cts.IsCancellationRequested ) break;
 
                     // Frame format: a 4-byte length in machine byte order, then the count byte and
                     // 2604 bytes per person. Two persons give 5209.
-                    int byteCount = _buffer[ 0 ] * ValuesPerPerson * 4 + 1;
+                    var frame = _frame;
+                    int byteCount = frame[ 0 ] * ValuesPerPerson * 4 + 1;
                     await _networkStream.WriteAsync( BitConverter.GetBytes( byteCount ), 0, 4, cts.Token );
                     if ( !cts.IsCancellationRequested )
                     {
-                        await _networkStream.WriteAsync( _buffer, 0, byteCount, cts.Token );
+                        await _networkStream.WriteAsync( frame, 0, byteCount, cts.Token );
                     }
                 }
                 catch ( Exception ex )
