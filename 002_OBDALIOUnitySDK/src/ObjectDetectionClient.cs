@@ -99,8 +99,9 @@ namespace OBDALIO.Unity.SDK
             });
             _client = null;
 
-            // Waits at most 100 ms for the loop and only logs if it is still running.
-            if (_consumptionTask?.Wait(System.TimeSpan.FromMilliseconds(100)) == false)
+            // Waits at most 100 ms for the loop and only logs if it is still running. WaitAny
+            // does not throw for a loop that the token cancelled before it started.
+            if (_consumptionTask != null && Task.WaitAny(new[] { _consumptionTask }, System.TimeSpan.FromMilliseconds(100)) == -1)
             {
                 UnityThread.Log.Error($"{GetType().Name} Failed to stop consumption loop!");
             }

@@ -111,6 +111,14 @@ namespace OBDALIO.Tests
             await OmsTests.WaitFor(() => replies.Last().Items.Select(i => i.Name).SequenceEqual(new[] { "ball" }));
             var reply = replies.Last();
             Assert.Equal(reply.Markers.Single().Position.Y - 0.27f, reply.Items.Single().Position.Y, 4);
+
+            // A client disconnected as soon as it connects stops without throwing.
+            for (var i = 0; i < 20; i++)
+            {
+                var client = new ObjectDetectionClient();
+                client.Connect(container.ObjectDetectionClient.Ip, container.ObjectDetectionClient.Port);
+                client.Disconnect();
+            }
         });
 
         [Fact]
