@@ -32,6 +32,11 @@ namespace OBDALIO.Unity.SDK
 
     public static void DrawText(GameObject go, float x, float y, string text, Color color)
     {
+      // The text goes on a child: the given object may already hold a renderer, such as a line's,
+      // and an object takes only one.
+      var label = new GameObject("text");
+      label.transform.parent = go.transform;
+      go = label;
       TextMesh textMesh = go.AddComponent<TextMesh>();
       textMesh.text = text;
       textMesh.alignment = TextAlignment.Center;

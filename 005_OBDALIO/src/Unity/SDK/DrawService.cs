@@ -72,12 +72,10 @@ namespace OBDALIO.Unity.SDK
             };
             // loop is true, so the outline closes back to the first corner.
             var line = DrawHelper.DrawLine(_root, "rect", LineMaterial, color, width, points, loop: true);
-            // If text, draw it, on a child: the line's object already has a renderer.
+            // If text, draw it
             if (!string.IsNullOrEmpty(text))
             {
-                var label = new GameObject("text");
-                label.transform.parent = line.transform;
-                DrawHelper.DrawText(label, x, y, text, color);
+                DrawHelper.DrawText(line, x, y, text, color);
             }
             // If fill, make the rectangle area solid
             if (fillColor != Color.black && fillColor.a != 0)
@@ -141,12 +139,10 @@ namespace OBDALIO.Unity.SDK
             var mat = LineMaterial;
             Vector2[] points = GetCirclePoints(center, radius, segments);
             GameObject circle = DrawHelper.DrawLine(_root, "circle", mat, color, width, points, true);
-            // If text, draw it, on a child as for the rectangle
+            // If text, draw it
             if (!string.IsNullOrEmpty(text))
             {
-                var label = new GameObject("text");
-                label.transform.parent = circle.transform;
-                DrawHelper.DrawText(label, center.x, center.y, text, color);
+                DrawHelper.DrawText(circle, center.x, center.y, text, color);
             }
             if (fillColor != Color.black && fillColor.a != 0)
             {
